@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Records whether a press began on this collider, until the click on it completes.
+/// </summary>
+public class ColliderSafeSelectionArea : MonoBehaviour
+{
+	public static ColliderSafeSelectionArea instance;
+	public LayerMask rayLayerMask;
+	public Camera rayCamera;
+	[System.NonSerialized]
+	public bool clickIsInSafeArea = false;
+	
+	void Awake ()
+	{
+		instance = this;
+	}
+	
+	void OnDestroy ()
+	{
+		instance = null;	
+	}
+	
+	/// <summary>
+	/// Set on press and cleared on click, so it stays true only while a press that started here is
+	/// still held.
+	/// </summary>
+	private void OnPress ()
+	{
+		Debug.Log("clickIsInSafeArea true");
+		clickIsInSafeArea = true;
+	}
+	
+	private void OnClick ()
+	{
+		Debug.Log("clickIsInSafeArea false");
+		clickIsInSafeArea = false;
+	}
+}

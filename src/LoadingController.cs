@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Each frame this polls the async scene load and pushes percent and message text to the loading
+/// screen.
+/// </summary>
+public class LoadingController : MonoBehaviour {
+
+	private float percentCurrent = 0;
+	private string processingMessageCombined = string.Empty;
+
+	void Update () {
+
+		if (GameManagerMenu.thisInstance.showProcessingMessageProgress) {
+
+			if (AssetBundleSceneLoader.thisInstance.async != null) {
+
+				if (AssetBundleSceneLoader.thisInstance.async.isDone) {
+					// LoadSceneFinished is called on every frame where isDone is true, for as long
+					// as async stays set.
+					AssetBundleSceneLoader.thisInstance.LoadSceneFinished();
+				}
+
+				// async.progress runs 0 to 1, so 0.45 displays as "45%".
+				percentCurrent = AssetBundleSceneLoader.thisInstance.async.progress * 100f;
+
+				GameManagerMenu.thisInstance.processingMessageProgress = string.Format ("{0:N0}%", percentCurrent);
+			}
+
+			processingMessageCombined = GameManagerMenu.thisInstance.processingMessage + " " + GameManagerMenu.thisInstance.processingMessageProgress;
+		} else {
+			processingMessageCombined = GameManagerMenu.thisInstance.processingMessage;
+		}
+		
+		// Updates stop once the rounded value reaches 100, which leaves the bar at its last pushed
+		// width.
+		if (LoadingManager.instance != null && AssetBundleSceneLoader.thisInstance != null && AssetBundleSceneLoader.thisInstance.async != null && (int)percentCurrent != 100) {
+			LoadingManager.instance.UpdateLoadingPercent (percentCurrent, processingMessageCombined);
+		}
+	}
+
+}

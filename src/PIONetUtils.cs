@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// This class is empty and adds no behaviour.
+/// </summary>
+public class PIONetUtils : MonoBehaviour 
+{
+	
+}

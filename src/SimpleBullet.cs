@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class SimpleBullet : MonoBehaviour {
+
+    private float spawnTime;
+
+    private Transform transformCache;
+	
+	private float speed = 200;
+	private float lifeTime = 1;
+	private float dist = 1000;
+	private float totalTime = 1;
+
+    /// <summary>
+    /// Flies forward at 200 units per second and despawns one second after each enable, about 200
+    /// units away. The timer restarts on every enable.
+    /// </summary>
+    void OnEnable()
+    {
+        transformCache = transform;
+		totalTime = Time.time + 1;
+    }
+	
+	void Update(){
+        transformCache.position = transformCache.position + transformCache.forward * speed * Time.deltaTime;
+
+        if (Time.time > totalTime)
+        {
+            Spawner.Destroy(gameObject);
+        }
+	}
+}

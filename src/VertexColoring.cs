@@ -1,0 +1,218 @@
+using UnityEngine;
+using System;
+
+[System.Serializable]
+public class ReplaceableColor {
+	public CustomMOColor customMOColor;
+	public ThemeTypes themeType;
+	[System.NonSerialized]
+	public Color colorToReplaceAfterSwap;
+	public Color colorToReplace;
+	[System.NonSerialized]
+	public bool colorIsSet;
+	[System.NonSerialized]
+	public Color colorToSet;
+}
+
+public class VertexColoring : MonoBehaviour {
+	public MapObjectProperties mapObjectProperties;
+	public ThemeColorManager themeColorManager2;
+	
+	public ThemeColorTypes selfThemeType;
+	public ThemeColorGenerics selfThemeGeneric;
+	
+	public bool self = false;
+	public Color selfColor = Color.white;
+	public Color[] colorList;
+	public bool selectFromList = false;
+	
+	public MeshFilter[] targetMeshList;
+	
+	public ReplaceableColor[] replaceableColors;
+	public bool useReplaceableColors = false;
+	
+	// Temporaries
+	private Color tempColor;
+	private Color tempColor2;
+	private Vector3 tempVector3a;
+	private Vector3 tempVector3b;
+	
+	public virtual void Awake() {
+		// Replaceable colours are used only when some theme manager is present; otherwise plain or
+		// list colouring applies.
+		if (useReplaceableColors && (ThemeColorManager.instance != null || themeColorManager2 != null)) {
+			ColorMeshFromReplaceables(GetComponent<MeshFilter>().mesh);
+			if (targetMeshList != null) {
+				for (int i = 0; (i < targetMeshList.Length); i++) {
+					ColorMeshFromReplaceables(targetMeshList[i].mesh);
+				}
+			}
+		}
+		else { // Not using replaceable colors
+			if (self || targetMeshList != null) {
+				// Get color from color list
+				if (selectFromList == true && colorList.Length > 0) {
+					SelectColorFromList();
+				}
+				else { // Not selectFromList
+					// Get color from theme type
+					if (selfThemeType != ThemeColorTypes.None) { // use thme type to get data from theme manager for color
+						if (ThemeColorManager.instance != null || themeColorManager2 != null) {
+							selfColor = ThemeColorManager.instance.GetColorByType(selfThemeType);
+						}
+					}
+					else if (selfThemeGeneric != ThemeColorGenerics.None) { // use theme generic to get data from theme manager for color
+						if (ThemeColorManager.instance != null || themeColorManager2 != null) {
+							selfColor = ThemeColorManager.instance.GetColorByGenerics(selfThemeGeneric);
+						}
+					}
+				}
+				if (self) {
+					// We are using ourself as well
+					ColorMesh(GetComponent<MeshFilter>().mesh);
+				}
+				if (targetMeshList != null) {
+					for (int i = 0; i < targetMeshList.Length; i++) {
+						ColorMesh(targetMeshList[i].mesh);
+					}
+				}
+			}
+		}
+	}
+	
+	public void SelectColorFromList() {
+		if (colorList.Length == 1) {
+			selfColor = colorList[0];
+		}
+		else {
+			// Range with integer arguments excludes the upper bound, so any index in the list can
+			// be picked.
+			selfColor = colorList[UnityEngine.Random.Range(0,colorList.Length)];
+		}
+	}
+	
+	public void ColorMesh(Mesh meshSelf) {
+		// The mesh's vertex count sets the array size, giving one colour per vertex.
+		Color32[] colors = new Color32[meshSelf.vertices.Length];
+		for (int i = 0; i < colors.Length; i++) {
+			colors[i] = (Color32)selfColor;
+		}
+		
+		meshSelf.colors32 = colors;
+	}
+	
+	public void ColorMeshFromReplaceables(Mesh meshSelf) {
+		Color32[] colors = new Color32[meshSelf.vertices.Length];
+		// When self is false the mesh's existing colours are kept and only matching ones change;
+		// when true, non-matches become selfColor.
+		if (!self) {
+			colors = meshSelf.colors32;
+		}
+		
+		for (int j = 0; j < replaceableColors.Length; j++) {
+			for (int i = 0; i < colors.Length; i++) {
+				tempColor = (Color)colors[i];
+				tempVector3a = new Vector3(replaceableColors[j].colorToReplace.r,replaceableColors[j].colorToReplace.g,replaceableColors[j].colorToReplace.b);
+				tempVector3b = new Vector3(tempColor.r,tempColor.g,tempColor.b);
+				// Compares RGB only, within 0.03 per channel, so byte rounding in Color32 still
+				// matches.
+				if (MathUtilsExtended.V3Equal(tempVector3a, tempVector3b, 0.03f)) {
+					// The theme colour is picked once per entry and shared by all matching
+					// vertices.
+					if (!replaceableColors[j].colorIsSet) {
+						replaceableColors[j].colorIsSet = true;
+						replaceableColors[j].colorToSet = ThemeColorManager.instance.GetRandomColorByThemeType(replaceableColors[j].themeType);
+						if (replaceableColors[j].customMOColor != CustomMOColor.None) {
+							replaceableColors[j].colorToReplaceAfterSwap = replaceableColors[j].colorToSet;
+						}
+					}
+					tempColor2 = replaceableColors[j].colorToSet;
+					if (replaceableColors[j].customMOColor != CustomMOColor.None) {
+						// An alpha of 0.1 marks a vertex as a custom slot so
+						// ColorMeshFromCustomMOColors can find it later.
+						tempColor2.a = 0.1f;
+					}
+					colors[i] = (Color32)tempColor2;
+				}
+				else if (self) {
+					colors[i] = (Color32)selfColor;
+				}
+			}
+			// For custom slots the match target becomes the new colour, so a later recolour finds
+			// these vertices.
+			if (replaceableColors[j].customMOColor != CustomMOColor.None) {
+				replaceableColors[j].colorToReplace = replaceableColors[j].colorToReplaceAfterSwap;
+			}
+		}
+		
+		meshSelf.colors32 = colors;
+	}
+
+	public void UpdateColorMeshFromCustomMOColors() {
+		if (useReplaceableColors) {
+			if (ThemeColorManager.instance != null || themeColorManager2 != null) {
+				ColorMeshFromCustomMOColors(GetComponent<MeshFilter>().mesh);
+				if (targetMeshList != null) {
+					for (int i = 0; (i < targetMeshList.Length); i++) {
+						ColorMeshFromCustomMOColors(targetMeshList[i].mesh);
+					}
+				}
+			}
+		}
+	}
+	
+	public void ColorMeshFromCustomMOColors(Mesh meshSelf) {
+		// Same rules as ColorMeshFromReplaceables, but only vertices marked with alpha 0.1 are
+		// changed.
+		Color32[] colors = new Color32[meshSelf.vertices.Length];
+		if (!self) {
+			colors = meshSelf.colors32;
+		}
+		
+		// Reset replaceables to set based on theme
+		for (int i = 0; i < colors.Length; i++) {
+			for (int j = 0; j < replaceableColors.Length; j++) {
+				replaceableColors[j].colorIsSet = false;
+			}
+		}
+		
+		for (int j = 0; j < replaceableColors.Length; j++) {
+			for (int i = 0; i < colors.Length; i++) {
+				tempColor = (Color)colors[i];
+				tempVector3a = new Vector3(replaceableColors[j].colorToReplace.r,replaceableColors[j].colorToReplace.g,replaceableColors[j].colorToReplace.b);
+				tempVector3b = new Vector3(tempColor.r,tempColor.g,tempColor.b);
+				// Requires both the RGB match and the 0.1 alpha marker.
+				if (MathUtilsExtended.V3Equal(tempVector3a, tempVector3b, 0.03f) && MathUtilsExtended.FloatEqual(tempColor.a,0.1f,0.03f)) {
+					if (!replaceableColors[j].colorIsSet) {
+						replaceableColors[j].colorIsSet = true;
+						
+						if (replaceableColors[j].customMOColor == CustomMOColor.One) {
+							replaceableColors[j].colorToSet = mapObjectProperties.objectColor1;
+						}
+						else if (replaceableColors[j].customMOColor == CustomMOColor.Two) {
+							replaceableColors[j].colorToSet = mapObjectProperties.objectColor2;
+						}
+						else if (replaceableColors[j].customMOColor == CustomMOColor.Three) {
+							replaceableColors[j].colorToSet = mapObjectProperties.objectColor3;
+						}
+						
+						replaceableColors[j].colorToReplaceAfterSwap = replaceableColors[j].colorToSet;
+					}
+					tempColor2 = replaceableColors[j].colorToSet;
+					if (replaceableColors[j].customMOColor != CustomMOColor.None) {
+						tempColor2.a = 0.1f;
+					}
+					colors[i] = (Color32)tempColor2;
+				}
+				else if (self) {
+					colors[i] = (Color32)selfColor;
+				}
+			}
+			// Runs for every entry; for one with no custom slot, colorToReplace becomes
+			// colorToReplaceAfterSwap.
+			replaceableColors[j].colorToReplace = replaceableColors[j].colorToReplaceAfterSwap;
+		}
+		
+		meshSelf.colors32 = colors;
+	}
+}
