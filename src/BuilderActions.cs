@@ -36,7 +36,7 @@ public class BuilderActions : MonoBehaviour
             mapObjectTotalCounter++;
             if (MapWin.instance != null)
             {
-                if (MapWin.instance.currentSubContent == MapSubContentTypes.BuildingMap)
+                if (MapWin.instance.currentSubContent == BuilderMapWinSubContent.Main)
                 {
                     MapWin.instance.UpdateDisplayMapObjectCount(mapObjectTotalCounter.ToString());
                 }

@@ -19,6 +19,9 @@ public class FriendsManager : MonoBehaviour {
 
 	private bool isUpdatingList = false;
 
+	// Friend Status: G in game, Y online, N offline
+	public enum friendRequestStatuses { G, Y, N }
+
 	// Friend Status
 	public Dictionary<string, string> friendStatusLocale = new Dictionary<string, string> ();
 

@@ -1,0 +1,406 @@
+using UnityEngine;
+using System.Collections.Generic;
+using ChartboostSDK;
+using PlayerIOClient;
+
+/// <summary>
+/// Holds the session: the login client, the game, voice and info connections and what the game
+/// knows of the player and the room. Each request is sent as the NetKeys message of the same name,
+/// and each message from the server is queued on its NetRoom and handed on in Update.
+/// </summary>
+public class GameManager : MonoBehaviour
+{
+	public static GameManager instance;
+
+	// The number of a mode goes into room data and BigDB field M, so the order stays.
+	public enum GameModeTypes { TDM, CTP, FFA, SurvivalMMO, COOPSurvivalMMO }
+	public enum BuildTargetTypes { AndroidGooglePlay }
+	public enum GameTypes { ZombieOpsOnline }
+	public enum ControllerTypes { KeyboardMouse, TouchOrUnityRemote }
+	public enum pioCurrentRoomConnectionTypes { GuestLogin, SimpleLogin, SimplePasswordRecovery, SimpleRegisterLogin }
+
+	public static string[] GameModeStringTypes = { "Team Deathmatch", "Capture The Point", "Free For All", "Survival MMO", "COOP Survival MMO" };
+
+	public static Dictionary<string, PlayerProfile> players = new Dictionary<string, PlayerProfile>();
+	public static Dictionary<string, PlayerProfile> voicePlayers = new Dictionary<string, PlayerProfile>();
+	public static Dictionary<string, PlayerProfile> extendedPlayerProfiles = new Dictionary<string, PlayerProfile>();
+
+	public static BuildTargetTypes _currentBuildTarget = BuildTargetTypes.AndroidGooglePlay;
+	public static GameTypes _currentGameType = GameTypes.ZombieOpsOnline;
+	public static GameModeTypes currentGameMode = GameModeTypes.TDM;
+
+	public static bool allowEffectParticles = true;
+	public static bool allowedToSpawn = false;
+	public static bool isEditorServer = false;
+	public static bool isLoggedInAsGuest = false;
+	public static bool joinedInfoRoom = false;
+	public static bool joinedVoiceRoom = false;
+	public static bool joinedroom = false;
+	public static bool showProfiles = false;
+
+	public static int kickRankRequired = 3;
+	public static int banIPRankRequired = 4;
+	public static int languageFlagRequests = 3;
+	public static int hackingFlagRequests = 3;
+	public static int kickVoteRequests = 3;
+	public static int banVoteRequests = 3;
+	public static int myTeamID = 1;
+	public static int yourClanRank = 0;
+	public static int yourClanGameServersRank = 0;
+	public static int yourClanVoiceServersRank = 0;
+	public static int userPremiumBalance = 0;
+
+	public static string yourPlayerID = string.Empty;
+	public static string yourClanID = string.Empty;
+	public static string gameServerClanID = string.Empty;
+	public static string voiceServerCreator = string.Empty;
+	public static string mapNameToDownload = string.Empty;
+
+	public static float playerSeeDistance = 200f;
+	public static float spawnTimeLeft = 0f;
+
+	public string pioGameID = string.Empty;
+	public Client pioCurrentLoginClient;
+	public pioCurrentRoomConnectionTypes currentConnectionType;
+	public NetRoom[] netRooms = new NetRoom[3];
+
+	// This is the free edition: ads and the coin shop show unless the player's record disables ads.
+	public bool thisVersionIsPremium = false;
+	public bool disableAds = false;
+	public bool allowCoinBuying = true;
+	public bool isServerCreator = false;
+	public bool playerIsAlive = false;
+	public bool showingFinalScoreboard = false;
+	public RuntimePlatform currentBuildTarget = Application.platform;
+	public string gameServerCreator = string.Empty;
+	public string roomNameToJoin = string.Empty;
+	public string currentRoomID = string.Empty;
+	public float playerPrefabScale = 1f;
+
+	public Dictionary<string, string> gameTypeStrings = new Dictionary<string, string>() {
+		{ DBKeys.ZombieOpsOnlineApp, "Zombie Ops Online" },
+		{ DBKeys.FutureOpsOnlineApp, "Future Ops Online" },
+		{ DBKeys.SoldierOpsOnlineApp, "Soldier Ops Online" }
+	};
+
+	public bool canShowAds
+	{
+		get { return !thisVersionIsPremium && !disableAds; }
+	}
+
+	public bool canShowIAP
+	{
+		get { return !thisVersionIsPremium; }
+	}
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	void Update()
+	{
+		foreach (NetRoom netRoom in netRooms)
+		{
+			while (netRoom != null && netRoom.msgList.Count > 0)
+			{
+				Message m = netRoom.msgList[0];
+				netRoom.msgList.RemoveAt(0);
+				HandleMessage(netRoom, m);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Hands one server message on to the part of the game that handles it.
+	/// </summary>
+	void HandleMessage(NetRoom netRoom, Message m)
+	{
+		switch (m.Type)
+		{
+			case NetKeys.GeneralPopUpMessage:
+				MenuManager.instance.NewPopUp(m.GetString(0));
+				break;
+		}
+	}
+
+	/// <summary>
+	/// Keeps the connection as the room of that type; its messages wait in msgList for Update.
+	/// </summary>
+	NetRoom SetNetRoom(int netRoomType, Connection connection)
+	{
+		NetRoom netRoom = new NetRoom();
+		netRoom.connection = connection;
+		netRoom.netRoomType = netRoomType;
+		connection.OnMessage += delegate(object sender, Message m) {
+			netRoom.msgList.Add(m);
+		};
+		netRooms[netRoomType] = netRoom;
+		return netRoom;
+	}
+
+	/// <summary>
+	/// Sends on the connection of that room type; with none open it only logs.
+	/// </summary>
+	bool Send(int netRoomType, string messageType, params object[] parameters)
+	{
+		if (netRooms[netRoomType] == null || netRooms[netRoomType].connection == null)
+		{
+			Debug.Log("No connection to send " + messageType + " on, room type " + netRoomType);
+			return false;
+		}
+		netRooms[netRoomType].connection.Send(messageType, parameters);
+		return true;
+	}
+
+	public static string GetCurrentGameDBKey()
+	{
+		return DBKeys.ZombieOpsOnlineApp;
+	}
+
+	//Sign-in----------------------------------------------
+
+	public void StartLoginConnection(pioCurrentRoomConnectionTypes connectionType)
+	{
+	}
+
+	//Rooms------------------------------------------------
+
+	public void ListRooms()
+	{
+	}
+
+	public void ListEditorRooms()
+	{
+	}
+
+	public void ListVoiceRooms()
+	{
+	}
+
+	public void SceneSetup()
+	{
+	}
+
+	public void deActivateMenu()
+	{
+		if (GameManagerMenu.thisInstance.displayScreenType != GameManagerMenu.DisplayScreenTypes.None)
+		{
+			GameManagerMenu.thisInstance.displayScreenType = GameManagerMenu.DisplayScreenTypes.None;
+		}
+	}
+
+	public void ShowInterstitialPeriodicAd()
+	{
+		if (!thisVersionIsPremium && !disableAds)
+		{
+			Chartboost.showInterstitial(CBLocation.Default);
+		}
+	}
+
+	//Requests in a room-----------------------------------
+
+	public void SwitchPlayerTeam()
+	{
+		Send(NetRoomType.Game, NetKeys.SwitchPlayerTeam);
+	}
+
+	void SetVehicleType(VehicleManager.VehicleTypes vehicleType)
+	{
+		Send(NetRoomType.Game, NetKeys.SetVehicleType, (int)vehicleType);
+	}
+
+	public void SetCharacterModel(long characterID, Color color)
+	{
+		Send(NetRoomType.Game, NetKeys.SetCharacterModel, characterID, ColorUtils.ColorToHex(color));
+	}
+
+	// A report goes to the room in which the reported player is.
+	int ReportRoomType(string playerID)
+	{
+		return players.ContainsKey(playerID) ? NetRoomType.Game : NetRoomType.Voice;
+	}
+
+	public void ReportLanguage(string playerID)
+	{
+		if (Send(ReportRoomType(playerID), NetKeys.ReportLanguage, playerID)) languageFlagRequests--;
+	}
+
+	public void ReportHacking(string playerID)
+	{
+		if (Send(ReportRoomType(playerID), NetKeys.ReportHacking, playerID)) hackingFlagRequests--;
+	}
+
+	public void VoteServerKick(string playerID)
+	{
+		if (Send(NetRoomType.Game, NetKeys.VoteServerKick, playerID)) kickVoteRequests--;
+	}
+
+	public void VoteServerIPBan(string playerID)
+	{
+		if (Send(NetRoomType.Game, NetKeys.VoteServerIPBan, playerID)) banVoteRequests--;
+	}
+
+	public void VoteVoiceServerKick(string playerID)
+	{
+		if (Send(NetRoomType.Voice, NetKeys.VoteServerKick, playerID)) kickVoteRequests--;
+	}
+
+	public void VoteVoiceServerIPBan(string playerID)
+	{
+		if (Send(NetRoomType.Voice, NetKeys.VoteServerIPBan, playerID)) banVoteRequests--;
+	}
+
+	public void AdminServerKick(string playerID)
+	{
+		Send(NetRoomType.Game, NetKeys.AdminServerKick, playerID);
+	}
+
+	public void AdminServerIPBan(string playerID)
+	{
+		Send(NetRoomType.Game, NetKeys.AdminServerIPBan, playerID);
+	}
+
+	public void AdminVoiceServerKick(string playerID)
+	{
+		Send(NetRoomType.Voice, NetKeys.AdminServerKick, playerID);
+	}
+
+	public void AdminVoiceServerIPBan(string playerID)
+	{
+		Send(NetRoomType.Voice, NetKeys.AdminServerIPBan, playerID);
+	}
+
+	//Map builder requests---------------------------------
+
+	public void LoadMap(long mapID)
+	{
+		Send(NetRoomType.Game, NetKeys.LoadMap, mapID);
+	}
+
+	public void SetMap(long mapID)
+	{
+		Send(NetRoomType.Game, NetKeys.SetMap, mapID);
+	}
+
+	public void SaveMap(long mapID, string mapName, GameModeTypes gameMode, int builderVersion, bool isPublic)
+	{
+		Send(NetRoomType.Game, NetKeys.SaveMap, mapID, mapName, (int)gameMode, builderVersion, isPublic);
+	}
+
+	public void SaveMapScreenShot(long mapID, byte[] small, byte[] large)
+	{
+		Send(NetRoomType.Game, NetKeys.SaveMapScreenShot, mapID, small, large);
+	}
+
+	public void RequestDeleteCurrentMap()
+	{
+		Send(NetRoomType.Game, NetKeys.RequestDeleteCurrentMap);
+	}
+
+	public void RequestRemoveMapObject(long objectID)
+	{
+		Send(NetRoomType.Game, NetKeys.RequestRemoveMapObject, objectID);
+	}
+
+	public void RequestSetMapObjectSubObjects(long objectID, int floorLevels)
+	{
+		Send(NetRoomType.Game, NetKeys.RequestSetMapObjectSubObjects, objectID, floorLevels);
+	}
+
+	public void RequestAddMapObjectDetailed(int prefabTypeID, string objectName, bool isLocked, int floorLevels, bool hasRoofAccess, float posX, float posY, float posZ, float rotX, float rotY, string color1Hex)
+	{
+		Send(NetRoomType.Game, NetKeys.RequestAddMapObjectDetailed, prefabTypeID, objectName, isLocked, floorLevels, hasRoofAccess, posX, posY, posZ, rotX, rotY, color1Hex);
+	}
+
+	//Info room requests: friends, favourites, clans, profiles and the shop
+
+	public void AddFriend(string userID)
+	{
+		Send(NetRoomType.Info, NetKeys.AddFriend, userID);
+	}
+
+	public void DeleteFriend(long objectID)
+	{
+		Send(NetRoomType.Info, NetKeys.DeleteFriend, objectID);
+	}
+
+	public void AddMapFavorite(long mapID)
+	{
+		Send(NetRoomType.Info, NetKeys.AddMapFavorite, mapID);
+	}
+
+	public void DeleteMapFavorite(long objectID)
+	{
+		Send(NetRoomType.Info, NetKeys.DeleteMapFavorite, objectID);
+	}
+
+	public void RequestExtendedPlayerProfile(string playerID)
+	{
+	}
+
+	public void RequestClanProfile(string clanID)
+	{
+		Send(NetRoomType.Info, NetKeys.RequestClanProfile, clanID);
+	}
+
+	public void RequestClanMembersListOnline(string clanID)
+	{
+		Send(NetRoomType.Info, NetKeys.RequestClanMembersListOnline, clanID);
+	}
+
+	public void InviteToClan(string playerID)
+	{
+		Send(NetRoomType.Info, NetKeys.InviteToClan, playerID);
+	}
+
+	public void KickFromClan(string playerID)
+	{
+		Send(NetRoomType.Info, NetKeys.KickFromClan, playerID);
+	}
+
+	public void ClanPromote(string playerID)
+	{
+		Send(NetRoomType.Info, NetKeys.ClanPromote, playerID);
+	}
+
+	public void ClanDemote(string playerID)
+	{
+		Send(NetRoomType.Info, NetKeys.ClanDemote, playerID);
+	}
+
+	public void ClanGameServersPromote(string playerID)
+	{
+		Send(NetRoomType.Info, NetKeys.ClanGameServersPromote, playerID);
+	}
+
+	public void ClanGameServersDemote(string playerID)
+	{
+		Send(NetRoomType.Info, NetKeys.ClanGameServersDemote, playerID);
+	}
+
+	public void ClanVoiceServersPromote(string playerID)
+	{
+		Send(NetRoomType.Info, NetKeys.ClanVoiceServersPromote, playerID);
+	}
+
+	public void ClanVoiceServersDemote(string playerID)
+	{
+		Send(NetRoomType.Info, NetKeys.ClanVoiceServersDemote, playerID);
+	}
+
+	public void SaveCharacterModel(long characterID, Color color)
+	{
+		Send(NetRoomType.Info, NetKeys.SaveCharacterModel, characterID, ColorUtils.ColorToHex(color));
+	}
+
+	public void BuyCharacter(long characterID)
+	{
+		Send(NetRoomType.Info, NetKeys.BuyCharacter, characterID);
+	}
+
+	public void BuyPremiumCurrency(long typeID, string productID, string receipt)
+	{
+		Send(NetRoomType.Info, NetKeys.BuyPremiumCurrency, typeID, productID, receipt);
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows or hides the in-game HUD, which lives under one parent object.
+/// </summary>
+public class HUDManager : MonoBehaviour
+{
+	public static HUDManager instance;
+
+	public GameObject hudParent;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	public void ShowHUDParent(bool show)
+	{
+		if (hudParent == null)
+		{
+			Debug.Log("HUDManager: hudParent is null");
+			return;
+		}
+		hudParent.SetActive(show);
+	}
+}

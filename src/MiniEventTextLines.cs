@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// A few lines of event messages in one label, newest last; older lines drop off the top.
+/// </summary>
+public class MiniEventTextLines : MonoBehaviour
+{
+	public UILabel textLinesLabel;
+	public int maxLines = 5;
+
+	private List<string> lines = new List<string>();
+
+	public void AddMessage(string message)
+	{
+		lines.Add(message);
+		while (lines.Count > maxLines && lines.Count > 0)
+			lines.RemoveAt(0);
+
+		if (textLinesLabel != null)
+			textLinesLabel.text = string.Join("\n", lines);
+		else
+			Debug.Log("MiniEventTextLines: no label for " + message);
+	}
+}

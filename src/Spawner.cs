@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Removes spawned objects (bullets, dead bodies) from the scene.
+/// </summary>
+public class Spawner
+{
+	public static void Destroy(GameObject go)
+	{
+		if (go != null)
+			Object.Destroy(go);
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+/// <summary>
+/// Shows Unity Ads videos. The client grants nothing itself: a rewarded video's reward comes from
+/// the server, so results are only logged.
+/// </summary>
+public class UnityAdsManager
+{
+	/// <summary>
+	/// PremiumCurrencyManager shows the rewarded zone with allowSkip false and isRewarded true.
+	/// </summary>
+	public static void ShowAd(string zone, bool allowSkip, bool isRewarded)
+	{
+		Debug.Log("UnityAdsManager.ShowAd zone = " + zone + " allowSkip = " + allowSkip + " isRewarded = " + isRewarded);
+
+		Advertisement.Show(zone, new ShowOptions {
+			resultCallback = result => {
+				switch (result)
+				{
+				case ShowResult.Finished:
+					Debug.Log("Ad finished, zone = " + zone + (isRewarded ? " (the reward comes from the server)" : string.Empty));
+					break;
+				case ShowResult.Skipped:
+					Debug.Log("Ad skipped, zone = " + zone + (allowSkip ? string.Empty : " (skipping was not allowed)"));
+					break;
+				case ShowResult.Failed:
+					Debug.Log("Ad failed to show, zone = " + zone);
+					break;
+				}
+			}
+		});
+	}
+}

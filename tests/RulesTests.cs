@@ -1,0 +1,40 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class RulesTests
+{
+	public RulesTests()
+	{
+		Scenes.Start(Scenes.Menu);
+	}
+
+	[Fact]
+	public void LevelComesFromXPAndBack()
+	{
+		NetDataManager data = Scenes.Get<NetDataManager>();
+		Assert.Equal(1, data.ConvertXPToLevel(0));
+		Assert.Equal(5, data.ConvertXPToLevel(2499));
+		Assert.Equal(6, data.ConvertXPToLevel(2500));
+		Assert.Equal(2500, data.ConvertLevelToXP(6));
+	}
+
+	[Fact]
+	public void MapCatalogueKeepsGameAndBuilderMapsApart()
+	{
+		Assert.Equal("17", MapManager.GetMapProfileByArrayID(0).mapID);
+		Assert.Equal("Editor_TeamDeathmatch", MapManager.GetMapProfile("18", true).sceneName);
+		Assert.Null(MapManager.GetMapProfile("18"));
+		Assert.True(MapManager.GetMapProfile("19").isCustomShell);
+		Assert.Equal(new[] { 40, 24, 32 }, MapManager.GetMapProfile("17").availableMaxPlayersList);
+	}
+
+	[Fact]
+	public void ColourSurvivesTheHexRoundTrip()
+	{
+		Color c = new Color(0.2f, 0.4f, 0.6f);
+		Assert.Equal("336699", ColorUtils.ColorToHex(c));
+		Assert.Equal(ColorUtils.ColorToHex(c), ColorUtils.ColorToHex(ColorUtils.HexToColor("336699")));
+	}
+}
