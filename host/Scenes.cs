@@ -29,7 +29,8 @@ public static class Scenes
 		typeof(SocialManager), typeof(CustomizeManager), typeof(CharacterCustomizer), typeof(CharacterObjects),
 		typeof(CharacterList), typeof(StoreManager), typeof(PremiumCurrencyObjects), typeof(PremiumCurrencyManager),
 		typeof(PremiumCurrencyTopProfiles), typeof(PremiumCurrencyTopList), typeof(UnibillManager),
-		typeof(GlobalUIManager), typeof(UIColorManager), typeof(ThemeColorManager), typeof(PeriodicAd),
+		typeof(ItemsOwnedList), typeof(ItemsContainerList), typeof(InventoryItemObjects), typeof(CustomTextureObjects),
+		typeof(CustomTextureList), typeof(GlobalUIManager), typeof(UIColorManager), typeof(ThemeColorManager), typeof(PeriodicAd),
 	};
 
 	public static readonly Dictionary<Type, Component> managers = new Dictionary<Type, Component>();
@@ -85,10 +86,52 @@ public static class Scenes
 
 	public static void BuildMenu()
 	{
-		Build(Menu, menuManagers);
+		Build(Menu, menuManagers, MenuInspector);
 	}
 
-	static void Build(string sceneName, Type[] types)
+	/// <summary>
+	/// What the menu scene's inspector holds: the list rows' prefabs and the catalogues.
+	/// </summary>
+	static void MenuInspector()
+	{
+		// The menu's category tabs are one toggle group.
+		MenuManager menu = Get<MenuManager>();
+		foreach (FieldInfo f in typeof(MenuManager).GetFields().Where(f => f.FieldType == typeof(UIToggle)))
+		{
+			GameObject tab = new GameObject(f.Name);
+			tab.transform.SetParent(menu.transform, false);
+			UIToggle toggle = tab.AddComponent<UIToggle>();
+			toggle.group = 1;
+			f.SetValue(menu, toggle);
+		}
+
+		Get<GameServerList>().buttonPrefab = Prefab("ServerRow", typeof(ButtonPropertiesServers));
+		GameObject mapRow = Prefab("MapRow", typeof(ButtonPropertiesServers), typeof(ButtonMapSelect));
+		Fill(mapRow.GetComponent<ButtonPropertiesServers>().favoriteButton.AddComponent<ButtonMapAddFavorite>(), mapRow.transform, 1);
+		Get<MapList>().buttonPrefab = mapRow;
+		Get<FriendsList>().buttonPrefab = Prefab("FriendRow", typeof(ButtonPropertiesFriendsList));
+		Get<FriendsListShort>().buttonPrefab = Prefab("FriendShortRow", typeof(ButtonProperties));
+		Get<CharacterList>().buttonPrefab = Prefab("CharacterRow", typeof(ButtonPropertiesCharacter));
+		Get<ScoreboardListAlly>().buttonPrefab = Get<ScoreboardListEnemy>().buttonPrefab = Prefab("ScoreboardRow", typeof(ButtonPropertiesScoreboard));
+		Get<PremiumCurrencyTopList>().buttonPrefab = Prefab("TopCollectorRow", typeof(ButtonPropertiesPremiumTop));
+		Get<ItemsOwnedList>().buttonPrefab = Get<ItemsContainerList>().buttonPrefab = Get<CustomTextureList>().buttonPrefab = Prefab("ItemRow", typeof(ButtonProperties));
+
+		Get<CharacterObjects>().characterObjectPrefabs = new[] { 10, 11, 12 }.Select(id => Entry(new CharacterObjectPrefabProfile { _prefabTypeID = id, displayName = "Character " + id, allowColorChange = true })).ToArray();
+		Get<CustomTextureObjects>().objectPrefabs = new[] { 10, 11, 12 }.Select(id => Entry(new CustomTextureObjectPrefabProfile { _prefabTypeID = id, displayName = "Skin " + id })).ToArray();
+		Get<InventoryItemObjects>().inventoryItemPrefabs = new[] { 1, 2, 3 }.Select(id => Entry(new InventoryItemPrefabProfile { _prefabTypeID = id, displayName = "Item " + id })).ToArray();
+		Get<PremiumCurrencyObjects>().premiumCurrencyObjectProfiles = new[] { 0, 1, 2, 3 }.Select(id => Entry(new PremiumCurrencyObjectProfile { _currencyTypeID = id })).ToArray();
+	}
+
+	// A catalogue entry, its objects blank placeholders.
+	static T Entry<T>(T entry)
+	{
+		GameObject holder = new GameObject(typeof(T).Name);
+		holder.transform.SetParent(prefabs.transform, false);
+		Fill(entry, holder.transform, 1);
+		return entry;
+	}
+
+	static void Build(string sceneName, Type[] types, Action inspector)
 	{
 		GameObject root = new GameObject(sceneName);
 		root.SetActive(false);
@@ -98,9 +141,10 @@ public static class Scenes
 			go.transform.SetParent(root.transform, false);
 			managers[t] = go.AddComponent(t);
 		}
+		inspector();
 		foreach (Type t in types)
 		{
-			Fill(managers[t], 0);
+			Fill(managers[t], managers[t].transform, 0);
 		}
 		root.SetActive(true);
 	}
@@ -109,9 +153,9 @@ public static class Scenes
 	/// Gives each empty reference field what an inspector would hold: the scene's manager of that
 	/// type, or a blank child object carrying a component of that type.
 	/// </summary>
-	static void Fill(Component c, int depth)
+	static void Fill(object c, Transform owner, int depth)
 	{
-		for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+		for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
@@ -131,14 +175,14 @@ public static class Scenes
 				else if (depth < 3 && (ft == typeof(GameObject) || ft == typeof(Transform) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !HasInstance(ft))))
 				{
 					GameObject blank = new GameObject(f.Name);
-					blank.transform.SetParent(c.transform, false);
+					blank.transform.SetParent(owner, false);
 					if (ft == typeof(GameObject)) f.SetValue(c, blank);
 					else if (ft == typeof(Transform)) f.SetValue(c, blank.transform);
 					else
 					{
 						Component added = blank.AddComponent(ft);
 						f.SetValue(c, added);
-						Fill(added, depth + 1);
+						Fill(added, blank.transform, depth + 1);
 					}
 				}
 			}
@@ -160,7 +204,7 @@ public static class Scenes
 		go.transform.SetParent(prefabs.transform, false);
 		foreach (Type t in types)
 		{
-			Fill(go.AddComponent(t), 1);
+			Fill(go.AddComponent(t), go.transform, 1);
 		}
 		return go;
 	}

@@ -160,8 +160,107 @@ public class GameManager : MonoBehaviour
 
 	//Sign-in----------------------------------------------
 
+	/// <summary>
+	/// Reads back what a login with save ticked kept, shows it, and with auto-login logs straight in.
+	/// </summary>
+	void Start()
+	{
+		GameManagerMenu menu = GameManagerMenu.thisInstance;
+		menu.saveUserName = PlayerPrefs.GetInt("SaveUserName", 0) == 1;
+		menu.autoLogin = PlayerPrefs.GetInt("AutoLogin", 0) == 1;
+		menu.usernameInputField = PlayerPrefs.GetString("UserName", string.Empty);
+		menu.passwordInputField = PlayerPrefs.GetString("Password", string.Empty);
+		LoginManager.instance.UpdateUserInfo();
+
+		if (menu.autoLogin && menu.usernameInputField != string.Empty)
+		{
+			StartLoginConnection(pioCurrentRoomConnectionTypes.SimpleLogin);
+		}
+	}
+
 	public void StartLoginConnection(pioCurrentRoomConnectionTypes connectionType)
 	{
+		GameManagerMenu menu = GameManagerMenu.thisInstance;
+		currentConnectionType = connectionType;
+		menu.displayScreenType = GameManagerMenu.DisplayScreenTypes.LoginProcessingScreen;
+		AccountProcessingManager.instance.UpdateProcessingLabel("Connecting");
+
+		switch (connectionType)
+		{
+			case pioCurrentRoomConnectionTypes.GuestLogin:
+				PlayerIO.ConnectAsGuest(pioGameID, LoginConnected, LoginFailed);
+				break;
+			case pioCurrentRoomConnectionTypes.SimpleLogin:
+				PlayerIO.Connect(pioGameID, menu.usernameInputField, menu.passwordInputField, LoginConnected, LoginFailed);
+				break;
+			case pioCurrentRoomConnectionTypes.SimpleRegisterLogin:
+				PlayerIO.Register(pioGameID, menu.usernameInputField, menu.passwordInputField, menu.emailInputField, LoginConnected, LoginFailed);
+				break;
+			case pioCurrentRoomConnectionTypes.SimplePasswordRecovery:
+				PlayerIO.RecoverPassword(pioGameID, menu.usernameInputField, delegate() {
+					menu.displayScreenType = GameManagerMenu.DisplayScreenTypes.LoginScreen;
+					MenuManager.instance.NewPopUp("A password recovery e-mail is on its way.");
+				}, LoginFailed);
+				break;
+		}
+	}
+
+	void LoginFailed(PlayerIOError error)
+	{
+		Debug.Log("Login failed: " + error);
+		GameManagerMenu.thisInstance.displayScreenType = GameManagerMenu.DisplayScreenTypes.LoginScreen;
+		MenuManager.instance.NewPopUp(error.Message);
+	}
+
+	void LoginConnected(Client client)
+	{
+		GameManagerMenu menu = GameManagerMenu.thisInstance;
+		pioCurrentLoginClient = client;
+		yourPlayerID = client.ConnectUserId;
+		isLoggedInAsGuest = currentConnectionType == pioCurrentRoomConnectionTypes.GuestLogin;
+
+		if (!isLoggedInAsGuest)
+		{
+			PlayerPrefs.SetInt("SaveUserName", menu.saveUserName ? 1 : 0);
+			PlayerPrefs.SetInt("AutoLogin", menu.autoLogin ? 1 : 0);
+			PlayerPrefs.SetString("UserName", menu.saveUserName ? menu.usernameInputField : string.Empty);
+			PlayerPrefs.SetString("Password", menu.autoLogin ? menu.passwordInputField : string.Empty);
+		}
+
+		AccountProcessingManager.instance.UpdateProcessingLabel("Loading Player");
+		client.BigDB.LoadOrCreate("PlayerObjects", yourPlayerID, PlayerObjectLoaded, LoginFailed);
+	}
+
+	/// <summary>
+	/// The player's own record gives the balance, the ad and shop settings and the saved character.
+	/// </summary>
+	void PlayerObjectLoaded(DatabaseObject playerObject)
+	{
+		userPremiumBalance = playerObject.GetInt(DBKeys.PlayerPremiumBalance, 0);
+		disableAds = playerObject.GetBool(DBKeys.PlayerDisableAds, false);
+		allowCoinBuying = playerObject.GetBool(DBKeys.PlayerAllowBuyingPremium, true);
+		if (playerObject.Contains("CurrentCharacter"))
+		{
+			CharacterCustomizer.instance.currentCharacterID = CharacterCustomizer.instance.savedCharacterID = playerObject.GetLong("CurrentCharacter");
+		}
+		if (playerObject.Contains("CurrentColor"))
+		{
+			CharacterCustomizer.instance.currentColor = CharacterCustomizer.instance.savedColor = ColorUtils.HexToColor(playerObject.GetString("CurrentColor"));
+		}
+
+		AccountProcessingManager.instance.UpdateProcessingLabel("Joining");
+		pioCurrentLoginClient.Multiplayer.CreateJoinRoom("Info", "Info", false, null, null, InfoRoomJoined, LoginFailed);
+	}
+
+	void InfoRoomJoined(Connection connection)
+	{
+		SetNetRoom(NetRoomType.Info, connection);
+		joinedInfoRoom = true;
+		if (isLoggedInAsGuest)
+		{
+			MenuManager.instance.CheckForGuest2();
+		}
+		MenuTargets.instance.ServerList();
 	}
 
 	//Rooms------------------------------------------------

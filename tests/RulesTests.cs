@@ -1,15 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class RulesTests
+public class RulesTests : HostTest
 {
-	public RulesTests()
-	{
-		Scenes.Start(Scenes.Menu);
-	}
-
 	[Fact]
 	public void LevelComesFromXPAndBack()
 	{
