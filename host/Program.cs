@@ -109,14 +109,16 @@ public static class Program
 		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 	}
 
-	// "Type" is the first active component of that type; "Type#2" the second.
+	// "Type" is the first active component of that type, "Type#2" the second, "Type@name" the one
+	// on the object of that name.
 	static Component Find(string name)
 	{
-		string[] parts = name.Split('#');
+		string[] parts = name.Split('#', '@');
 		Type type = typeof(GameManager).Assembly.GetType(parts[0]) ?? typeof(UILabel).Assembly.GetType(parts[0]);
 		if (type == null) throw new ArgumentException("no type " + parts[0]);
 		Component[] found = UnityEngine.Object.FindObjectsOfType(type).Cast<Component>().ToArray();
-		int index = parts.Length > 1 ? int.Parse(parts[1]) - 1 : 0;
+		if (name.Contains('@')) found = found.Where(c => c.gameObject.name == parts[1]).ToArray();
+		int index = name.Contains('#') ? int.Parse(parts[1]) - 1 : 0;
 		if (index >= found.Length) throw new ArgumentException("no active " + name);
 		return found[index];
 	}

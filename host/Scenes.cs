@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 /// object a manager, every reference field that the scene leaves empty holding a blank object of
 /// its type (or the scene's manager of that type), prefabs as blank placeholders.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
 	public const string Menu = "Menu";
 	public const string Editor = "Editor_TeamDeathmatch";
@@ -30,7 +30,7 @@ public static class Scenes
 		typeof(CharacterList), typeof(StoreManager), typeof(PremiumCurrencyObjects), typeof(PremiumCurrencyManager),
 		typeof(PremiumCurrencyTopProfiles), typeof(PremiumCurrencyTopList), typeof(UnibillManager),
 		typeof(ItemsOwnedList), typeof(ItemsContainerList), typeof(InventoryItemObjects), typeof(CustomTextureObjects),
-		typeof(CustomTextureList), typeof(GlobalUIManager), typeof(UIColorManager), typeof(ThemeColorManager), typeof(PeriodicAd),
+		typeof(CustomTextureList), typeof(GlobalUIManager), typeof(UIColorManager), typeof(ThemeColorManager), typeof(PeriodicAd), typeof(GlobalPlayerHealth),
 	};
 
 	public static readonly Dictionary<Type, Component> managers = new Dictionary<Type, Component>();
@@ -47,7 +47,9 @@ public static class Scenes
 		prefabs = new GameObject("Prefabs");
 		prefabs.SetActive(false);
 		SceneManager.Register(Menu, BuildMenu);
+		SceneManager.Register(Editor, BuildEditor);
 		if (sceneName == Menu) BuildMenu();
+		if (sceneName == Editor) BuildEditor();
 		Engine.Frame();
 	}
 

@@ -58,6 +58,7 @@ public class GameManager : MonoBehaviour
 
 	public static float playerSeeDistance = 200f;
 	public static float spawnTimeLeft = 0f;
+	const float respawnSeconds = 5f;
 
 	public string pioGameID = string.Empty;
 	public Client pioCurrentLoginClient;
@@ -100,6 +101,12 @@ public class GameManager : MonoBehaviour
 
 	void Update()
 	{
+		if (!allowedToSpawn && spawnTimeLeft > 0f)
+		{
+			spawnTimeLeft -= Time.deltaTime;
+			allowedToSpawn = spawnTimeLeft <= 0f;
+		}
+
 		foreach (NetRoom netRoom in netRooms)
 		{
 			while (netRoom != null && netRoom.msgList.Count > 0)
@@ -121,6 +128,79 @@ public class GameManager : MonoBehaviour
 			case NetKeys.GeneralPopUpMessage:
 				MenuManager.instance.NewPopUp(m.GetString(0));
 				break;
+			case NetKeys.YourPlayerID:
+				yourPlayerID = m.GetString(0);
+				break;
+			case NetKeys.SetPlayerSeeDistance:
+				playerSeeDistance = m.GetFloat(0);
+				break;
+			case NetKeys.PlayerJoined:
+				PlayerJoined(m.GetString(0), m.GetString(1), m.GetString(2), m.GetString(3), m.GetInt(4), m.GetInt(5), m.GetInt(6), m.GetInt(7));
+				break;
+			case NetKeys.PlayerLeft:
+				players.Remove(m.GetString(0));
+				UpdateScoreboards();
+				break;
+			case NetKeys.PlayerWasKilled:
+				PlayerWasKilled(m.GetString(0), m.GetString(1));
+				break;
+			case NetKeys.GameEnded:
+				playerIsAlive = false;
+				allowedToSpawn = false;
+				showingFinalScoreboard = true;
+				MenuTargets.instance.FinalScoreboard();
+				UpdateScoreboards();
+				break;
+			case NetKeys.ForceReDeploy:
+				playerIsAlive = false;
+				allowedToSpawn = true;
+				spawnTimeLeft = 0f;
+				showingFinalScoreboard = false;
+				GameManagerMenu.thisInstance.displayScreenType = GameManagerMenu.DisplayScreenTypes.Deploy;
+				break;
+		}
+	}
+
+	void PlayerJoined(string playerID, string playerName, string clanID, string clanTag, int level, int teamID, int kills, int deaths)
+	{
+		PlayerProfile player = new PlayerProfile();
+		player.playerID = playerID;
+		player.playerName = playerName;
+		player.playerIsAGuest = playerID.StartsWith("Guest");
+		player.playerClanID = clanID;
+		player.playerClanTag = clanTag;
+		player.level = level;
+		player.teamID = teamID;
+		player.kills = kills;
+		player.deaths = deaths;
+		player.isInThisGame = true;
+		players[playerID] = player;
+		if (playerID == yourPlayerID)
+		{
+			myTeamID = teamID;
+		}
+		UpdateScoreboards();
+	}
+
+	void PlayerWasKilled(string killedPlayerID, string killerPlayerID)
+	{
+		if (players.ContainsKey(killedPlayerID)) players[killedPlayerID].deaths++;
+		if (players.ContainsKey(killerPlayerID) && killerPlayerID != killedPlayerID) players[killerPlayerID].kills++;
+		if (killedPlayerID == yourPlayerID)
+		{
+			playerIsAlive = false;
+			allowedToSpawn = false;
+			spawnTimeLeft = respawnSeconds;
+		}
+		UpdateScoreboards();
+	}
+
+	// The scoreboards are redrawn while they show.
+	void UpdateScoreboards()
+	{
+		if (GameManagerMenu.thisInstance.displayScreenType == GameManagerMenu.DisplayScreenTypes.Deploy || GameManagerMenu.thisInstance.displayScreenType == GameManagerMenu.DisplayScreenTypes.FinalScoreboard)
+		{
+			ScoreboardManager.instance.SetCurrentScoreboards();
 		}
 	}
 
@@ -267,18 +347,127 @@ public class GameManager : MonoBehaviour
 
 	public void ListRooms()
 	{
+		ListRoomsOfType("Game", true);
 	}
 
 	public void ListEditorRooms()
 	{
+		ListRoomsOfType("Editor", true);
 	}
 
 	public void ListVoiceRooms()
 	{
+		ListRoomsOfType("Voice", false);
 	}
 
+	void ListRoomsOfType(string roomType, bool updateServerList)
+	{
+		pioCurrentLoginClient.Multiplayer.ListRooms(roomType, null, 0, 0, delegate(RoomInfo[] rooms) {
+			GameManagerMenu.thisInstance.roomInfoList = rooms;
+			if (updateServerList)
+			{
+				ServerManager.instance.UpdateGameServerList();
+			}
+		}, delegate(PlayerIOError error) {
+			Debug.Log("ListRooms " + roomType + " failed: " + error);
+		});
+	}
+
+	// AssetBundleSceneLoader sends these once the map's scene has loaded.
+	void SceneLoaded()
+	{
+		JoinGameRoom("Game");
+	}
+
+	void EditorLoaded()
+	{
+		JoinGameRoom("Editor");
+	}
+
+	/// <summary>
+	/// Joins the room picked from a list, or else creates one of that type with the room data
+	/// that server creation put together.
+	/// </summary>
+	void JoinGameRoom(string roomType)
+	{
+		Dictionary<string, string> roomData = GameManagerMenu.thisInstance.roomDataToSend;
+		if (roomNameToJoin != string.Empty)
+		{
+			string roomID = roomNameToJoin;
+			roomNameToJoin = string.Empty;
+			isServerCreator = false;
+			foreach (RoomInfo roomInfo in GameManagerMenu.thisInstance.roomInfoList ?? new RoomInfo[0])
+			{
+				if (roomInfo.Id == roomID) roomData = roomInfo.RoomData;
+			}
+			gameServerCreator = roomData.ContainsKey("ServerCreator") ? roomData["ServerCreator"] : string.Empty;
+			pioCurrentLoginClient.Multiplayer.JoinRoom(roomID, null, delegate(Connection connection) {
+				GameRoomJoined(connection, roomData);
+			}, RoomJoinFailed);
+		}
+		else
+		{
+			isServerCreator = true;
+			gameServerCreator = yourPlayerID;
+			pioCurrentLoginClient.Multiplayer.CreateJoinRoom(null, roomType, true, roomData, null, delegate(Connection connection) {
+				GameRoomJoined(connection, roomData);
+			}, RoomJoinFailed);
+		}
+	}
+
+	void RoomJoinFailed(PlayerIOError error)
+	{
+		Debug.Log("Joining the room failed: " + error);
+		GameManagerMenu.thisInstance.displayScreenType = GameManagerMenu.DisplayScreenTypes.ServerList;
+		MenuManager.instance.NewPopUp(error.Message);
+	}
+
+	void GameRoomJoined(Connection connection, Dictionary<string, string> roomData)
+	{
+		SetNetRoom(NetRoomType.Game, connection);
+		joinedroom = true;
+		currentRoomID = connection.RoomId;
+		players.Clear();
+
+		if (ScenePackageManager.thisInstance != null)
+		{
+			ScenePackageManager.thisInstance.PackageInitializer();
+		}
+		else
+		{
+			SceneSetup();
+		}
+
+		long customMapID = 0;
+		if (roomData.ContainsKey("C"))
+		{
+			long.TryParse(roomData["C"], out customMapID);
+		}
+		if (customMapID != 0 && InGameCustomMapLoader.instance != null)
+		{
+			// The loader shows the Deploy screen once the map's objects are in.
+			InGameCustomMapLoader.instance.InGameLoadMap(customMapID);
+		}
+		else
+		{
+			PlayManager.instance.customMapID = 0;
+			GameManagerMenu.thisInstance.displayScreenType = GameManagerMenu.DisplayScreenTypes.Deploy;
+		}
+	}
+
+	/// <summary>
+	/// A new room: nobody spawned yet, the first deploy after the respawn wait.
+	/// </summary>
 	public void SceneSetup()
 	{
+		playerIsAlive = false;
+		showingFinalScoreboard = false;
+		allowedToSpawn = false;
+		spawnTimeLeft = respawnSeconds;
+		if (currentGameMode != GameModeTypes.TDM && currentGameMode != GameModeTypes.CTP)
+		{
+			myTeamID = 1;
+		}
 	}
 
 	public void deActivateMenu()

@@ -51,8 +51,6 @@ public class GameManagerMenu : MonoBehaviour
 	public string loginTitleMessage = string.Empty;
 	[System.NonSerialized]
 	public string processingMessageProgress = string.Empty;
-	[System.NonSerialized]
-	public bool showProcessingMessageProgress = false;
 
 	[System.NonSerialized]
 	public string usernameInputField = string.Empty;
@@ -80,6 +78,12 @@ public class GameManagerMenu : MonoBehaviour
 
 	public string team1TitleMessage = "Team 1";
 	public string team2TitleMessage = "Team 2";
+
+	// A map's scene loads behind the loading screen, which shows its percentage.
+	public bool showProcessingMessageProgress
+	{
+		get { return _displayScreenType == DisplayScreenTypes.LoadingMapProcessingScreen; }
+	}
 
 	// The loading screen shows the title it was given; LoadingController adds the percentage.
 	public string processingMessage

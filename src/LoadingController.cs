@@ -15,16 +15,15 @@ public class LoadingController : MonoBehaviour {
 
 			if (AssetBundleSceneLoader.thisInstance.async != null) {
 
-				if (AssetBundleSceneLoader.thisInstance.async.isDone) {
-					// LoadSceneFinished is called on every frame where isDone is true, for as long
-					// as async stays set.
-					AssetBundleSceneLoader.thisInstance.LoadSceneFinished();
-				}
-
 				// async.progress runs 0 to 1, so 0.45 displays as "45%".
 				percentCurrent = AssetBundleSceneLoader.thisInstance.async.progress * 100f;
 
 				GameManagerMenu.thisInstance.processingMessageProgress = string.Format ("{0:N0}%", percentCurrent);
+
+				if (AssetBundleSceneLoader.thisInstance.async.isDone) {
+					// LoadSceneFinished clears async, so progress is read before it.
+					AssetBundleSceneLoader.thisInstance.LoadSceneFinished();
+				}
 			}
 
 			processingMessageCombined = GameManagerMenu.thisInstance.processingMessage + " " + GameManagerMenu.thisInstance.processingMessageProgress;

@@ -88,7 +88,9 @@ public class ScoreboardManager : MonoBehaviour {
 			
 			ShowEnemyScoreboard(true);
 		} else {
-			UpdateScoreboard(ref team1PlayersList, 1, GameManager.myTeamID);
+			team1PlayersList.AddRange(team2PlayersList);
+			team1PlayersList.Sort(GameManagerMenu.SortByKills);
+			UpdateScoreboard(ref team1PlayersList, GameManager.myTeamID, GameManager.myTeamID);
 			ShowEnemyScoreboard(false);
 		}
 		

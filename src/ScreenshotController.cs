@@ -112,8 +112,7 @@ public class ScreenshotController : MonoBehaviour
 
         yield return new WaitForSeconds(.5f);
         QualityManager.placeHolderItemsShow = true;
-        // Fog is set to a fixed density, not the currentFogDensity saved above.
-        RenderSettings.fogDensity = .004f;
+        RenderSettings.fogDensity = currentFogDensity;
 
         BuilderManager.instance.ShowUIContent(true);
 

@@ -42,6 +42,7 @@ public class ServerCreatorManager : MonoBehaviour {
 			selectedMapListObjectID = passedSelectedMapListObjectID;
 			selectedMapID = MapListObjects.instance.mapListObjectsByID[passedSelectedMapListObjectID].mapIDLong;
 			selectedCustomMapID = MapListObjects.instance.mapListObjectsByID[passedSelectedMapListObjectID].customMapID;
+			selectedMaxPlayersListID = 0;
 			
 			if(UIUtils.IsMapBuilderUI()) {
 				backScreenType = GameManagerMenu.DisplayScreenTypes.BuilderServerCreatorMaps;
@@ -71,8 +72,7 @@ public class ServerCreatorManager : MonoBehaviour {
 		selectedMapProperties.playerCount.text = string.Empty;
 		selectedMapProperties.ping.text = string.Empty;
 		
-		// selectedMaxPlayersListID is not reset when the map changes, so it must still be a valid
-		// index into the new map's availableMaxPlayersList or this throws.
+		// SelectMap starts selectedMaxPlayersListID at the new map's first entry.
 		maxPlayersValueLabel.text = MapListObjects.instance.mapListObjectsByID[selectedMapListObjectID].availableMaxPlayersList[selectedMaxPlayersListID].ToString();
 
 		//If the player doesn't have a clan, disable the clan server option
