@@ -45,13 +45,9 @@ public class GameManager : MonoBehaviour
 	public static int kickVoteRequests = 3;
 	public static int banVoteRequests = 3;
 	public static int myTeamID = 1;
-	public static int yourClanRank = 0;
-	public static int yourClanGameServersRank = 0;
-	public static int yourClanVoiceServersRank = 0;
 	public static int userPremiumBalance = 0;
 
 	public static string yourPlayerID = string.Empty;
-	public static string yourClanID = string.Empty;
 	public static string gameServerClanID = string.Empty;
 	public static string voiceServerCreator = string.Empty;
 	public static string mapNameToDownload = string.Empty;
@@ -83,6 +79,32 @@ public class GameManager : MonoBehaviour
 		{ DBKeys.FutureOpsOnlineApp, "Future Ops Online" },
 		{ DBKeys.SoldierOpsOnlineApp, "Soldier Ops Online" }
 	};
+
+	// Your own profile, once loaded, gives your clan and your ranks in it.
+	static PlayerProfile yourProfile
+	{
+		get { return extendedPlayerProfiles.ContainsKey(yourPlayerID) ? extendedPlayerProfiles[yourPlayerID] : new PlayerProfile(); }
+	}
+
+	public static string yourClanID
+	{
+		get { return yourProfile.playerClanID; }
+	}
+
+	public static int yourClanRank
+	{
+		get { return yourProfile.playerClanRank; }
+	}
+
+	public static int yourClanGameServersRank
+	{
+		get { return yourProfile.playerClanGameServersRank; }
+	}
+
+	public static int yourClanVoiceServersRank
+	{
+		get { return yourProfile.playerClanVoiceServersRank; }
+	}
 
 	public bool canShowAds
 	{
@@ -151,6 +173,21 @@ public class GameManager : MonoBehaviour
 				MenuTargets.instance.FinalScoreboard();
 				UpdateScoreboards();
 				break;
+			case NetKeys.UpdateFriend:
+				FriendsManager.instance.UpdateFriendsListDelayed(1f);
+				break;
+			case NetKeys.UpdateFriendsList:
+				FriendsManager.instance.UpdateFriendsList();
+				break;
+			case NetKeys.YourPremiumBalance:
+				userPremiumBalance = m.GetInt(0);
+				CustomizeManager.instance.UpdateBalanceDisplay();
+				break;
+			case NetKeys.BuyCharacter:
+				// The server's answer to a purchase: the character is now owned.
+				CharacterObjects.instance.characterObjectPrefabByID[m.GetLong(0)].isOwned = true;
+				CharacterCustomizer.instance.SetCharacterOwned(m.GetLong(0));
+				break;
 			case NetKeys.ForceReDeploy:
 				playerIsAlive = false;
 				allowedToSpawn = true;
@@ -215,8 +252,31 @@ public class GameManager : MonoBehaviour
 		connection.OnMessage += delegate(object sender, Message m) {
 			netRoom.msgList.Add(m);
 		};
+		connection.OnDisconnect += delegate(object sender, string reason) {
+			RoomLeft(netRoom);
+		};
 		netRooms[netRoomType] = netRoom;
 		return netRoom;
+	}
+
+	void RoomLeft(NetRoom netRoom)
+	{
+		if (netRooms[netRoom.netRoomType] != netRoom) return;
+		netRooms[netRoom.netRoomType] = null;
+		if (netRoom.netRoomType == NetRoomType.Game)
+		{
+			joinedroom = false;
+			currentRoomID = string.Empty;
+			FriendsManager.instance.SetFriendStatus(true, false, DBKeys.FriendStatusOnline);
+		}
+		else if (netRoom.netRoomType == NetRoomType.Voice)
+		{
+			joinedVoiceRoom = false;
+		}
+		else
+		{
+			joinedInfoRoom = false;
+		}
 	}
 
 	/// <summary>
@@ -336,6 +396,7 @@ public class GameManager : MonoBehaviour
 	{
 		SetNetRoom(NetRoomType.Info, connection);
 		joinedInfoRoom = true;
+		FriendsManager.instance.SetFriendStatus(true, false, DBKeys.FriendStatusOnline);
 		if (isLoggedInAsGuest)
 		{
 			MenuManager.instance.CheckForGuest2();
@@ -428,6 +489,7 @@ public class GameManager : MonoBehaviour
 		joinedroom = true;
 		currentRoomID = connection.RoomId;
 		players.Clear();
+		FriendsManager.instance.SetFriendStatus(true, true, DBKeys.FriendStatusInGame);
 
 		if (ScenePackageManager.thisInstance != null)
 		{
@@ -625,6 +687,7 @@ public class GameManager : MonoBehaviour
 
 	public void RequestExtendedPlayerProfile(string playerID)
 	{
+		NetDataManager.instance.GetPlayerProfile(playerID);
 	}
 
 	public void RequestClanProfile(string clanID)

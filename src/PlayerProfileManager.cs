@@ -264,9 +264,9 @@ public class PlayerProfileManager : MonoBehaviour {
 					reportMenuAdminBan.SetActive(false);
 				}
 				
-				// activeInHierarchy is read right after SetActive, so it only reports true when
-				// the admin parent's own ancestors are already active.
-				if(reportMenuAdminKick.activeInHierarchy || reportMenuAdminBan.activeInHierarchy)
+				// activeSelf, since the children are inactive in the hierarchy while the admin
+				// parent is off.
+				if(reportMenuAdminKick.activeSelf || reportMenuAdminBan.activeSelf)
 				{
 					reportMenuAdminParent.SetActive(true);
 				}
@@ -627,15 +627,13 @@ public class PlayerProfileManager : MonoBehaviour {
 		}
 		else
 		{
-			// Each label is filled from a differently named field, so the label names and the
-			// values shown do not line up one for one.
-			reportReport.text = GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].serverKicks.ToString();
-			reportKicked.text = GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].serverKickVotes.ToString();
-			reportKickVoted.text = GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].serverIPBans.ToString();
-			reportBanned.text = GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].serverIPBanVotes.ToString();
-			// The last label shows the sum of hacking and language flags, e.g. 2 hacking + 3
-			// language shows 5.
-			reportBanVoted.text = (GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].hackingFlags+GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].languageFlags).ToString();
+			// Report shows the hacking and language flags added up, e.g. 2 hacking + 3 language
+			// shows 5.
+			reportReport.text = (GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].hackingFlags+GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].languageFlags).ToString();
+			reportKicked.text = GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].serverKicks.ToString();
+			reportKickVoted.text = GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].serverKickVotes.ToString();
+			reportBanned.text = GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].serverIPBans.ToString();
+			reportBanVoted.text = GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].serverIPBanVotes.ToString();
 		}
 	}
 	
