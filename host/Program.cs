@@ -101,6 +101,13 @@ public static class Program
 		{
 			if (!string.IsNullOrEmpty(input.value)) sb.Append(PathOf(input.transform) + " = " + input.value + "\n");
 		}
+		if (BuilderActions.instance != null)
+		{
+			foreach (MapObject mo in BuilderActions.instance.mapObjects.Values)
+			{
+				sb.Append("map object " + mo.objectID + " " + mo.objectName + " at " + mo.moTransform.position + " rotation " + mo.moTransform.eulerAngles + " floors " + mo.subMapObjects.Count + "\n");
+			}
+		}
 		return sb.ToString();
 	}
 

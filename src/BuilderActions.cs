@@ -198,7 +198,11 @@ public class BuilderActions : MonoBehaviour
 
     public void SetHasRoofAccess(long passedObjectID, bool passedHasRoofAccess)
     {
-        
+        if (mapObjects.ContainsKey(passedObjectID) == true)
+        {
+            mapObjects[passedObjectID].hasRoofAccess = passedHasRoofAccess;
+            SetRoof(passedObjectID, mapObjects[passedObjectID].subMapObjects.Count - 1, true);
+        }
     }
 
 
@@ -296,18 +300,9 @@ public class BuilderActions : MonoBehaviour
                 // it.
                 mapObjects[passedObjectID].subMapObjects[tempTargetLevel].mapObjectProperties.EnableFirstFloorOnlyObjects(false);
                 mapObjects[passedObjectID].subMapObjects[tempTargetLevel].mapObjectProperties.EnableFirstFloorExcludedObjects(true);
-                // The check runs before this slot is written, so the new level is never Count - 1
-                // and the roof branch is never taken; an earlier top floor is also never switched
-                // back.
-                if (tempTargetLevel == mapObjects[passedObjectID].subMapObjects.Count - 1)
-                {
-                    mapObjects[passedObjectID].subMapObjects[tempTargetLevel].mapObjectProperties.EnableRoofOnlyObjects(true);
-                    mapObjects[passedObjectID].subMapObjects[tempTargetLevel].mapObjectProperties.EnableRoofBlockers(!instance.mapObjects[passedObjectID].hasRoofAccess);
-                }
-                else
-                {
-                    mapObjects[passedObjectID].subMapObjects[tempTargetLevel].mapObjectProperties.EnableRoofBlockers(false);
-                }
+                // The new floor is the top one: it takes the roof parts from the floor below.
+                SetRoof(passedObjectID, tempTargetLevel - 1, false);
+                SetRoof(passedObjectID, tempTargetLevel, true);
             }
         }
     }
@@ -319,5 +314,21 @@ public class BuilderActions : MonoBehaviour
         int tempTargetLevel = instance.mapObjects[passedObjectID].subMapObjects.Count - 1;
         Destroy(instance.mapObjects[passedObjectID].subMapObjects[tempTargetLevel].subMapObject);
         instance.mapObjects[passedObjectID].subMapObjects.Remove(tempTargetLevel);
+        // The floor below becomes the top one and gets the roof parts back.
+        if (tempTargetLevel > 0) SetRoof(passedObjectID, tempTargetLevel - 1, true);
+    }
+
+    /// <summary>
+    /// Only the top floor shows its roof parts, and its roof blockers when the roof has no access;
+    /// floor 0 is the root object, whose properties sit on the map object.
+    /// </summary>
+    void SetRoof(long passedObjectID, int passedLevel, bool passedIsTop)
+    {
+        MapObjectProperties tempProperties = passedLevel == 0 ? mapObjects[passedObjectID].mapObjectProperties : mapObjects[passedObjectID].subMapObjects[passedLevel].mapObjectProperties;
+        if (tempProperties != null)
+        {
+            tempProperties.EnableRoofOnlyObjects(passedIsTop);
+            tempProperties.EnableRoofBlockers(passedIsTop && !mapObjects[passedObjectID].hasRoofAccess);
+        }
     }
 }

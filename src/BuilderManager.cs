@@ -230,6 +230,8 @@ public class BuilderManager : MonoBehaviour {
         }
 
         BuilderActions.instance.mapObjects.Clear();
+        // The map window shows this count, so it starts again from 0 with the empty map.
+        BuilderActions.instance.mapObjectTotalCounter = 0;
         DeselectAll();
         currentMapIsNew = true;
         ClearCurrentMapProfile();

@@ -28,6 +28,8 @@ public class CustomMapLoader : MonoBehaviour
 			Debug.Log("MapWin.instance.selectedMapID = " + MapWin.instance.selectedMapID);
 			// load all other data from the server
 			GameManager.instance.LoadMap(MapWin.instance.selectedMapID);
+			// The chosen map's profile becomes the current one, so a later Save goes to its id.
+			BuilderManager.instance.currentMapProfile = customMapProfiles[MapWin.instance.selectedMapID];
 			BuilderManager.instance.currentMapIsNew = false;
 			MapWin.instance.SetSubContentMain();
 			// now load the builder map screenshots
@@ -64,6 +66,7 @@ public class CustomMapLoader : MonoBehaviour
 							newProfile.mapCreator = dbo.GetString("U");
 							newProfile.mapBuilderVer = dbo.GetInt("V");
 							newProfile.mapGameMode = (GameManager.GameModeTypes)dbo.GetInt("M");
+							newProfile.mapIsPublic = dbo.GetBool("P");
 							newProfile.mapCreationDate = dbo.GetDateTime("D");
 							newProfile.mapUpdateDate = dbo.GetDateTime("E");
 							// The indexer overwrites rather than throwing when two rows share a
@@ -109,7 +112,8 @@ public class CustomMapLoader : MonoBehaviour
 				GameManager.instance.SaveMap(passedSaveMapID, BuilderManager.instance.currentMapProfile.mapName, BuilderManager.instance.currentMapProfile.mapGameMode, BuilderManager.instance.currentMapProfile.mapBuilderVer, BuilderManager.instance.currentMapProfile.mapIsPublic);
 
 				BuilderManager.instance.currentMapIsNew = false;
-				
+				// A later plain Save goes to the id saved under here.
+				BuilderManager.instance.currentMapProfile.mapID = passedSaveMapID;
 				MapWin.instance.SetSubContentMain();
 				ScreenshotController.instance.SaveMapScreenShot(passedSaveMapID);
 			}

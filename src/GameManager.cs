@@ -74,10 +74,11 @@ public class GameManager : MonoBehaviour
 	public string currentRoomID = string.Empty;
 	public float playerPrefabScale = 1f;
 
+	// The game a friend plays, by its app code: the game's name as DBKeys names its code.
 	public Dictionary<string, string> gameTypeStrings = new Dictionary<string, string>() {
-		{ DBKeys.ZombieOpsOnlineApp, "Zombie Ops Online" },
-		{ DBKeys.FutureOpsOnlineApp, "Future Ops Online" },
-		{ DBKeys.SoldierOpsOnlineApp, "Soldier Ops Online" }
+		{ DBKeys.ZombieOpsOnlineApp, nameof(DBKeys.ZombieOpsOnlineApp).Replace("App", string.Empty) },
+		{ DBKeys.FutureOpsOnlineApp, nameof(DBKeys.FutureOpsOnlineApp).Replace("App", string.Empty) },
+		{ DBKeys.SoldierOpsOnlineApp, nameof(DBKeys.SoldierOpsOnlineApp).Replace("App", string.Empty) }
 	};
 
 	// Your own profile, once loaded, gives your clan and your ranks in it.
@@ -127,6 +128,11 @@ public class GameManager : MonoBehaviour
 		{
 			spawnTimeLeft -= Time.deltaTime;
 			allowedToSpawn = spawnTimeLeft <= 0f;
+		}
+
+		if (BuilderActions.instance != null && netRooms[NetRoomType.Game] != null)
+		{
+			SendMapObjectUpdates();
 		}
 
 		foreach (NetRoom netRoom in netRooms)
@@ -188,6 +194,21 @@ public class GameManager : MonoBehaviour
 				CharacterObjects.instance.characterObjectPrefabByID[m.GetLong(0)].isOwned = true;
 				CharacterCustomizer.instance.SetCharacterOwned(m.GetLong(0));
 				break;
+			case NetKeys.SetIsEditorServer:
+				isEditorServer = m.GetBool(0);
+				break;
+			case NetKeys.AddMapObject:
+			case NetKeys.RemoveMapObject:
+			case NetKeys.UpdateMapObjectPosition:
+			case NetKeys.UpdateMapObjectRotation:
+			case NetKeys.UpdateMapObjectName:
+			case NetKeys.UpdateMapObjectIsLocked:
+			case NetKeys.UpdateMapObjectColor:
+			case NetKeys.SetMapObjectSubObjects:
+			case NetKeys.SetMapObjectHasRoofAccess:
+			case NetKeys.ClearMap:
+				if (BuilderActions.instance != null) HandleBuilderMessage(m);
+				break;
 			case NetKeys.ForceReDeploy:
 				playerIsAlive = false;
 				allowedToSpawn = true;
@@ -195,6 +216,76 @@ public class GameManager : MonoBehaviour
 				showingFinalScoreboard = false;
 				GameManagerMenu.thisInstance.displayScreenType = GameManagerMenu.DisplayScreenTypes.Deploy;
 				break;
+		}
+	}
+
+	/// <summary>
+	/// The builder server's changes to the map, each payload in the order of its receiver's
+	/// parameters.
+	/// </summary>
+	void HandleBuilderMessage(Message m)
+	{
+		BuilderActions builder = BuilderActions.instance;
+		switch (m.Type)
+		{
+			case NetKeys.AddMapObject:
+				builder.AddMapObject(m.GetLong(0), m.GetString(1), m.GetInt(2), m.GetBool(3), m.GetInt(4), m.GetBool(5), m.GetFloat(6), m.GetFloat(7), m.GetFloat(8), m.GetFloat(9), m.GetFloat(10), m.GetString(11));
+				if (builder.mapObjects.ContainsKey(m.GetLong(0))) builder.UpdateFloorLevels(m.GetLong(0), m.GetInt(4));
+				break;
+			case NetKeys.RemoveMapObject:
+				BuilderManager.instance.DeleteSpecificMapObject(m.GetLong(0));
+				break;
+			case NetKeys.UpdateMapObjectPosition:
+				builder.UpdateMapObjectPosition(m.GetLong(0), m.GetFloat(1), m.GetFloat(2), m.GetFloat(3));
+				break;
+			case NetKeys.UpdateMapObjectRotation:
+				builder.UpdateMapObjectRotation(m.GetLong(0), m.GetFloat(1), m.GetFloat(2), m.GetFloat(3));
+				break;
+			case NetKeys.UpdateMapObjectName:
+				builder.UpdateMapObjectName(m.GetLong(0), m.GetString(1));
+				break;
+			case NetKeys.UpdateMapObjectIsLocked:
+				builder.UpdateMapObjectIsLocked(m.GetLong(0), m.GetBool(1));
+				break;
+			case NetKeys.UpdateMapObjectColor:
+				builder.UpdateMapObjectColor(m.GetLong(0), m.GetString(1));
+				break;
+			case NetKeys.SetMapObjectSubObjects:
+				builder.UpdateFloorLevels(m.GetLong(0), m.GetInt(1));
+				break;
+			case NetKeys.SetMapObjectHasRoofAccess:
+				builder.SetHasRoofAccess(m.GetLong(0), m.GetBool(1));
+				break;
+			case NetKeys.ClearMap:
+				BuilderManager.instance.ClearMap();
+				break;
+		}
+	}
+
+	/// <summary>
+	/// Sends each change the edit window flagged once, then clears its flag.
+	/// </summary>
+	void SendMapObjectUpdates()
+	{
+		foreach (MapObject mapObject in BuilderActions.instance.mapObjects.Values)
+		{
+			if (mapObject.sendUpdatePosition)
+			{
+				mapObject.sendUpdatePosition = false;
+				Vector3 p = mapObject.moTransform.position;
+				Send(NetRoomType.Game, NetKeys.RequestUpdateMapObjectPosition, mapObject.objectID, p.x, p.y, p.z);
+			}
+			if (mapObject.sendUpdateRotation)
+			{
+				mapObject.sendUpdateRotation = false;
+				Vector3 r = mapObject.moTransform.eulerAngles;
+				Send(NetRoomType.Game, NetKeys.RequestUpdateMapObjectRotation, mapObject.objectID, r.x, r.y, r.z);
+			}
+			if (mapObject.sendUpdateName)
+			{
+				mapObject.sendUpdateName = false;
+				Send(NetRoomType.Game, NetKeys.RequestUpdateMapObjectName, mapObject.objectID, mapObject.objectName);
+			}
 		}
 	}
 

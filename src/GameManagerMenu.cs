@@ -28,14 +28,15 @@ public class GameManagerMenu : MonoBehaviour
 	DisplayScreenTypes _displayScreenType = DisplayScreenTypes.LoginScreen;
 
 	/// <summary>
-	/// Stores the screen and redraws the menu for it.
+	/// Stores the screen and redraws the menu for it. On a builder server, leaving the menu goes
+	/// back to the builder, where objects can be placed.
 	/// </summary>
 	public DisplayScreenTypes displayScreenType
 	{
 		get { return _displayScreenType; }
 		set
 		{
-			_displayScreenType = value;
+			_displayScreenType = value == DisplayScreenTypes.None && GameManager.isEditorServer ? DisplayScreenTypes.instance_BUILDER : value;
 			MenuManager.instance.UpdateScreen();
 		}
 	}

@@ -14,7 +14,7 @@ public abstract class HostTest
 {
 	static HostTest()
 	{
-		Environment.SetEnvironmentVariable("GAME_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.txt"));
+		Environment.SetEnvironmentVariable("GAME_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "game-tests-playerprefs-" + Environment.ProcessId + ".txt"));
 	}
 
 	protected HostTest()
