@@ -30,7 +30,7 @@ public static partial class Scenes
 		typeof(CharacterList), typeof(StoreManager), typeof(PremiumCurrencyObjects), typeof(PremiumCurrencyManager),
 		typeof(PremiumCurrencyTopProfiles), typeof(PremiumCurrencyTopList), typeof(UnibillManager),
 		typeof(ItemsOwnedList), typeof(ItemsContainerList), typeof(InventoryItemObjects), typeof(CustomTextureObjects),
-		typeof(CustomTextureList), typeof(GlobalUIManager), typeof(UIColorManager), typeof(ThemeColorManager), typeof(PeriodicAd), typeof(GlobalPlayerHealth),
+		typeof(CustomTextureList), typeof(WeaponTextureController), typeof(GlobalUIManager), typeof(UIColorManager), typeof(ThemeColorManager), typeof(PeriodicAd), typeof(GlobalPlayerHealth),
 	};
 
 	public static readonly Dictionary<Type, Component> managers = new Dictionary<Type, Component>();
@@ -118,17 +118,24 @@ public static partial class Scenes
 		Get<PremiumCurrencyTopList>().buttonPrefab = Prefab("TopCollectorRow", typeof(ButtonPropertiesPremiumTop));
 		Get<ItemsOwnedList>().buttonPrefab = Get<ItemsContainerList>().buttonPrefab = Get<CustomTextureList>().buttonPrefab = Prefab("ItemRow", typeof(ButtonProperties));
 
+		// The profile's admin kick and ban buttons are children of its admin parent.
+		PlayerProfileManager profile = Get<PlayerProfileManager>();
+		profile.reportMenuAdminParent = new GameObject("reportMenuAdminParent");
+		profile.reportMenuAdminParent.transform.SetParent(profile.transform, false);
+		(profile.reportMenuAdminKick = new GameObject("reportMenuAdminKick")).transform.SetParent(profile.reportMenuAdminParent.transform, false);
+		(profile.reportMenuAdminBan = new GameObject("reportMenuAdminBan")).transform.SetParent(profile.reportMenuAdminParent.transform, false);
+
 		Get<CharacterObjects>().characterObjectPrefabs = new[] { 10, 11, 12 }.Select(id => Entry(new CharacterObjectPrefabProfile { _prefabTypeID = id, displayName = "Character " + id, allowColorChange = true })).ToArray();
 		Get<CustomTextureObjects>().objectPrefabs = new[] { 10, 11, 12 }.Select(id => Entry(new CustomTextureObjectPrefabProfile { _prefabTypeID = id, displayName = "Skin " + id })).ToArray();
 		Get<InventoryItemObjects>().inventoryItemPrefabs = new[] { 1, 2, 3 }.Select(id => Entry(new InventoryItemPrefabProfile { _prefabTypeID = id, displayName = "Item " + id })).ToArray();
-		Get<PremiumCurrencyObjects>().premiumCurrencyObjectProfiles = new[] { 0, 1, 2, 3 }.Select(id => Entry(new PremiumCurrencyObjectProfile { _currencyTypeID = id })).ToArray();
+		Get<PremiumCurrencyObjects>().premiumCurrencyObjectProfiles = new[] { 0, 1, 2, 3 }.Select(id => Entry(new PremiumCurrencyObjectProfile { _currencyTypeID = id }, Get<PremiumCurrencyObjects>().transform, "Pack " + id)).ToArray();
 	}
 
-	// A catalogue entry, its objects blank placeholders.
-	static T Entry<T>(T entry)
+	// A catalogue entry, its objects blank placeholders (under the scene's parent when the screen shows them).
+	static T Entry<T>(T entry, Transform parent = null, string name = null)
 	{
-		GameObject holder = new GameObject(typeof(T).Name);
-		holder.transform.SetParent(prefabs.transform, false);
+		GameObject holder = new GameObject(name ?? typeof(T).Name);
+		holder.transform.SetParent(parent ?? prefabs.transform, false);
 		Fill(entry, holder.transform, 1);
 		return entry;
 	}

@@ -488,6 +488,7 @@ public class GameManager : MonoBehaviour
 		SetNetRoom(NetRoomType.Info, connection);
 		joinedInfoRoom = true;
 		FriendsManager.instance.SetFriendStatus(true, false, DBKeys.FriendStatusOnline);
+		RequestExtendedPlayerProfile(yourPlayerID);
 		if (isLoggedInAsGuest)
 		{
 			MenuManager.instance.CheckForGuest2();

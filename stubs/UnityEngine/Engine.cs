@@ -56,6 +56,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// The previous run ends as a quitting player's does: OnDisable and OnDestroy first.
+			foreach (GameObject g in objects.ToArray()) if (!g.dead && g.transform.parent == null) Kill(g, g.activeInHierarchy);
 			foreach (GameObject g in objects) { g.dead = true; foreach (Component c in g.components) c.dead = true; }
 			objects.Clear();
 			behaviours.Clear();
