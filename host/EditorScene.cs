@@ -50,6 +50,13 @@ public static partial class Scenes
 		GameObject uiRoot = Child(root, "UI Root", typeof(UIRoot));
 		Child(uiRoot.transform, "UICamera", typeof(Camera), typeof(UICamera));
 
+		// Played in a game room, the custom map has the in-game map window, not the builder's.
+		if (GameManager.instance != null && !GameManager.isEditorServer)
+		{
+			Get<MapWin>().gameObject.SetActive(false);
+			Get<CustomMapLoader>().gameObject.SetActive(false);
+		}
+
 		ColliderAddObject adder = add.AddComponent<ColliderAddObject>();
 		adder.rayCamera = camera;
 		adder.rayLayerMask = 1 << GroundLayer;

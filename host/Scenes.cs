@@ -30,7 +30,7 @@ public static partial class Scenes
 		typeof(CharacterList), typeof(StoreManager), typeof(PremiumCurrencyObjects), typeof(PremiumCurrencyManager),
 		typeof(PremiumCurrencyTopProfiles), typeof(PremiumCurrencyTopList), typeof(UnibillManager),
 		typeof(ItemsOwnedList), typeof(ItemsContainerList), typeof(InventoryItemObjects), typeof(CustomTextureObjects),
-		typeof(CustomTextureList), typeof(WeaponTextureController), typeof(GlobalUIManager), typeof(UIColorManager), typeof(ThemeColorManager), typeof(PeriodicAd), typeof(GlobalPlayerHealth),
+		typeof(CustomTextureList), typeof(WeaponTextureController), typeof(GlobalUIManager), typeof(UIColorManager), typeof(ThemeColorManager), typeof(PeriodicAd), typeof(GlobalPlayerHealth), typeof(ScreenshotController),
 	};
 
 	public static readonly Dictionary<Type, Component> managers = new Dictionary<Type, Component>();
@@ -109,7 +109,10 @@ public static partial class Scenes
 
 		Get<GameServerList>().buttonPrefab = Prefab("ServerRow", typeof(ButtonPropertiesServers));
 		GameObject mapRow = Prefab("MapRow", typeof(ButtonPropertiesServers), typeof(ButtonMapSelect));
-		Fill(mapRow.GetComponent<ButtonPropertiesServers>().favoriteButton.AddComponent<ButtonMapAddFavorite>(), mapRow.transform, 1);
+		ButtonPropertiesServers mapRowProperties = mapRow.GetComponent<ButtonPropertiesServers>();
+		ButtonMapAddFavorite favorite = mapRowProperties.favoriteButton.AddComponent<ButtonMapAddFavorite>();
+		favorite.favoriteTotalLabel = mapRowProperties.favoriteTotal;
+		Fill(favorite, mapRow.transform, 1);
 		Get<MapList>().buttonPrefab = mapRow;
 		Get<FriendsList>().buttonPrefab = Prefab("FriendRow", typeof(ButtonPropertiesFriendsList));
 		Get<FriendsListShort>().buttonPrefab = Prefab("FriendShortRow", typeof(ButtonProperties));
@@ -168,7 +171,7 @@ public static partial class Scenes
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+				if (f.IsDefined(typeof(NonSerializedAttribute)) || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
 				Type ft = f.FieldType;
 				object value = f.GetValue(c);
 				if (ft.IsArray && value == null)

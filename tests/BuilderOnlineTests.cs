@@ -81,6 +81,19 @@ public class BuilderOnlineTests : HostTest
 	}
 
 	[Fact]
+	public void ASaveAfterALoadOrASaveAsNewGoesToThatMap()
+	{
+		CustomMapLoader.instance.customMapProfiles[42] = new CustomMapProfile { mapID = 42, mapName = "Fort" };
+		MapWin.instance.selectedMapID = 42;
+		Assert.Contains("sent: " + NetKeys.LoadMap + "(42)", Run("call CustomMapLoader.RequestBuilderLoadMap"));
+		Assert.Contains("sent: " + NetKeys.SaveMap + "(42, \"Fort\"", Run("call BuilderManager.SaveMap"));
+		Run("call CustomMapLoader.RequestSaveMapAsNew");
+		long id = BuilderManager.instance.currentMapProfile.mapID;
+		Assert.True(id > 42);
+		Assert.Contains("sent: " + NetKeys.SaveMap + "(" + id + ", \"Fort\"", Run("call BuilderManager.SaveMap"));
+	}
+
+	[Fact]
 	public void AScreenshotIsSentAsTwoJpegs()
 	{
 		Run("call ScreenshotController.TakeScreenShot", "run 1.5");

@@ -145,22 +145,4 @@ public class BuilderTests : HostTest
 		Place(640, 360);
 		Assert.Equal("1", MapWin.instance.mapObjectCount.text);
 	}
-
-	[Fact]
-	public void ASaveAfterALoadOrASaveAsNewGoesToThatMap()
-	{
-		// Online: the editor loaded over the menu, a builder room joined.
-		Scenes.Start(Scenes.Menu);
-		LoginAs("bob", "pw");
-		Scenes.BuildEditor();
-		GameManager.instance.pioCurrentLoginClient.Multiplayer.CreateJoinRoom(null, "Builder", true, null, null, c => GameManager.instance.netRooms[NetRoomType.Game] = new NetRoom { connection = c }, null);
-		CustomMapLoader.instance.customMapProfiles[42] = new CustomMapProfile { mapID = 42, mapName = "Fort" };
-		MapWin.instance.selectedMapID = 42;
-		Assert.Contains("sent: " + NetKeys.LoadMap + "(42)", Run("call CustomMapLoader.RequestBuilderLoadMap"));
-		Assert.Contains("sent: " + NetKeys.SaveMap + "(42, \"Fort\"", Run("call BuilderManager.SaveMap"));
-		Run("call CustomMapLoader.RequestSaveMapAsNew");
-		long id = BuilderManager.instance.currentMapProfile.mapID;
-		Assert.True(id > 42);
-		Assert.Contains("sent: " + NetKeys.SaveMap + "(" + id + ", \"Fort\"", Run("call BuilderManager.SaveMap"));
-	}
 }
