@@ -116,16 +116,17 @@ public static class Program
 		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 	}
 
-	// "Type" is the first active component of that type, "Type#2" the second, "Type@name" the one
-	// on the object of that name.
+	// "Type" is the first active component of that type, "Type#2" the second; "Type@name" takes
+	// only those on an object of that name or under one ("Type@name#2" the second of those).
 	static Component Find(string name)
 	{
-		string[] parts = name.Split('#', '@');
-		Type type = typeof(GameManager).Assembly.GetType(parts[0]) ?? typeof(UILabel).Assembly.GetType(parts[0]);
-		if (type == null) throw new ArgumentException("no type " + parts[0]);
-		Component[] found = UnityEngine.Object.FindObjectsOfType(type).Cast<Component>().ToArray();
-		if (name.Contains('@')) found = found.Where(c => c.gameObject.name == parts[1]).ToArray();
-		int index = name.Contains('#') ? int.Parse(parts[1]) - 1 : 0;
+		string[] parts = name.Split('#');
+		string[] typeAndObject = parts[0].Split('@');
+		Type type = typeof(GameManager).Assembly.GetType(typeAndObject[0]) ?? typeof(UILabel).Assembly.GetType(typeAndObject[0]);
+		if (type == null) throw new ArgumentException("no type " + typeAndObject[0]);
+		Component[] found = UnityEngine.Object.FindObjectsOfType(type).Cast<Component>()
+			.Where(c => typeAndObject.Length == 1 || ("/" + PathOf(c.transform) + "/").Contains("/" + typeAndObject[1] + "/")).ToArray();
+		int index = parts.Length > 1 ? int.Parse(parts[1]) - 1 : 0;
 		if (index >= found.Length) throw new ArgumentException("no active " + name);
 		return found[index];
 	}
