@@ -28,21 +28,6 @@ public class FriendsTests : HostTest
 		Room("room2", "simplebob");
 	}
 
-	static void Put(string table, string key, params object[] fields)
-	{
-		DatabaseObject o = new DatabaseObject();
-		for (int i = 0; i < fields.Length; i += 2)
-		{
-			string name = (string)fields[i];
-			object v = fields[i + 1];
-			if (v is int) o.Set(name, (int)v);
-			else if (v is bool) o.Set(name, (bool)v);
-			else if (v is DateTime) o.Set(name, (DateTime)v);
-			else o.Set(name, (string)v);
-		}
-		new BigDB().CreateObject(table, key, o, null, null);
-	}
-
 	static void Friend(int id, string owner, string friend, bool online, string status, int minutesAgo, string room = "")
 	{
 		Put("FriendsList", id.ToString(), "I", id, "O", owner, "P", friend, "L", online, "M", status == "G", "S", status, "R", room, "A", "Z", "D", DateTime.UtcNow.AddMinutes(-minutesAgo));

@@ -35,6 +35,22 @@ public abstract class HostTest
 		get { return GameManagerMenu.thisInstance.displayScreenType; }
 	}
 
+	// A BigDB object of these field/value pairs, put in as the backend's API does.
+	protected static void Put(string table, string key, params object[] fields)
+	{
+		DatabaseObject o = new DatabaseObject();
+		for (int i = 0; i < fields.Length; i += 2)
+		{
+			string name = (string)fields[i];
+			object v = fields[i + 1];
+			if (v is int) o.Set(name, (int)v);
+			else if (v is bool) o.Set(name, (bool)v);
+			else if (v is DateTime) o.Set(name, (DateTime)v);
+			else o.Set(name, (string)v);
+		}
+		new BigDB().CreateObject(table, key, o, null, null);
+	}
+
 	protected static string LoginAs(string name, string password)
 	{
 		Backend.AddUser(name, password, name + "@example.com");

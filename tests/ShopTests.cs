@@ -5,21 +5,6 @@ using Xunit;
 // Jobs E1-E7: characters, coins, shop and ads.
 public class ShopTests : HostTest
 {
-	// A BigDB object of these field/value pairs, put in as the backend's API does.
-	static void Put(string table, string key, params object[] fields)
-	{
-		DatabaseObject o = new DatabaseObject();
-		for (int i = 0; i < fields.Length; i += 2)
-		{
-			string name = (string)fields[i];
-			object v = fields[i + 1];
-			if (v is int) o.Set(name, (int)v);
-			else if (v is bool) o.Set(name, (bool)v);
-			else o.Set(name, (string)v);
-		}
-		new BigDB().CreateObject(table, key, o, null, null);
-	}
-
 	static void Character(int id, int price, int original)
 	{
 		Put("StoreCharacters", "c" + id, "T", id, "E", true, "P", price, "V", 0, "A", original, "B", 0, "F", false);

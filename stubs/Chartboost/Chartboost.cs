@@ -25,14 +25,9 @@ namespace ChartboostSDK {
 		public static event Action<CBLocation, CBImpressionError> didFailToLoadRewardedVideo;
 #pragma warning disable 0067
 		public static event Action<CBLocation> didDismissInterstitial;
-		public static event Action<CBLocation, int> didCompleteRewardedVideo;
 #pragma warning restore 0067
 
 		public static void cacheInterstitial(CBLocation location) {
-		}
-
-		public static bool hasInterstitial(CBLocation location) {
-			return false;
 		}
 
 		public static void showInterstitial(CBLocation location) {

@@ -35,15 +35,6 @@ namespace PlayerIOClient {
 		static bool started;
 		static int guestCounter, keyCounter, roomCounter;
 
-		// The open room connections, the newest last.
-		public static IReadOnlyList<Connection> Connections {
-			get { Start(); return connections; }
-		}
-
-		public static Connection LastConnection {
-			get { Start(); return connections.Count > 0 ? connections[connections.Count - 1] : null; }
-		}
-
 		// Clears everything (open connections are closed without events); the seed file is not read again.
 		public static void Reset() {
 			started = true;

@@ -32,10 +32,8 @@ namespace PlayerIOClient {
 
 		public string GetString(string name) { return Get(name, v => Values.ToStr(v, false)); }
 		public int GetInt(string name) { return Get(name, v => checked((int)Values.ToLong(v, false))); }
-		public uint GetUInt(string name) { return Get(name, v => checked((uint)Values.ToLong(v, false))); }
 		public long GetLong(string name) { return Get(name, v => Values.ToLong(v, false)); }
 		public float GetFloat(string name) { return Get(name, v => (float)Values.ToDouble(v, false)); }
-		public double GetDouble(string name) { return Get(name, v => Values.ToDouble(v, false)); }
 		public bool GetBool(string name) { return Get(name, v => Values.ToBool(v, false)); }
 		public byte[] GetBytes(string name) { return Get(name, v => Values.ToBytes(v, false)); }
 		public DateTime GetDateTime(string name) { return Get(name, v => Values.ToDate(v)); }
@@ -44,10 +42,8 @@ namespace PlayerIOClient {
 
 		public string GetString(string name, string defaultValue) { return Contains(name) ? GetString(name) : defaultValue; }
 		public int GetInt(string name, int defaultValue) { return Contains(name) ? GetInt(name) : defaultValue; }
-		public uint GetUInt(string name, uint defaultValue) { return Contains(name) ? GetUInt(name) : defaultValue; }
 		public long GetLong(string name, long defaultValue) { return Contains(name) ? GetLong(name) : defaultValue; }
 		public float GetFloat(string name, float defaultValue) { return Contains(name) ? GetFloat(name) : defaultValue; }
-		public double GetDouble(string name, double defaultValue) { return Contains(name) ? GetDouble(name) : defaultValue; }
 		public bool GetBool(string name, bool defaultValue) { return Contains(name) ? GetBool(name) : defaultValue; }
 		public DateTime GetDateTime(string name, DateTime defaultValue) { return Contains(name) ? GetDateTime(name) : defaultValue; }
 

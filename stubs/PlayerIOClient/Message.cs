@@ -40,10 +40,8 @@ namespace PlayerIOClient {
 		// Getters convert: numbers between kinds, and a string (as typed into the host) parsed into a number or bool.
 		public string GetString(uint index) { return Values.ToStr(this[index], true); }
 		public int GetInt(uint index) { return checked((int)Values.ToLong(this[index], true)); }
-		public uint GetUInt(uint index) { return checked((uint)Values.ToLong(this[index], true)); }
 		public long GetLong(uint index) { return Values.ToLong(this[index], true); }
 		public float GetFloat(uint index) { return (float)Values.ToDouble(this[index], true); }
-		public double GetDouble(uint index) { return Values.ToDouble(this[index], true); }
 		public bool GetBool(uint index) { return Values.ToBool(this[index], true); }
 		public byte[] GetByteArray(uint index) { return Values.ToBytes(this[index], true); }
 

@@ -173,11 +173,10 @@ namespace UnityEngine
 	public class AudioListener : Behaviour { }
 	public class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { isPlaying = true; }
+		public void Play() { }
+		public void Stop() { }
+		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public class TextAsset : Object
