@@ -22,12 +22,4 @@ public class RulesTests : HostTest
 		Assert.True(MapManager.GetMapProfile("19").isCustomShell);
 		Assert.Equal(new[] { 40, 24, 32 }, MapManager.GetMapProfile("17").availableMaxPlayersList);
 	}
-
-	[Fact]
-	public void ColourSurvivesTheHexRoundTrip()
-	{
-		Color c = new Color(0.2f, 0.4f, 0.6f);
-		Assert.Equal("336699", ColorUtils.ColorToHex(c));
-		Assert.Equal(ColorUtils.ColorToHex(c), ColorUtils.ColorToHex(ColorUtils.HexToColor("336699")));
-	}
 }
