@@ -150,7 +150,6 @@ public static class Program
 		if (widget is UIInput) ((UIInput)widget).value = value;
 		else if (widget is UIToggle) ((UIToggle)widget).value = bool.Parse(value);
 		else if (widget is UIPopupList) ((UIPopupList)widget).value = value;
-		else if (widget is UILabel) ((UILabel)widget).text = value;
 		else f.SetValue(c, Convert(value, f.FieldType));
 	}
 

@@ -33,7 +33,7 @@ public static partial class Scenes
 		typeof(CustomTextureList), typeof(WeaponTextureController), typeof(GlobalUIManager), typeof(UIColorManager), typeof(ThemeColorManager), typeof(PeriodicAd), typeof(GlobalPlayerHealth), typeof(ScreenshotController),
 	};
 
-	public static readonly Dictionary<Type, Component> managers = new Dictionary<Type, Component>();
+	static readonly Dictionary<Type, Component> managers = new Dictionary<Type, Component>();
 	static GameObject prefabs;
 
 	/// <summary>

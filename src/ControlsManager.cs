@@ -1,6 +1,5 @@
 /// <summary>
-/// Static store for control settings. Setting a sensitivity multiplier notifies listeners (MouseLook)
-/// through its event, as QualityManager's setters do.
+/// Static store for control settings; MouseLook listens to the sensitivity events.
 /// </summary>
 public class ControlsManager
 {
@@ -13,30 +12,6 @@ public class ControlsManager
 
 	public static bool invertLook = false;
 
-	private static float _lookSensitivityMultiplier = 1f;
-	private static float _zoomSensitivityMultiplier = 1f;
-
-	public static float lookSensitivityMultiplier
-	{
-		get { return _lookSensitivityMultiplier; }
-		set
-		{
-			_lookSensitivityMultiplier = value;
-
-			if (UpdateLookSensitivityMultiplierEvent != null)
-				UpdateLookSensitivityMultiplierEvent(value);
-		}
-	}
-
-	public static float zoomSensitivityMultiplier
-	{
-		get { return _zoomSensitivityMultiplier; }
-		set
-		{
-			_zoomSensitivityMultiplier = value;
-
-			if (UpdateZoomSensitivityMultiplierEvent != null)
-				UpdateZoomSensitivityMultiplierEvent(value);
-		}
-	}
+	public static float lookSensitivityMultiplier = 1f;
+	public static float zoomSensitivityMultiplier = 1f;
 }

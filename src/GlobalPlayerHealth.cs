@@ -25,12 +25,6 @@ public class GlobalPlayerHealth : MonoBehaviour
 
 	void SetAlive(bool alive)
 	{
-		if (GameManager.instance == null)
-		{
-			Debug.Log("GlobalPlayerHealth: no GameManager, alive = " + alive);
-			return;
-		}
 		GameManager.instance.playerIsAlive = alive;
-		Debug.Log("GlobalPlayerHealth: playerIsAlive = " + alive);
 	}
 }

@@ -16,11 +16,6 @@ public class HUDManager : MonoBehaviour
 
 	public void ShowHUDParent(bool show)
 	{
-		if (hudParent == null)
-		{
-			Debug.Log("HUDManager: hudParent is null");
-			return;
-		}
 		hudParent.SetActive(show);
 	}
 }

@@ -15,20 +15,7 @@ public class UnityAdsManager
 		Debug.Log("UnityAdsManager.ShowAd zone = " + zone + " allowSkip = " + allowSkip + " isRewarded = " + isRewarded);
 
 		Advertisement.Show(zone, new ShowOptions {
-			resultCallback = result => {
-				switch (result)
-				{
-				case ShowResult.Finished:
-					Debug.Log("Ad finished, zone = " + zone + (isRewarded ? " (the reward comes from the server)" : string.Empty));
-					break;
-				case ShowResult.Skipped:
-					Debug.Log("Ad skipped, zone = " + zone + (allowSkip ? string.Empty : " (skipping was not allowed)"));
-					break;
-				case ShowResult.Failed:
-					Debug.Log("Ad failed to show, zone = " + zone);
-					break;
-				}
-			}
+			resultCallback = result => Debug.Log("Ad " + result + ", zone = " + zone)
 		});
 	}
 }
