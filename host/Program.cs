@@ -18,6 +18,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Scenes.Start(args.Length > 0 ? args[0] : Scenes.Menu);
+		Engine.Frames(framesPerCommand);
 		Console.Write(Report());
 		string line;
 		while (!Engine.quitRequested && (line = Console.ReadLine()) != null)

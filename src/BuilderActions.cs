@@ -142,6 +142,10 @@ public class BuilderActions : MonoBehaviour
             // The counter falls only when the ID was present, so deleting an unknown ID leaves it
             // unchanged.
             mapObjectTotalCounter--;
+            if (MapWin.instance != null && MapWin.instance.currentSubContent == BuilderMapWinSubContent.Main)
+            {
+                MapWin.instance.UpdateDisplayMapObjectCount(mapObjectTotalCounter.ToString());
+            }
         }
     }
 

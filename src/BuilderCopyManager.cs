@@ -110,6 +110,7 @@ public class BuilderCopyManager : MonoBehaviour
                 // When the boundary cube is missing the original stays put, and the copy below
                 // lands on exactly the same spot.
                 BuilderActions.instance.UpdateMapObjectPosition(BuilderManager.instance.selectedObjectID, tempVector3.x, tempVector3.y, tempVector3.z);
+                tempMapObject.sendUpdatePosition = true;
             }
             else
             {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using ChartboostSDK;
 using PlayerIOClient;
@@ -392,17 +393,20 @@ public class GameManager : MonoBehaviour
 	//Sign-in----------------------------------------------
 
 	/// <summary>
-	/// Reads back what a login with save ticked kept, shows it, and with auto-login logs straight in.
+	/// Draws the first screen, reads back what a login with save ticked kept, shows it, and with
+	/// auto-login logs in once every other Start (the map catalogue's too) has run.
 	/// </summary>
-	void Start()
+	IEnumerator Start()
 	{
 		GameManagerMenu menu = GameManagerMenu.thisInstance;
+		menu.displayScreenType = GameManagerMenu.DisplayScreenTypes.LoginScreen;
 		menu.saveUserName = PlayerPrefs.GetInt("SaveUserName", 0) == 1;
 		menu.autoLogin = PlayerPrefs.GetInt("AutoLogin", 0) == 1;
 		menu.usernameInputField = PlayerPrefs.GetString("UserName", string.Empty);
 		menu.passwordInputField = PlayerPrefs.GetString("Password", string.Empty);
 		LoginManager.instance.UpdateUserInfo();
 
+		yield return null;
 		if (menu.autoLogin && menu.usernameInputField != string.Empty)
 		{
 			StartLoginConnection(pioCurrentRoomConnectionTypes.SimpleLogin);
@@ -580,6 +584,7 @@ public class GameManager : MonoBehaviour
 		SetNetRoom(NetRoomType.Game, connection);
 		joinedroom = true;
 		currentRoomID = connection.RoomId;
+		gameServerClanID = roomData.ContainsKey("BelongsToCreatorsClan") && roomData["BelongsToCreatorsClan"] == "True" ? roomData["BelongsToClanID"] : string.Empty;
 		players.Clear();
 		FriendsManager.instance.SetFriendStatus(true, true, DBKeys.FriendStatusInGame);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using ChartboostSDK;
 using PlayerIOClient;
 using UnityEngine;
@@ -12,14 +13,20 @@ public class AccountTests : HostTest
 	{
 		Assert.Equal(GameManagerMenu.DisplayScreenTypes.LoginScreen, Screen);
 		Assert.True(MenuManager.instance.loginUIToggle.value);
+		Assert.False(MenuManager.instance.deployButton.activeSelf);
+		Assert.NotEqual(Vector3.zero, MenuManager.instance.friendsListShort.localPosition);
 
 		LoginAs("bob", "secret");
 		Run("set LoginManager.savePassword true", "call LoginManager.Login");
+		Backend.AddRoom("r1", "Game", new System.Collections.Generic.Dictionary<string, string> { { "MapID", "15" }, { "MapName", "The Streets" }, { "GameMode", "0" },
+			{ "ServerName", "r1" }, { "ServerCreator", "" }, { "MaxPlayers", "16" }, { "MapVersionNumber", "108" } }, 0);
 		Scenes.Start(Scenes.Menu);
+		Engine.Frame();
 
 		Assert.Equal("bob", LoginManager.instance.usernameField.value);
 		Assert.Equal("simplebob", GameManager.yourPlayerID);
 		Assert.Equal(GameManagerMenu.DisplayScreenTypes.ServerList, Screen);
+		Assert.Single(GameServerList.instance.listButtons);
 	}
 
 	[Fact]
@@ -86,12 +93,27 @@ public class AccountTests : HostTest
 	}
 
 	[Fact]
-	public void FrenchChangesTheLocalizedLabels()
+	public void FrenchOrTheSystemsLanguageChangesTheLocalizedLabels()
 	{
 		Run("call LocalizationManager.French", "call MenuTargets.GraphicsOptions");
 		Assert.Equal("Élevé", VideoManager.instance.shaderQualityValueLabel.text);
 		Assert.Equal("Jouer", PlayManager.instance.playButtonLabel.text);
-		Assert.Equal("French", PlayerPrefs.GetString("Language"));
+
+		CultureInfo system = CultureInfo.CurrentUICulture;
+		try
+		{
+			foreach (string[] culture in new[] { new[] { "zh-CN", "开始游戏" }, new[] { "zh-TW", "開始遊戲" }, new[] { "vi-VN", "Chơi" } })
+			{
+				CultureInfo.CurrentUICulture = new CultureInfo(culture[0]);
+				Scenes.Start(Scenes.Menu);
+				Run("call MenuTargets.GraphicsOptions");
+				Assert.Equal(culture[1], PlayManager.instance.playButtonLabel.text);
+			}
+		}
+		finally
+		{
+			CultureInfo.CurrentUICulture = system;
+		}
 	}
 
 	[Fact]

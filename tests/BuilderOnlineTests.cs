@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The map builder online (jobs C2, C4, C7-C9): a builder server created from the menu, the
+/// The map builder online (jobs C2, C4, C5, C7-C9): a builder server created from the menu, the
 /// player deployed into the builder.
 /// </summary>
 public class BuilderOnlineTests : HostTest
@@ -50,6 +50,7 @@ public class BuilderOnlineTests : HostTest
 
 		Run("server BP 7");
 		Assert.Empty(BuilderActions.instance.mapObjects);
+		Assert.Equal("0", MapWin.instance.mapObjectCount.text);
 		Wall();
 		Run("server BW", "server BK false");
 		Assert.Empty(BuilderActions.instance.mapObjects);
@@ -65,6 +66,7 @@ public class BuilderOnlineTests : HostTest
 		Assert.Contains("sent: a(7, 4, 0, 3)", Run("set BuilderEditWin.objectXPos 4", "call BuilderEditWin.EditObjectPosX"));
 		Assert.DoesNotContain("sent:", Run("run 0.5"));
 		Assert.Contains("sent: e(7, 3)", Run("set BuilderEditWin.objectFloorLevels 3", "call BuilderEditWin.EditFloorLevels"));
+		Assert.Contains("sent: a(7, 5, 0, 3)", Run("call BuilderCopyManager.CopyXPlus"));
 		Assert.Contains("sent: h(7)", Run("call BuilderManager.RequestDeleteSelectedNetMapObject"));
 	}
 

@@ -102,7 +102,7 @@ public class BuilderTests : HostTest
 		Run("call BuilderManager.RequestDeleteSelectedNetMapObject");
 		Assert.Equal(new long[] { 2 }, Actions.mapObjects.Keys);
 		Assert.True(wall.moGameObject == null && BuilderManager.instance.selectedObjectID == 0);
-		Assert.Equal(1, Actions.mapObjectTotalCounter);
+		Assert.Equal("1", MapWin.instance.mapObjectCount.text);
 	}
 
 	[Fact]

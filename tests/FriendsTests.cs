@@ -26,6 +26,7 @@ public class FriendsTests : HostTest
 		Friend(4, "simplebob", "simpledave", true, "G", 1, "room1");
 		Room("room1", "simpledave");
 		Room("room2", "simplebob");
+		Room("room3", "simpledave", "c1");
 	}
 
 	static void Friend(int id, string owner, string friend, bool online, string status, int minutesAgo, string room = "")
@@ -33,10 +34,12 @@ public class FriendsTests : HostTest
 		Put("FriendsList", id.ToString(), "I", id, "O", owner, "P", friend, "L", online, "M", status == "G", "S", status, "R", room, "A", "Z", "D", DateTime.UtcNow.AddMinutes(-minutesAgo));
 	}
 
-	static void Room(string id, string creator)
+	// A room of clanID's clan when one is given.
+	static void Room(string id, string creator, string clanID = null)
 	{
 		Backend.AddRoom(id, "Game", new Dictionary<string, string> { { "MapID", "17" }, { "MapName", "Zombie Mountains" }, { "GameMode", "0" },
-			{ "ServerName", id }, { "MaxPlayers", "24" }, { "MapVersionNumber", "114" }, { "ServerCreator", creator } }, 1);
+			{ "ServerName", id }, { "MaxPlayers", "24" }, { "MapVersionNumber", "114" }, { "ServerCreator", creator },
+			{ "BelongsToCreatorsClan", (clanID != null).ToString() }, { "BelongsToClanID", clanID }, { "BelongsToClanName", "Wolves" }, { "BelongsToClanTag", "WLF" } }, 1);
 	}
 
 	static DatabaseObject Row(string key)
@@ -195,10 +198,13 @@ public class FriendsTests : HostTest
 		Assert.True(P.reportMenuReportParent.activeSelf && P.reportMenuVoteParent.activeSelf);
 		Assert.False(P.reportMenuAdminParent.activeSelf);
 
-		// In his own room the admin buttons come back with their parent.
-		JoinWithAnn(2);
-		View("simpleann", "SetContentToReport");
-		Assert.True(P.reportMenuAdminParent.activeSelf && P.reportMenuAdminKick.activeInHierarchy && P.reportMenuAdminBan.activeInHierarchy);
+		// In his own room, and in his clan's room with game servers rank 4, the admin buttons come back with their parent.
+		foreach (int row in new[] { 3, 2 })
+		{
+			JoinWithAnn(row);
+			View("simpleann", "SetContentToReport");
+			Assert.True(P.reportMenuAdminParent.activeSelf && P.reportMenuAdminKick.activeInHierarchy && P.reportMenuAdminBan.activeInHierarchy);
+		}
 		Assert.Contains("sent: " + NetKeys.AdminServerKick + "(\"simpleann\")", Run("call PlayerProfileManager.AdminKick"));
 		Assert.Contains("sent: " + NetKeys.AdminServerIPBan + "(\"simpleann\")", Run("call PlayerProfileManager.AdminBan"));
 	}
