@@ -151,7 +151,7 @@ public static class Program
 		if (widget is UIInput) ((UIInput)widget).value = value;
 		else if (widget is UIToggle) ((UIToggle)widget).value = bool.Parse(value);
 		else if (widget is UIPopupList) ((UIPopupList)widget).value = value;
-		else f.SetValue(c, Convert(value, f.FieldType));
+		else throw new ArgumentException(target + " is not an input, toggle or popup list");
 	}
 
 	static object Convert(string s, Type t)

@@ -120,6 +120,7 @@ public static partial class Scenes
 		Get<ScoreboardListAlly>().buttonPrefab = Get<ScoreboardListEnemy>().buttonPrefab = Prefab("ScoreboardRow", typeof(ButtonPropertiesScoreboard));
 		Get<PremiumCurrencyTopList>().buttonPrefab = Prefab("TopCollectorRow", typeof(ButtonPropertiesPremiumTop));
 		Get<ItemsOwnedList>().buttonPrefab = Get<ItemsContainerList>().buttonPrefab = Get<CustomTextureList>().buttonPrefab = Prefab("ItemRow", typeof(ButtonProperties));
+		Resources.Register("VoiceChatPrefab", Prefab("VoiceChatPrefab"));
 
 		// The profile's admin kick and ban buttons are children of its admin parent.
 		PlayerProfileManager profile = Get<PlayerProfileManager>();

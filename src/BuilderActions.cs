@@ -319,7 +319,10 @@ public class BuilderActions : MonoBehaviour
         Destroy(instance.mapObjects[passedObjectID].subMapObjects[tempTargetLevel].subMapObject);
         instance.mapObjects[passedObjectID].subMapObjects.Remove(tempTargetLevel);
         // The floor below becomes the top one and gets the roof parts back.
-        if (tempTargetLevel > 0) SetRoof(passedObjectID, tempTargetLevel - 1, true);
+        if (tempTargetLevel > 0)
+        {
+            SetRoof(passedObjectID, tempTargetLevel - 1, true);
+        }
     }
 
     /// <summary>

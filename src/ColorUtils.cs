@@ -26,15 +26,12 @@ public class ColorUtils
 	}
 
 	/// <summary>
-	/// Reads "RRGGBB" (a leading '#' is allowed) with alpha 1. Anything else is logged and gives white.
+	/// Reads "RRGGBB" with alpha 1. Anything else is logged and gives white.
 	/// </summary>
 	public static Color HexToColor(string hex)
 	{
-		if (hex != null && hex.StartsWith("#"))
-			hex = hex.Substring(1);
-
 		int rgb;
-		if (hex == null || hex.Length != 6 || !int.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out rgb))
+		if (hex.Length != 6 || !int.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out rgb))
 		{
 			Debug.Log("HexToColor: not a colour = " + hex);
 			return Color.white;
@@ -47,7 +44,7 @@ public class ColorUtils
 	/// </summary>
 	public static string GetColoredFriendText(string status, string text)
 	{
-		if (status == null || !friendStatusColors.ContainsKey(status))
+		if (!friendStatusColors.ContainsKey(status))
 			return text;
 		return Markup(friendStatusColors[status], text);
 	}
@@ -73,8 +70,6 @@ public class ColorUtils
 	/// </summary>
 	public static string ReplaceSimpleName(string name)
 	{
-		if (name == null)
-			return string.Empty;
 		if (name.StartsWith("simple", StringComparison.Ordinal))
 			name = name.Substring(6);
 		if (name.StartsWith("kong", StringComparison.Ordinal))

@@ -208,7 +208,10 @@ public class GameManager : MonoBehaviour
 			case NetKeys.SetMapObjectSubObjects:
 			case NetKeys.SetMapObjectHasRoofAccess:
 			case NetKeys.ClearMap:
-				if (BuilderActions.instance != null) HandleBuilderMessage(m);
+				if (BuilderActions.instance != null)
+				{
+					HandleBuilderMessage(m);
+				}
 				break;
 			case NetKeys.ForceReDeploy:
 				playerIsAlive = false;
@@ -231,7 +234,10 @@ public class GameManager : MonoBehaviour
 		{
 			case NetKeys.AddMapObject:
 				builder.AddMapObject(m.GetLong(0), m.GetString(1), m.GetInt(2), m.GetBool(3), m.GetInt(4), m.GetBool(5), m.GetFloat(6), m.GetFloat(7), m.GetFloat(8), m.GetFloat(9), m.GetFloat(10), m.GetString(11));
-				if (builder.mapObjects.ContainsKey(m.GetLong(0))) builder.UpdateFloorLevels(m.GetLong(0), m.GetInt(4));
+				if (builder.mapObjects.ContainsKey(m.GetLong(0)))
+				{
+					builder.UpdateFloorLevels(m.GetLong(0), m.GetInt(4));
+				}
 				break;
 			case NetKeys.RemoveMapObject:
 				BuilderManager.instance.DeleteSpecificMapObject(m.GetLong(0));
@@ -313,8 +319,14 @@ public class GameManager : MonoBehaviour
 
 	void PlayerWasKilled(string killedPlayerID, string killerPlayerID)
 	{
-		if (players.ContainsKey(killedPlayerID)) players[killedPlayerID].deaths++;
-		if (players.ContainsKey(killerPlayerID) && killerPlayerID != killedPlayerID) players[killerPlayerID].kills++;
+		if (players.ContainsKey(killedPlayerID))
+		{
+			players[killedPlayerID].deaths++;
+		}
+		if (players.ContainsKey(killerPlayerID) && killerPlayerID != killedPlayerID)
+		{
+			players[killerPlayerID].kills++;
+		}
 		if (killedPlayerID == yourPlayerID)
 		{
 			playerIsAlive = false;
@@ -353,7 +365,10 @@ public class GameManager : MonoBehaviour
 
 	void RoomLeft(NetRoom netRoom)
 	{
-		if (netRooms[netRoom.netRoomType] != netRoom) return;
+		if (netRooms[netRoom.netRoomType] != netRoom)
+		{
+			return;
+		}
 		netRooms[netRoom.netRoomType] = null;
 		if (netRoom.netRoomType == NetRoomType.Game)
 		{
@@ -400,8 +415,8 @@ public class GameManager : MonoBehaviour
 	{
 		GameManagerMenu menu = GameManagerMenu.thisInstance;
 		menu.displayScreenType = GameManagerMenu.DisplayScreenTypes.LoginScreen;
-		menu.saveUserName = PlayerPrefs.GetInt("SaveUserName", 0) == 1;
-		menu.autoLogin = PlayerPrefs.GetInt("AutoLogin", 0) == 1;
+		menu.saveUserName = PlayerPrefsX.GetBool("SaveUserName");
+		menu.autoLogin = PlayerPrefsX.GetBool("AutoLogin");
 		menu.usernameInputField = PlayerPrefs.GetString("UserName", string.Empty);
 		menu.passwordInputField = PlayerPrefs.GetString("Password", string.Empty);
 		LoginManager.instance.UpdateUserInfo();
@@ -456,8 +471,8 @@ public class GameManager : MonoBehaviour
 
 		if (!isLoggedInAsGuest)
 		{
-			PlayerPrefs.SetInt("SaveUserName", menu.saveUserName ? 1 : 0);
-			PlayerPrefs.SetInt("AutoLogin", menu.autoLogin ? 1 : 0);
+			PlayerPrefsX.SetBool("SaveUserName", menu.saveUserName);
+			PlayerPrefsX.SetBool("AutoLogin", menu.autoLogin);
 			PlayerPrefs.SetString("UserName", menu.saveUserName ? menu.usernameInputField : string.Empty);
 			PlayerPrefs.SetString("Password", menu.autoLogin ? menu.passwordInputField : string.Empty);
 		}
@@ -555,7 +570,10 @@ public class GameManager : MonoBehaviour
 			isServerCreator = false;
 			foreach (RoomInfo roomInfo in GameManagerMenu.thisInstance.roomInfoList ?? new RoomInfo[0])
 			{
-				if (roomInfo.Id == roomID) roomData = roomInfo.RoomData;
+				if (roomInfo.Id == roomID)
+				{
+					roomData = roomInfo.RoomData;
+				}
 			}
 			gameServerCreator = roomData.ContainsKey("ServerCreator") ? roomData["ServerCreator"] : string.Empty;
 			pioCurrentLoginClient.Multiplayer.JoinRoom(roomID, null, delegate(Connection connection) {
@@ -670,32 +688,50 @@ public class GameManager : MonoBehaviour
 
 	public void ReportLanguage(string playerID)
 	{
-		if (Send(ReportRoomType(playerID), NetKeys.ReportLanguage, playerID)) languageFlagRequests--;
+		if (Send(ReportRoomType(playerID), NetKeys.ReportLanguage, playerID))
+		{
+			languageFlagRequests--;
+		}
 	}
 
 	public void ReportHacking(string playerID)
 	{
-		if (Send(ReportRoomType(playerID), NetKeys.ReportHacking, playerID)) hackingFlagRequests--;
+		if (Send(ReportRoomType(playerID), NetKeys.ReportHacking, playerID))
+		{
+			hackingFlagRequests--;
+		}
 	}
 
 	public void VoteServerKick(string playerID)
 	{
-		if (Send(NetRoomType.Game, NetKeys.VoteServerKick, playerID)) kickVoteRequests--;
+		if (Send(NetRoomType.Game, NetKeys.VoteServerKick, playerID))
+		{
+			kickVoteRequests--;
+		}
 	}
 
 	public void VoteServerIPBan(string playerID)
 	{
-		if (Send(NetRoomType.Game, NetKeys.VoteServerIPBan, playerID)) banVoteRequests--;
+		if (Send(NetRoomType.Game, NetKeys.VoteServerIPBan, playerID))
+		{
+			banVoteRequests--;
+		}
 	}
 
 	public void VoteVoiceServerKick(string playerID)
 	{
-		if (Send(NetRoomType.Voice, NetKeys.VoteServerKick, playerID)) kickVoteRequests--;
+		if (Send(NetRoomType.Voice, NetKeys.VoteServerKick, playerID))
+		{
+			kickVoteRequests--;
+		}
 	}
 
 	public void VoteVoiceServerIPBan(string playerID)
 	{
-		if (Send(NetRoomType.Voice, NetKeys.VoteServerIPBan, playerID)) banVoteRequests--;
+		if (Send(NetRoomType.Voice, NetKeys.VoteServerIPBan, playerID))
+		{
+			banVoteRequests--;
+		}
 	}
 
 	public void AdminServerKick(string playerID)

@@ -121,7 +121,10 @@ public class InGameCustomMapLoader : MonoBehaviour
 			newMapObject.floorLevels = floorLevels;
 			
 			BuilderActions.instance.AddMapObject(newMapObject.objectID, newMapObject.objectName, newMapObject.prefabTypeID, newMapObject.isLocked, newMapObject.floorLevels, newMapObject.hasRoofAccess, mo.GetFloat("X"), mo.GetFloat("Y"), mo.GetFloat("Z"), mo.GetFloat("U"), mo.GetFloat("V"), mo.GetString("F"));
-			if (BuilderActions.instance.mapObjects.ContainsKey(newMapObject.objectID)) BuilderActions.instance.UpdateFloorLevels(newMapObject.objectID, newMapObject.floorLevels);
+			if (BuilderActions.instance.mapObjects.ContainsKey(newMapObject.objectID))
+			{
+				BuilderActions.instance.UpdateFloorLevels(newMapObject.objectID, newMapObject.floorLevels);
+			}
 			// Yielding before counting means the bar reads 100% only after the last object is
 			// placed.
 			yield return new WaitForSeconds(0.001f);

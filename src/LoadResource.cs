@@ -6,16 +6,10 @@ using UnityEngine;
 public class LoadResource
 {
 	/// <summary>
-	/// Returns the new instance, or null (logged) when nothing is found at the path.
+	/// Returns the new instance.
 	/// </summary>
 	public static T Load<T>(string path) where T : UnityEngine.Object
 	{
-		T loaded = Resources.Load<T>(path);
-		if (loaded == null)
-		{
-			Debug.Log("LoadResource: nothing to load at " + path);
-			return null;
-		}
-		return UnityEngine.Object.Instantiate<T>(loaded);
+		return UnityEngine.Object.Instantiate<T>(Resources.Load<T>(path));
 	}
 }

@@ -39,12 +39,10 @@ public class MathUtilsExtended
 	}
 
 	/// <summary>
-	/// round(f / inc) * inc, e.g. 100 by 45 gives 90. An increment of 0 leaves f unchanged.
+	/// round(f / inc) * inc, e.g. 100 by 45 gives 90.
 	/// </summary>
 	public static float RoundToIncrement(float f, float inc)
 	{
-		if (inc == 0f)
-			return f;
 		return (float)(Math.Round((double)f / inc, MidpointRounding.AwayFromZero) * inc);
 	}
 }

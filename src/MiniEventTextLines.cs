@@ -14,12 +14,9 @@ public class MiniEventTextLines : MonoBehaviour
 	public void AddMessage(string message)
 	{
 		lines.Add(message);
-		while (lines.Count > maxLines && lines.Count > 0)
+		while (lines.Count > maxLines)
 			lines.RemoveAt(0);
 
-		if (textLinesLabel != null)
-			textLinesLabel.text = string.Join("\n", lines);
-		else
-			Debug.Log("MiniEventTextLines: no label for " + message);
+		textLinesLabel.text = string.Join("\n", lines);
 	}
 }

@@ -264,8 +264,6 @@ public class PlayerProfileManager : MonoBehaviour {
 					reportMenuAdminBan.SetActive(false);
 				}
 				
-				// activeSelf, since the children are inactive in the hierarchy while the admin
-				// parent is off.
 				if(reportMenuAdminKick.activeSelf || reportMenuAdminBan.activeSelf)
 				{
 					reportMenuAdminParent.SetActive(true);

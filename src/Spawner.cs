@@ -7,7 +7,6 @@ public class Spawner
 {
 	public static void Destroy(GameObject go)
 	{
-		if (go != null)
-			Object.Destroy(go);
+		Object.Destroy(go);
 	}
 }

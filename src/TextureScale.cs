@@ -37,7 +37,6 @@ public class TextureScale
 
 		tex.Resize(newWidth, newHeight);
 		tex.SetPixels(dst);
-		tex.Apply();
 	}
 
 	static Color Blend(Color a, Color b, float t)

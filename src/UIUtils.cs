@@ -28,17 +28,13 @@ public class UIUtils
 		id--;
 		if (id < 0)
 			id = list.Count - 1;
-		else if (id > list.Count - 1)
-			id = 0;
 	}
 
 	// Steps the index on through the list, wrapping to the first entry
 	public static void IncreaseAndUpdateOption(ref int id, ref List<int> list)
 	{
 		id++;
-		if (id < 0)
-			id = list.Count - 1;
-		else if (id > list.Count - 1)
+		if (id > list.Count - 1)
 			id = 0;
 	}
 

@@ -3,7 +3,7 @@ using UnityEngine.Advertisements;
 
 /// <summary>
 /// Shows Unity Ads videos. The client grants nothing itself: a rewarded video's reward comes from
-/// the server, so results are only logged.
+/// the server.
 /// </summary>
 public class UnityAdsManager
 {
@@ -14,8 +14,6 @@ public class UnityAdsManager
 	{
 		Debug.Log("UnityAdsManager.ShowAd zone = " + zone + " allowSkip = " + allowSkip + " isRewarded = " + isRewarded);
 
-		Advertisement.Show(zone, new ShowOptions {
-			resultCallback = result => Debug.Log("Ad " + result + ", zone = " + zone)
-		});
+		Advertisement.Show(zone);
 	}
 }

@@ -16,7 +16,7 @@ public class FriendsTests : HostTest
 		Backend.DefineIndex("FriendsList", "PIndex", "P");
 		foreach (string name in new[] { "ann", "carl", "dave" }) Backend.AddUser(name, "pw", name + "@example.com");
 		Put("PlayerObjects", "simplebob", "ClanID", "c1", "ClanRank", 5, "ClanGameServersRank", 4, "ClanVoiceServersRank", 4);
-		Put("PlayerObjects", "simpleann", "XP", 2500, "TotalKills", 10, "TotalDeaths", 4, "ClanID", "c1", "ClanName", "Wolves", "ClanTag", "WLF", "ClanRank", 1,
+		Put("PlayerObjects", "simpleann", "XP", 1600, "TotalKills", 10, "TotalDeaths", 4, "ClanID", "c1", "ClanName", "Wolves", "ClanTag", "WLF", "ClanRank", 1,
 			"LanguageFlags", 1, "HackingFlags", 2, "ServerKicks", 4, "ServerKickVotes", 5, "ServerIPBans", 6, "ServerIPBanVotes", 7);
 		Put("PlayerObjects", "simplecarl", "XP", 0);
 		Put("PlayerObjects", "simpledave", "ClanID", "c1", "ClanRank", 5, "ClanGameServersRank", 4, "ClanVoiceServersRank", 1);
@@ -158,7 +158,7 @@ public class FriendsTests : HostTest
 		LoginAs("bob", "secret");
 		View("simpleann");
 		Assert.Equal(GameManagerMenu.DisplayScreenTypes.NetPlayerProfile, Screen);
-		Assert.Equal(new[] { "ann", "[ WLF ] Wolves", "6", "2500", "10", "4" },
+		Assert.Equal(new[] { "ann", "[ WLF ] Wolves", "5", "1600", "10", "4" },
 			new[] { P.playerName, P.playerClanName, P.profileRank, P.profileScore, P.profileKills, P.profileDeaths }.Select(l => l.text));
 
 		// Report adds the hacking and language flags; each other label shows its own count.

@@ -41,12 +41,7 @@ public abstract class HostTest
 		DatabaseObject o = new DatabaseObject();
 		for (int i = 0; i < fields.Length; i += 2)
 		{
-			string name = (string)fields[i];
-			object v = fields[i + 1];
-			if (v is int) o.Set(name, (int)v);
-			else if (v is bool) o.Set(name, (bool)v);
-			else if (v is DateTime) o.Set(name, (DateTime)v);
-			else o.Set(name, (string)v);
+			o.Set((string)fields[i], (dynamic)fields[i + 1]);
 		}
 		new BigDB().CreateObject(table, key, o, null, null);
 	}

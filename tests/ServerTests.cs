@@ -67,15 +67,11 @@ public class ServerTests : HostTest
 		get { return LoadingManager.instance.selectedMapProperties; }
 	}
 
-	static void Put(string table, string key, DatabaseObject o)
+	// A map's fields, then the given extra field/value pairs.
+	static object[] MapInfo(long id, string name, string creator, int plays, int created, int updated, bool isPublic = true, int version = 108, params object[] extra)
 	{
-		GameManager.instance.pioCurrentLoginClient.BigDB.CreateObject(table, key, o, null, null);
-	}
-
-	static DatabaseObject MapInfo(long id, string name, string creator, int plays, int created, int updated, bool isPublic = true, int version = 108)
-	{
-		return new DatabaseObject().Set("I", id).Set("N", name).Set("U", creator).Set("V", version).Set("M", 0).Set("P", isPublic).Set("C", plays).Set("T", plays / 10)
-			.Set("D", new DateTime(2026, created, 1, 0, 0, 0, DateTimeKind.Utc)).Set("E", new DateTime(2026, updated, 15, 0, 0, 0, DateTimeKind.Utc));
+		return new object[] { "I", id, "N", name, "U", creator, "V", version, "M", 0, "P", isPublic, "C", plays, "T", plays / 10,
+			"D", new DateTime(2026, created, 1, 0, 0, 0, DateTimeKind.Utc), "E", new DateTime(2026, updated, 15, 0, 0, 0, DateTimeKind.Utc) }.Concat(extra).ToArray();
 	}
 
 	// Bob's and Ann's custom maps: private, unnamed, too new for this builder, a name taken twice; Ann's is Bob's favourite.
@@ -88,7 +84,7 @@ public class ServerTests : HostTest
 		Put("MapsCInfo", "104", MapInfo(104, "New Map", "simpleann", 70, 3, 3));
 		Put("MapsCInfo", "105", MapInfo(105, "Future", "simpleann", 60, 4, 4, true, 999));
 		Put("MapsCInfo", "106", MapInfo(106, "Castle", "simpleann", 10, 5, 5));
-		Put("MapsCFavs", "f1", MapInfo(102, "Docks Remix", "simpleann", 80, 2, 2).Set("O", "simplebob").Set("F", 501L));
+		Put("MapsCFavs", "f1", MapInfo(102, "Docks Remix", "simpleann", 80, 2, 2, true, 108, "O", "simplebob", "F", 501L));
 		foreach (string f in new[] { "C", "D", "E" }) Backend.DefineIndex("MapsCInfo", f + "Index", "P", "-" + f);
 		Backend.DefineIndex("MapsCInfo", "UIndex", "U");
 		Backend.DefineIndex("MapsCFavs", "OIndex", "O");
@@ -104,15 +100,15 @@ public class ServerTests : HostTest
 		{
 			objects.Add(new DatabaseObject().Set("I", (long)t).Set("T", t).Set("N", "Object " + t).Set("L", false).Set("S", t == 2 ? 2 : 1).Set("X", 4f * t).Set("Y", 0f).Set("Z", 2f).Set("U", 0f).Set("V", 90f).Set("F", "336699"));
 		}
-		Put("MapsC", "101", MapInfo(101, "Castle", "simplebob", 50, 1, 6).Set("O", objects));
-		Put("MapsC", "102", MapInfo(102, "Docks Remix", "simpleann", 80, 2, 2).Set("O", new DatabaseArray()));
+		Put("MapsC", "101", MapInfo(101, "Castle", "simplebob", 50, 1, 6, true, 108, "O", objects));
+		Put("MapsC", "102", MapInfo(102, "Docks Remix", "simpleann", 80, 2, 2, true, 108, "O", new DatabaseArray()));
 		Backend.DefineIndex("MapsC", "CIndex", "-C");
 		JoinRow(1, false);
 	}
 
-	static DatabaseObject Jpeg(int width, int height)
+	static byte[] Jpeg(int width, int height)
 	{
-		return new DatabaseObject().Set("D", new Texture2D(width, height, TextureFormat.RGB24, false).EncodeToJPG(75));
+		return new Texture2D(width, height, TextureFormat.RGB24, false).EncodeToJPG(75);
 	}
 
 	[Fact]
@@ -274,7 +270,9 @@ public class ServerTests : HostTest
 		Streets();
 		JoinRow(1);
 		Assert.Contains("sent: O()", Run("call PlayManager.SwitchTeams"));
-		Run("run 5", "call PlayManager.DeployNow", "call PlayManager.Suicide");
+		Run("run 5", "call PlayManager.DeployNow");
+		Assert.True(GameManager.instance.playerIsAlive);
+		Run("call PlayManager.Suicide");
 		Assert.False(GameManager.instance.playerIsAlive);
 	}
 
@@ -283,8 +281,8 @@ public class ServerTests : HostTest
 	{
 		Room("c1", 1, "19", "Castle", 0, 16, 109, 101);
 		Maps();
-		Put("MapsCImages", "101", Jpeg(8, 4));
-		Put("MapsCImagesLarge", "101", Jpeg(16, 8));
+		Put("MapsCImages", "101", "D", Jpeg(8, 4));
+		Put("MapsCImagesLarge", "101", "D", Jpeg(16, 8));
 
 		Run("call ServerManager.RefreshList");
 		Assert.Equal(8, Row(GameServerList.instance, 1).mapScreenshot.mainTexture.width);

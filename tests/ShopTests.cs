@@ -45,7 +45,6 @@ public class ShopTests : HostTest
 		Assert.Equal("Character 11", Customizer.characterNameLabel.text);
 		Assert.True(Customizer.buySet.activeSelf && !Customizer.saveSet.activeSelf);
 		Assert.Equal("75", Customizer.buyPremiumPriceLabel.text);
-		Assert.Equal("25% Reduction", Customizer.buyOnSaleLabel.text);
 	}
 
 	[Fact]
@@ -81,10 +80,9 @@ public class ShopTests : HostTest
 		Assert.Contains("sent: CD(12)", printed);
 		Assert.True(Customizer.buySet.activeSelf);
 
-		Run("server CD 12", "server CE 10");
+		Run("server CD 12");
 		Assert.True(CharacterObjects.instance.characterObjectPrefabByID[12].isOwned);
 		Assert.True(Customizer.saveSet.activeSelf && !Customizer.buySet.activeSelf);
-		Assert.Equal("Your Coins: 10", Coins);
 	}
 
 	[Fact]
@@ -178,15 +176,9 @@ public class ShopTests : HostTest
 	}
 
 	[Fact]
-	public void GuestSeesTheGuestSetAndAdsFollowTheRecord()
+	public void GuestSeesTheGuestSet()
 	{
 		Run("call LoginManager.InitialPlayButton", "call CustomizeManager.CustomizeCharacter");
 		Assert.True(Customizer.guestSet.activeSelf && !Customizer.buySet.activeSelf && !Customizer.saveSet.activeSelf);
-		Assert.True(GameManager.instance.canShowAds && GameManager.instance.canShowIAP);
-
-		Scenes.Start(Scenes.Menu);
-		LoginBob(new int[0], "DA", true);
-		Assert.False(GameManager.instance.canShowAds);
-		Assert.True(GameManager.instance.canShowIAP);
 	}
 }

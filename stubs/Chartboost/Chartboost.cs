@@ -1,4 +1,4 @@
-// Stand-in for the Chartboost ads SDK: there is no ad network here, so nothing is ever cached or ready and showing fails to load.
+// Stand-in for the Chartboost ads SDK: there is no ad network here, so nothing is ever cached or ready and showing an interstitial fails to load.
 using System;
 
 namespace ChartboostSDK {
@@ -22,7 +22,6 @@ namespace ChartboostSDK {
 
 	public static class Chartboost {
 		public static event Action<CBLocation, CBImpressionError> didFailToLoadInterstitial;
-		public static event Action<CBLocation, CBImpressionError> didFailToLoadRewardedVideo;
 #pragma warning disable 0067
 		public static event Action<CBLocation> didDismissInterstitial;
 #pragma warning restore 0067
@@ -42,7 +41,6 @@ namespace ChartboostSDK {
 		}
 
 		public static void showRewardedVideo(CBLocation location) {
-			if (didFailToLoadRewardedVideo != null) didFailToLoadRewardedVideo(location, CBImpressionError.NoAdFound);
 		}
 	}
 }

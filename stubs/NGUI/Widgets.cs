@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
 	public Color color = Color.white;
-	public int width = 100, height = 100;
+	public int width = 100;
 	public virtual Texture mainTexture { get { return null; } set { } }
 }
 

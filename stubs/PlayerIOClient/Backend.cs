@@ -33,7 +33,7 @@ namespace PlayerIOClient {
 		static readonly Dictionary<string, RoomInfo> rooms = new Dictionary<string, RoomInfo>();
 		static readonly List<Connection> connections = new List<Connection>();
 		static bool started;
-		static int guestCounter, keyCounter, roomCounter;
+		static int guestCounter, roomCounter;
 
 		// Clears everything (open connections are closed without events); the seed file is not read again.
 		public static void Reset() {
@@ -186,12 +186,6 @@ namespace PlayerIOClient {
 			Dictionary<string, DatabaseObject> t;
 			if (!tables.TryGetValue(table, out t)) tables[table] = t = new Dictionary<string, DatabaseObject>();
 			t[key] = obj;
-		}
-
-		internal static string NewKey(string table) {
-			string key;
-			do key = "k" + (++keyCounter); while (Find(table, key) != null);
-			return key;
 		}
 
 		internal static IEnumerable<RoomInfo> Rooms() {

@@ -14,13 +14,8 @@ namespace PlayerIOClient {
 			else Load(table, key, success, error);
 		}
 
-		// A null key gets a new unique one; an existing key is an error.
+		// An existing key is an error.
 		public void CreateObject(string table, string key, DatabaseObject obj, Callback<DatabaseObject> success, Callback<PlayerIOError> error) {
-			if (string.IsNullOrEmpty(table)) {
-				Backend.Fail(error, ErrorCode.GeneralError, "A table name is required");
-				return;
-			}
-			if (key == null) key = Backend.NewKey(table);
 			if (Backend.Find(table, key) != null) {
 				Backend.Fail(error, ErrorCode.ObjectAlreadyExists, "Table '" + table + "' already holds an object with key '" + key + "'");
 				return;
@@ -31,7 +26,7 @@ namespace PlayerIOClient {
 		}
 
 		// path fixes the first index fields; start/stop bound the next one inclusively, in the index's order (for a descending
-		// field start is the higher value; given both the wrong way round they are swapped). Results follow the index order.
+		// field start is the higher value). Results follow the index order.
 		public void LoadRange(string table, string index, object[] path, object start, object stop, int limit, Callback<DatabaseObject[]> success, Callback<PlayerIOError> error) {
 			Backend.IndexField[] fields = Backend.GetIndex(table, index);
 			if (fields == null) {
@@ -44,11 +39,6 @@ namespace PlayerIOClient {
 				return;
 			}
 			int dir = fixedCount < fields.Length && fields[fixedCount].Descending ? -1 : 1;
-			if (start != null && stop != null && Values.Compare(start, stop) * dir > 0) {
-				object swap = start;
-				start = stop;
-				stop = swap;
-			}
 			List<KeyValuePair<object[], DatabaseObject>> found = new List<KeyValuePair<object[], DatabaseObject>>();
 			foreach (DatabaseObject o in Backend.Rows(table)) {
 				object[] vals = new object[fields.Length];

@@ -19,16 +19,9 @@ namespace PlayerIOClient {
 		public DatabaseObject Set(string name, int value) { return Put(name, value); }
 		public DatabaseObject Set(string name, long value) { return Put(name, value); }
 		public DatabaseObject Set(string name, float value) { return Put(name, value); }
-		public DatabaseObject Set(string name, double value) { return Put(name, value); }
 		public DatabaseObject Set(string name, DateTime value) { return Put(name, (object)value); }
 		public DatabaseObject Set(string name, byte[] value) { return Put(name, value); }
-		public DatabaseObject Set(string name, DatabaseObject value) { return Put(name, value); }
 		public DatabaseObject Set(string name, DatabaseArray value) { return Put(name, value); }
-
-		public DatabaseObject Remove(string name) {
-			props.Remove(name);
-			return this;
-		}
 
 		public string GetString(string name) { return Get(name, v => Values.ToStr(v, false)); }
 		public int GetInt(string name) { return Get(name, v => checked((int)Values.ToLong(v, false))); }
@@ -38,14 +31,9 @@ namespace PlayerIOClient {
 		public byte[] GetBytes(string name) { return Get(name, v => Values.ToBytes(v, false)); }
 		public DateTime GetDateTime(string name) { return Get(name, v => Values.ToDate(v)); }
 		public DatabaseArray GetArray(string name) { return Get(name, v => Values.As<DatabaseArray>(v, "an array")); }
-		public DatabaseObject GetObject(string name) { return Get(name, v => Values.As<DatabaseObject>(v, "an object")); }
 
-		public string GetString(string name, string defaultValue) { return Contains(name) ? GetString(name) : defaultValue; }
 		public int GetInt(string name, int defaultValue) { return Contains(name) ? GetInt(name) : defaultValue; }
-		public long GetLong(string name, long defaultValue) { return Contains(name) ? GetLong(name) : defaultValue; }
-		public float GetFloat(string name, float defaultValue) { return Contains(name) ? GetFloat(name) : defaultValue; }
 		public bool GetBool(string name, bool defaultValue) { return Contains(name) ? GetBool(name) : defaultValue; }
-		public DateTime GetDateTime(string name, DateTime defaultValue) { return Contains(name) ? GetDateTime(name) : defaultValue; }
 
 		public void Save() {
 			Save(null, null);
@@ -100,21 +88,8 @@ namespace PlayerIOClient {
 			get { return items.Count; }
 		}
 
-		public DatabaseArray Add(string value) { return AddValue(value); }
-		public DatabaseArray Add(bool value) { return AddValue(value); }
-		public DatabaseArray Add(int value) { return AddValue(value); }
-		public DatabaseArray Add(long value) { return AddValue(value); }
-		public DatabaseArray Add(float value) { return AddValue(value); }
-		public DatabaseArray Add(double value) { return AddValue(value); }
-		public DatabaseArray Add(DateTime value) { return AddValue(value); }
-		public DatabaseArray Add(byte[] value) { return AddValue(value); }
 		public DatabaseArray Add(DatabaseObject value) { return AddValue(value); }
-		public DatabaseArray Add(DatabaseArray value) { return AddValue(value); }
-
 		public DatabaseObject GetObject(int index) { return Values.As<DatabaseObject>(items[index], "an object"); }
-		public string GetString(int index) { return Values.ToStr(items[index], false); }
-		public int GetInt(int index) { return checked((int)Values.ToLong(items[index], false)); }
-		public long GetLong(int index) { return Values.ToLong(items[index], false); }
 
 		internal DatabaseArray AddValue(object value) {
 			if (value == null) throw new ArgumentNullException("value");

@@ -19,24 +19,13 @@ namespace PlayerIOClient {
 	}
 
 	public class Multiplayer {
-		// Visible rooms of that type (null: any) whose RoomData holds every criterion; resultLimit 0 = all.
+		// Visible rooms of that type; every caller asks for all of them (no criteria, limit or offset).
 		public void ListRooms(string roomType, Dictionary<string, string> searchCriteria, int resultLimit, int resultOffset, Callback<RoomInfo[]> success, Callback<PlayerIOError> error) {
 			List<RoomInfo> list = new List<RoomInfo>();
-			int skipped = 0;
 			foreach (RoomInfo room in Backend.Rooms()) {
-				if (!room.Visible || (roomType != null && room.RoomType != roomType)) continue;
-				bool ok = true;
-				if (searchCriteria != null) {
-					foreach (KeyValuePair<string, string> c in searchCriteria) {
-						string v;
-						if (!room.RoomData.TryGetValue(c.Key, out v) || v != c.Value) ok = false;
-					}
-				}
-				if (!ok || skipped++ < resultOffset) continue;
-				if (resultLimit > 0 && list.Count >= resultLimit) break;
-				list.Add(room.Copy());
+				if (room.Visible && room.RoomType == roomType) list.Add(room.Copy());
 			}
-			if (success != null) success(list.ToArray());
+			success(list.ToArray());
 		}
 
 		// roomId null: a new room with a new id; an existing id just joins that room.

@@ -1,4 +1,4 @@
-// Stand-in for the game engine's Camera (perspective/orthographic projection from its transform), colliders and Physics.Raycast against box colliders.
+// Stand-in for the game engine's Camera (perspective projection from its transform), colliders and Physics.Raycast against box colliders.
 using System;
 using System.Linq;
 

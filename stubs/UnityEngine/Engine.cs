@@ -13,7 +13,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
+		internal static readonly List<Object> destroyQueue = new List<Object>();
 		internal static int frame, steps;
 		static bool inFrame, inEndOfFrame;
 		public static bool quitRequested;
@@ -38,16 +38,14 @@ namespace UnityEngine
 				Each("Update");
 				foreach (Coroutine co in coroutines.ToArray())
 					if (Alive(co) && !(co.wait is WaitForEndOfFrame) && Ready(co)) Step(co);
-				Each("LateUpdate");
 				inEndOfFrame = true;
 				foreach (Coroutine co in coroutines.ToArray())
 					if (Alive(co) && co.wait is WaitForEndOfFrame && co.endFrame <= frame) Step(co);
 				inEndOfFrame = false;
 				coroutines.RemoveAll(c => c.done);
-				float now = Time.time + 1e-4f;
-				var due = destroyQueue.Where(p => p.Value <= now).ToList();
-				destroyQueue.RemoveAll(p => p.Value <= now);
-				foreach (var p in due) DestroyNow(p.Key);
+				Object[] due = destroyQueue.ToArray();
+				destroyQueue.Clear();
+				foreach (Object o in due) DestroyNow(o);
 				objects.RemoveAll(g => g.dead);
 				behaviours.RemoveAll(b => b.dead);
 			}

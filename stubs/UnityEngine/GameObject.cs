@@ -17,7 +17,6 @@ namespace UnityEngine
 		public bool activeSelf { get; internal set; } = true;
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components) : this(name, true)
 		{
 			foreach (Type t in components) AddComponent(t);
@@ -80,8 +79,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.dead && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public T[] GetComponents<T>() { return components.Where(c => !c.dead && c is T).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default(T); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -98,15 +95,12 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
 			if (!Broadcast(this, methodName, parameter) && options == SendMessageOptions.RequireReceiver)

@@ -31,10 +31,9 @@ namespace UnityEngine
 		public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
-			if (!IsNull(obj)) Engine.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+			if (!IsNull(obj)) Engine.destroyQueue.Add(obj);
 		}
 		// Objects on active GameObjects, in the order they were made.
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }

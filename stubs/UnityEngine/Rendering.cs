@@ -181,7 +181,6 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
-		public TextAsset(string text) { this.text = text; bytes = System.Text.Encoding.UTF8.GetBytes(text); }
 		internal TextAsset(byte[] bytes) { this.bytes = bytes; text = System.Text.Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); }
 		public string text { get; }
 		public byte[] bytes { get; }
