@@ -27,21 +27,11 @@ public class AssetBundleSceneLoader : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Acts once a load: later calls find async cleared and do nothing.
+	/// Clears async, so LoadingController calls this once a load.
 	/// </summary>
 	public void LoadSceneFinished()
 	{
-		if (async == null)
-			return;
 		async = null;
-
-		if (GameManager.instance != null && !string.IsNullOrEmpty(callbackName))
-		{
-			GameManager.instance.gameObject.SendMessage(callbackName);
-		}
-		else
-		{
-			Debug.Log("LoadSceneFinished: no GameManager or callback for " + callbackName);
-		}
+		GameManager.instance.gameObject.SendMessage(callbackName);
 	}
 }

@@ -332,10 +332,7 @@ public class BuilderActions : MonoBehaviour
     void SetRoof(long passedObjectID, int passedLevel, bool passedIsTop)
     {
         MapObjectProperties tempProperties = passedLevel == 0 ? mapObjects[passedObjectID].mapObjectProperties : mapObjects[passedObjectID].subMapObjects[passedLevel].mapObjectProperties;
-        if (tempProperties != null)
-        {
-            tempProperties.EnableRoofOnlyObjects(passedIsTop);
-            tempProperties.EnableRoofBlockers(passedIsTop && !mapObjects[passedObjectID].hasRoofAccess);
-        }
+        tempProperties.EnableRoofOnlyObjects(passedIsTop);
+        tempProperties.EnableRoofBlockers(passedIsTop && !mapObjects[passedObjectID].hasRoofAccess);
     }
 }

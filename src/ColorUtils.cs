@@ -26,16 +26,11 @@ public class ColorUtils
 	}
 
 	/// <summary>
-	/// Reads "RRGGBB" with alpha 1. Anything else is logged and gives white.
+	/// Reads "RRGGBB" with alpha 1.
 	/// </summary>
 	public static Color HexToColor(string hex)
 	{
-		int rgb;
-		if (hex.Length != 6 || !int.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out rgb))
-		{
-			Debug.Log("HexToColor: not a colour = " + hex);
-			return Color.white;
-		}
+		int rgb = int.Parse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
 		return new Color(((rgb >> 16) & 0xFF) / 255f, ((rgb >> 8) & 0xFF) / 255f, (rgb & 0xFF) / 255f, 1f);
 	}
 

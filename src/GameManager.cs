@@ -657,7 +657,7 @@ public class GameManager : MonoBehaviour
 
 	public void ShowInterstitialPeriodicAd()
 	{
-		if (!thisVersionIsPremium && !disableAds)
+		if (canShowAds)
 		{
 			Chartboost.showInterstitial(CBLocation.Default);
 		}

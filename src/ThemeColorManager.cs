@@ -80,9 +80,6 @@ public class ThemeColorManager : MonoBehaviour
 
 	Color GetColorByName(string colorName)
 	{
-		if (colorsByName.ContainsKey(colorName))
-			return colorsByName[colorName];
-		Debug.Log("ThemeColorManager: no colour for " + colorName);
-		return Color.white;
+		return colorsByName[colorName];
 	}
 }

@@ -1,4 +1,3 @@
-using UnityEngine;
 using UnityEngine.Advertisements;
 
 /// <summary>
@@ -12,8 +11,6 @@ public class UnityAdsManager
 	/// </summary>
 	public static void ShowAd(string zone, bool allowSkip, bool isRewarded)
 	{
-		Debug.Log("UnityAdsManager.ShowAd zone = " + zone + " allowSkip = " + allowSkip + " isRewarded = " + isRewarded);
-
 		Advertisement.Show(zone);
 	}
 }

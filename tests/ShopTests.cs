@@ -103,7 +103,7 @@ public class ShopTests : HostTest
 
 		Unibiller.MarkPaidForTest("coins.550");
 		printed = Run("call MenuTargets.ClosePopUp", "call PremiumCurrencyManager.BuyFiveDollars");
-		Assert.Contains("sent: CG(1, \"coins.550\", \"receipt-coins.550-", printed);
+		Assert.Contains("sent: CG(1, \"coins.550\", \"receipt-coins.550\")", printed);
 		Assert.Equal("Your Coins: 40", Coins);
 	}
 

@@ -1,6 +1,6 @@
-// Stand-in for the NGUI-style UI kit's Localization: a CSV table (TextAsset "Localization"), one column a language, the choice kept in PlayerPrefs.
+// Stand-in for the NGUI-style UI kit's Localization: a comma-separated table (TextAsset "Localization"), one column a language, the choice kept in PlayerPrefs.
 using System.Collections.Generic;
-using System.Text;
+using System.Linq;
 using UnityEngine;
 
 public static class Localization
@@ -15,17 +15,12 @@ public static class Localization
 		if (table != null) return;
 		table = new Dictionary<string, string[]>();
 		languages = new List<string>();
-		TextAsset asset = Resources.Load<TextAsset>("Localization");
-		if (asset == null) Debug.LogWarning("Localization: no TextAsset \"Localization\" in Resources.");
-		else
+		// One row a key, one comma-separated column a language; the first row names the languages.
+		foreach (string line in Resources.Load<TextAsset>("Localization").text.Split('\n'))
 		{
-			List<List<string>> rows = ParseCsv(asset.text);
-			if (rows.Count > 0)
-			{
-				for (int i = 1; i < rows[0].Count; i++) languages.Add(rows[0][i].Trim());
-				for (int r = 1; r < rows.Count; r++)
-					if (rows[r].Count > 0 && rows[r][0] != "") table[rows[r][0]] = rows[r].GetRange(1, rows[r].Count - 1).ToArray();
-			}
+			string[] cells = line.TrimEnd('\r').Split(',');
+			if (languages.Count == 0) languages.AddRange(cells.Skip(1));
+			else if (cells[0] != "") table[cells[0]] = cells.Skip(1).ToArray();
 		}
 		Engine.resetting -= Unload;
 		Engine.resetting += Unload;
@@ -56,38 +51,5 @@ public static class Localization
 	{
 		Load();
 		return key != null && table.TryGetValue(key, out string[] values) && column < values.Length && values[column] != "" ? values[column] : key;
-	}
-
-	// Fields split on commas; a field in double quotes may hold commas, line breaks and "" for a quote. "\n" in a value is a line break.
-	static List<List<string>> ParseCsv(string text)
-	{
-		var rows = new List<List<string>>();
-		var row = new List<string>();
-		var field = new StringBuilder();
-		bool quoted = false;
-		for (int i = 0; i < text.Length; i++)
-		{
-			char c = text[i];
-			if (quoted)
-			{
-				if (c != '"') field.Append(c);
-				else if (i + 1 < text.Length && text[i + 1] == '"') { field.Append('"'); i++; }
-				else quoted = false;
-			}
-			else if (c == '"') quoted = true;
-			else if (c == ',') { row.Add(field.ToString().Replace("\\n", "\n")); field.Clear(); }
-			else if (c == '\n' || c == '\r')
-			{
-				if (c == '\r' && i + 1 < text.Length && text[i + 1] == '\n') i++;
-				row.Add(field.ToString().Replace("\\n", "\n"));
-				field.Clear();
-				if (row.Count > 1 || row[0] != "") rows.Add(row);
-				row = new List<string>();
-			}
-			else field.Append(c);
-		}
-		row.Add(field.ToString().Replace("\\n", "\n"));
-		if (row.Count > 1 || row[0] != "") rows.Add(row);
-		return rows;
 	}
 }

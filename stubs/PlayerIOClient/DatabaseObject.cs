@@ -28,7 +28,7 @@ namespace PlayerIOClient {
 		public long GetLong(string name) { return Get(name, v => Values.ToLong(v, false)); }
 		public float GetFloat(string name) { return Get(name, v => (float)Values.ToDouble(v, false)); }
 		public bool GetBool(string name) { return Get(name, v => Values.ToBool(v, false)); }
-		public byte[] GetBytes(string name) { return Get(name, v => Values.ToBytes(v, false)); }
+		public byte[] GetBytes(string name) { return Get(name, v => Values.ToBytes(v)); }
 		public DateTime GetDateTime(string name) { return Get(name, v => Values.ToDate(v)); }
 		public DatabaseArray GetArray(string name) { return Get(name, v => Values.As<DatabaseArray>(v, "an array")); }
 

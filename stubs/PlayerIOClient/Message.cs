@@ -28,7 +28,7 @@ namespace PlayerIOClient {
 			get { return values[(int)index]; }
 		}
 
-		// Only the kinds a game server understands: string, int, uint, long, ulong, float, double, bool, byte[].
+		// Only the kinds a game server understands: string, int, long, float, double, bool, byte[].
 		public void Add(params object[] parameters) {
 			if (parameters == null) return;
 			foreach (object v in parameters) {
@@ -43,7 +43,7 @@ namespace PlayerIOClient {
 		public long GetLong(uint index) { return Values.ToLong(this[index], true); }
 		public float GetFloat(uint index) { return (float)Values.ToDouble(this[index], true); }
 		public bool GetBool(uint index) { return Values.ToBool(this[index], true); }
-		public byte[] GetByteArray(uint index) { return Values.ToBytes(this[index], true); }
+		public byte[] GetByteArray(uint index) { return Values.ToBytes(this[index]); }
 
 		public override string ToString() {
 			StringBuilder sb = new StringBuilder(Type).Append('(');

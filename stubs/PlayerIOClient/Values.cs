@@ -7,37 +7,28 @@ namespace PlayerIOClient {
 		static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
 		public static bool IsNumber(object v) {
-			return v is int || v is uint || v is long || v is ulong || v is float || v is double;
+			return v is int || v is long || v is float || v is double;
 		}
 
 		// parse: a string may stand for a number or bool (messages typed by the host); a stored value must have the right kind.
 		public static long ToLong(object v, bool parse) {
-			if (v is int || v is uint || v is long) return Convert.ToInt64(v, Inv);
-			if (v is ulong) return checked((long)(ulong)v);
-			if (v is float || v is double) return checked((long)Convert.ToDouble(v, Inv));
+			if (v is int || v is long) return Convert.ToInt64(v, Inv);
 			long l;
-			if (parse && v is string && long.TryParse(((string)v).Trim(), NumberStyles.Integer, Inv, out l)) return l;
-			if (parse && v is string) return checked((long)ToDouble(v, true));
+			if (parse && v is string && long.TryParse((string)v, NumberStyles.Integer, Inv, out l)) return l;
 			throw Wrong(v, "a whole number");
 		}
 
 		public static double ToDouble(object v, bool parse) {
 			double d;
 			if (IsNumber(v)) return Convert.ToDouble(v, Inv);
-			if (parse && v is string && double.TryParse(((string)v).Trim(), NumberStyles.Float, Inv, out d)) return d;
+			if (parse && v is string && double.TryParse((string)v, NumberStyles.Float, Inv, out d)) return d;
 			throw Wrong(v, "a number");
 		}
 
 		public static bool ToBool(object v, bool parse) {
 			if (v is bool) return (bool)v;
-			if (parse && IsNumber(v)) return ToDouble(v, false) != 0;
-			if (parse && v is string) {
-				string s = ((string)v).Trim();
-				bool b;
-				if (bool.TryParse(s, out b)) return b;
-				double d;
-				if (double.TryParse(s, NumberStyles.Float, Inv, out d)) return d != 0;
-			}
+			bool b;
+			if (parse && v is string && bool.TryParse((string)v, out b)) return b;
 			throw Wrong(v, "a bool");
 		}
 
@@ -47,9 +38,8 @@ namespace PlayerIOClient {
 			throw Wrong(v, "a string");
 		}
 
-		public static byte[] ToBytes(object v, bool parse) {
+		public static byte[] ToBytes(object v) {
 			if (v is byte[]) return (byte[])v;
-			if (parse && v is string) return Convert.FromBase64String((string)v);
 			throw Wrong(v, "bytes");
 		}
 
@@ -102,7 +92,7 @@ namespace PlayerIOClient {
 			switch (ra) {
 				case 0: return ((bool)a).CompareTo((bool)b);
 				case 1:
-					if (!(a is float || a is double || a is ulong || b is float || b is double || b is ulong)) return ToLong(a, false).CompareTo(ToLong(b, false));
+					if (!(a is float || a is double || b is float || b is double)) return ToLong(a, false).CompareTo(ToLong(b, false));
 					return ToDouble(a, false).CompareTo(ToDouble(b, false));
 				case 2: return string.CompareOrdinal((string)a, (string)b);
 				case 3: return ((DateTime)a).CompareTo((DateTime)b);

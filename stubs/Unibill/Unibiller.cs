@@ -11,25 +11,18 @@ public static class Unibiller {
 	public static event Action<PurchaseEvent> onPurchaseCompleteEvent;
 	public static event Action<string> onPurchaseFailed;
 
-	static readonly Dictionary<string, int> paidForTest = new Dictionary<string, int>();
-	static int receiptCounter;
+	static readonly HashSet<string> paidForTest = new HashSet<string>();
 
 	public static void initiatePurchase(string productId) {
-		int marks;
-		if (productId != null && paidForTest.TryGetValue(productId, out marks) && marks > 0) {
-			if (marks == 1) paidForTest.Remove(productId); else paidForTest[productId] = marks - 1;
-			receiptCounter++;
-			PurchaseEvent e = new PurchaseEvent { productId = productId, receipt = "receipt-" + productId + "-" + receiptCounter };
-			if (onPurchaseCompleteEvent != null) onPurchaseCompleteEvent(e);
+		if (paidForTest.Remove(productId)) {
+			if (onPurchaseCompleteEvent != null) onPurchaseCompleteEvent(new PurchaseEvent { productId = productId, receipt = "receipt-" + productId });
 			return;
 		}
 		if (onPurchaseFailed != null) onPurchaseFailed(productId);
 	}
 
-	// Test only: the next initiatePurchase of this product succeeds (once per call).
+	// Test only: the next initiatePurchase of this product succeeds.
 	public static void MarkPaidForTest(string productId) {
-		int marks;
-		paidForTest.TryGetValue(productId, out marks);
-		paidForTest[productId] = marks + 1;
+		paidForTest.Add(productId);
 	}
 }

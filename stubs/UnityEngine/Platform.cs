@@ -98,7 +98,6 @@ namespace UnityEngine
 				if (f.Length != 3) continue;
 				string key = Unescape(f[1]), v = Unescape(f[2]);
 				if (f[0] == "i" && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) prefs[key] = i;
-				else if (f[0] == "f" && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float x)) prefs[key] = x;
 				else if (f[0] == "s") prefs[key] = v;
 			}
 		}
@@ -108,7 +107,7 @@ namespace UnityEngine
 			var sb = new StringBuilder();
 			foreach (var p in Prefs)
 			{
-				string kind = p.Value is int ? "i" : p.Value is float ? "f" : "s";
+				string kind = p.Value is int ? "i" : "s";
 				sb.Append(kind).Append('\t').Append(Escape(p.Key)).Append('\t').Append(Escape(Convert.ToString(p.Value, CultureInfo.InvariantCulture))).Append('\n');
 			}
 			string dir = Path.GetDirectoryName(Path.GetFullPath(FilePath));
@@ -138,7 +137,7 @@ namespace UnityEngine
 		public static void DeleteAll() { Prefs.Clear(); Save(); }
 	}
 
-	// Files under Resources/ beside the running program (.txt/.bytes/.csv load as TextAsset); objects the host registers come first.
+	// Files under Resources/ beside the running program (.txt load as TextAsset); objects the host registers come first.
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
@@ -149,12 +148,8 @@ namespace UnityEngine
 		public static Object Load(string path)
 		{
 			if (registered.TryGetValue(path, out Object o) && o) return o;
-			foreach (string ext in new[] { ".txt", ".bytes", ".csv" })
-			{
-				string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
-				if (File.Exists(file)) return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
-			}
-			return null;
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
+			return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) } : null;
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }

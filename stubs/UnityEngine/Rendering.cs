@@ -64,11 +64,9 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		Color[] pixels;
-		public TextureFormat format { get; private set; }
 
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
 		{
-			format = textureFormat;
 			Resize(width, height);
 		}
 
@@ -175,14 +173,12 @@ namespace UnityEngine
 	{
 		public void Play() { }
 		public void Stop() { }
-		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public class TextAsset : Object
 	{
-		internal TextAsset(byte[] bytes) { this.bytes = bytes; text = System.Text.Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); }
+		internal TextAsset(string text) { this.text = text; }
 		public string text { get; }
-		public byte[] bytes { get; }
 	}
 }

@@ -32,7 +32,6 @@ namespace UnityEngine
 
 		internal void Attach(Transform child) { child._parent = this; children.Add(child); }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (ReferenceEquals(p, _parent)) return;
