@@ -13,11 +13,7 @@ public class AccountProcessingManager : MonoBehaviour {
 	void OnEnable() {}
 
 	public void UpdateProcessingLabel(string passedLabel) {
-		// The label is only written while its object is active, so text sent while it is hidden is
-		// dropped.
-		if(processingLabel.gameObject.activeSelf) {
-			processingLabel.text = passedLabel;
-		}
+		processingLabel.text = passedLabel;
 	}
 
 }

@@ -124,6 +124,11 @@ public class CharacterCustomizer : MonoBehaviour
 		//The previous 3D model.
 		if (currentUIModel3D != null)
 		{
+			// The mesh copies made below go with the model.
+			for (int i = 0; i < currentUIModel3DSkinnedMeshRenderers.Length; i++)
+			{
+				Destroy(currentUIModel3DSkinnedMeshRenderers[i].sharedMesh);
+			}
 			Destroy(currentUIModel3D);
 		}
 

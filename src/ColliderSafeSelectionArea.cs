@@ -22,13 +22,13 @@ public class ColliderSafeSelectionArea : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Set on press and cleared on click, so it stays true only while a press that started here is
-	/// still held.
+	/// Set on press and cleared on release or click, so it stays true only while a press that
+	/// started here is still held.
 	/// </summary>
-	private void OnPress ()
+	private void OnPress (bool isPressed)
 	{
-		Debug.Log("clickIsInSafeArea true");
-		clickIsInSafeArea = true;
+		Debug.Log("clickIsInSafeArea " + isPressed);
+		clickIsInSafeArea = isPressed;
 	}
 	
 	private void OnClick ()

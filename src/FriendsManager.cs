@@ -249,8 +249,8 @@ public class FriendsManager : MonoBehaviour {
 							}
 						}
 						
-						FriendsObjects.instance.objectProfilesByObjectID.Add (result.GetLong ("I"), friendObjectProfile);
-						FriendsObjects.instance.objectProfilesByFriendPlayerID.Add (result.GetString ("P"), friendObjectProfile);
+						FriendsObjects.instance.objectProfilesByObjectID [friendObjectProfile.objectID] = friendObjectProfile;
+						FriendsObjects.instance.objectProfilesByFriendPlayerID [friendObjectProfile.playerID] = friendObjectProfile;
 						friendsTotal++;
 					}
 				}

@@ -87,9 +87,9 @@ public class NetDataManager : MonoBehaviour
 						GameManager.extendedPlayerProfiles[passedPlayerID].playerClanTag = result.GetString("ClanTag");
 					}
 					
-					if (result.Contains("ClanTag"))
+					if (result.Contains("ClanCreator"))
 					{
-						GameManager.extendedPlayerProfiles[passedPlayerID].playerClanCreator = result.GetString("ClanTag");
+						GameManager.extendedPlayerProfiles[passedPlayerID].playerClanCreator = result.GetString("ClanCreator");
 					}
 
 					if (result.Contains("ProfileDescription"))

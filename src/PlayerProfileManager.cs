@@ -293,10 +293,9 @@ public class PlayerProfileManager : MonoBehaviour {
 		{
 		case ReportType.Game:
 			
-			// Each report kind is sent once per player, guarded by a flag on the room entry, and
-			// only while the request counter is above zero. The dictionary lookup throws if the
-			// player has left the room since the menu was built.
-			if(!GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].reportLanguage && GameManager.languageFlagRequests>0)
+			// Each report kind is sent once per player still in the room, guarded by a flag on the
+			// room entry, and only while the request counter is above zero.
+			if(GameManager.players.ContainsKey(GameManagerMenu.thisInstance.netPlayerProfileID) && !GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].reportLanguage && GameManager.languageFlagRequests>0)
 			{
 				GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].reportLanguage = true;
 				
@@ -306,7 +305,7 @@ public class PlayerProfileManager : MonoBehaviour {
 			
 		case ReportType.Voice:
 			
-			if(!GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].reportLanguage && GameManager.languageFlagRequests>0)
+			if(GameManager.voicePlayers.ContainsKey(GameManagerMenu.thisInstance.netPlayerProfileID) && !GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].reportLanguage && GameManager.languageFlagRequests>0)
 			{
 				GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].reportLanguage = true;
 				
@@ -324,7 +323,7 @@ public class PlayerProfileManager : MonoBehaviour {
 		{
 		case ReportType.Game:
 			
-			if(!GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].reportHacking && GameManager.hackingFlagRequests>0)
+			if(GameManager.players.ContainsKey(GameManagerMenu.thisInstance.netPlayerProfileID) && !GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].reportHacking && GameManager.hackingFlagRequests>0)
 			{
 				GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].reportHacking = true;
 				
@@ -334,7 +333,7 @@ public class PlayerProfileManager : MonoBehaviour {
 			
 		case ReportType.Voice:
 			
-			if(!GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].reportHacking && GameManager.hackingFlagRequests>0)
+			if(GameManager.voicePlayers.ContainsKey(GameManagerMenu.thisInstance.netPlayerProfileID) && !GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].reportHacking && GameManager.hackingFlagRequests>0)
 			{
 				GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].reportHacking = true;
 				
@@ -354,7 +353,7 @@ public class PlayerProfileManager : MonoBehaviour {
 			
 			// Vote kicks use the same once-per-player flag and kickVoteRequests counter; the game
 			// and voice cases call different GameManager methods.
-			if(!GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerKick && GameManager.kickVoteRequests>0)
+			if(GameManager.players.ContainsKey(GameManagerMenu.thisInstance.netPlayerProfileID) && !GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerKick && GameManager.kickVoteRequests>0)
 			{
 				GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerKick = true;
 				
@@ -364,7 +363,7 @@ public class PlayerProfileManager : MonoBehaviour {
 			
 		case ReportType.Voice:
 			
-			if(!GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerKick && GameManager.kickVoteRequests>0)
+			if(GameManager.voicePlayers.ContainsKey(GameManagerMenu.thisInstance.netPlayerProfileID) && !GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerKick && GameManager.kickVoteRequests>0)
 			{
 				GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerKick = true;
 				
@@ -383,7 +382,7 @@ public class PlayerProfileManager : MonoBehaviour {
 		case ReportType.Game:
 			
 			// Ban votes follow the same pattern with banVoteRequests and the voteServerIPBan flag.
-			if(!GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerIPBan && GameManager.banVoteRequests>0)
+			if(GameManager.players.ContainsKey(GameManagerMenu.thisInstance.netPlayerProfileID) && !GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerIPBan && GameManager.banVoteRequests>0)
 			{
 				GameManager.players[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerIPBan = true;
 				
@@ -393,7 +392,7 @@ public class PlayerProfileManager : MonoBehaviour {
 			
 		case ReportType.Voice:
 			
-			if(!GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerIPBan && GameManager.banVoteRequests>0)
+			if(GameManager.voicePlayers.ContainsKey(GameManagerMenu.thisInstance.netPlayerProfileID) && !GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerIPBan && GameManager.banVoteRequests>0)
 			{
 				GameManager.voicePlayers[GameManagerMenu.thisInstance.netPlayerProfileID].voteServerIPBan = true;
 				
@@ -445,8 +444,8 @@ public class PlayerProfileManager : MonoBehaviour {
 	
 	public void UpdateClanRightMenu()
 	{
-		// An empty playerClanID means no clan, so View Clan is hidden.
-		if(GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].playerClanID!=string.Empty)
+		// A guest, or an empty playerClanID, means no clan, so View Clan is hidden.
+		if(!playerIsGuest && GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].playerClanID!=string.Empty)
 		{
 			clanMenuViewClanProfile.SetActive(true);
 		}
@@ -457,9 +456,8 @@ public class PlayerProfileManager : MonoBehaviour {
 		
 		
 		// Invite needs your clan rank to be at least 3 and the target to be clanless and not a
-		// guest. This line indexes extendedPlayerProfiles even for guests, so it throws if the
-		// profile is missing.
-		if(GameManager.yourClanRank>=3 && GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].playerClanID==string.Empty && !playerIsGuest)
+		// guest.
+		if(GameManager.yourClanRank>=3 && !playerIsGuest && GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].playerClanID==string.Empty)
 		{
 			clanMenuInvite.SetActive(true);
 		}

@@ -302,7 +302,6 @@ public class QualityManager : MonoBehaviour
                 _resolutionSelectedID = value;
 
                 Screen.SetResolution(resolutionWidthValues[value], resolutionHeightValues[value], true);
-                Screen.SetResolution(resolutionWidthValues[value], resolutionHeightValues[value], true, frameRateValues[QualityManager.frameRateSelectedID]);
             }
         }
     }

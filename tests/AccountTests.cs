@@ -16,7 +16,10 @@ public class AccountTests : HostTest
 		Assert.False(MenuManager.instance.deployButton.activeSelf);
 		Assert.NotEqual(Vector3.zero, MenuManager.instance.friendsListShort.localPosition);
 
+		// The processing label takes each step's text while it is hidden.
+		AccountProcessingManager.instance.processingLabel.gameObject.SetActive(false);
 		LoginAs("bob", "secret");
+		Assert.Equal("Joining", AccountProcessingManager.instance.processingLabel.text);
 		Run("set LoginManager.savePassword true", "call LoginManager.Login");
 		Backend.AddRoom("r1", "Game", new System.Collections.Generic.Dictionary<string, string> { { "MapID", "15" }, { "MapName", "The Streets" }, { "GameMode", "0" },
 			{ "ServerName", "r1" }, { "ServerCreator", "" }, { "MaxPlayers", "16" }, { "MapVersionNumber", "108" } }, 0);

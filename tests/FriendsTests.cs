@@ -16,7 +16,7 @@ public class FriendsTests : HostTest
 		Backend.DefineIndex("FriendsList", "PIndex", "P");
 		foreach (string name in new[] { "ann", "carl", "dave" }) Backend.AddUser(name, "pw", name + "@example.com");
 		Put("PlayerObjects", "simplebob", "ClanID", "c1", "ClanRank", 5, "ClanGameServersRank", 4, "ClanVoiceServersRank", 4);
-		Put("PlayerObjects", "simpleann", "XP", 1600, "TotalKills", 10, "TotalDeaths", 4, "ClanID", "c1", "ClanName", "Wolves", "ClanTag", "WLF", "ClanRank", 1,
+		Put("PlayerObjects", "simpleann", "XP", 1600, "TotalKills", 10, "TotalDeaths", 4, "ClanID", "c1", "ClanName", "Wolves", "ClanTag", "WLF", "ClanCreator", "simplebob", "ClanRank", 1,
 			"LanguageFlags", 1, "HackingFlags", 2, "ServerKicks", 4, "ServerKickVotes", 5, "ServerIPBans", 6, "ServerIPBanVotes", 7);
 		Put("PlayerObjects", "simplecarl", "XP", 0);
 		Put("PlayerObjects", "simpledave", "ClanID", "c1", "ClanRank", 5, "ClanGameServersRank", 4, "ClanVoiceServersRank", 1);
@@ -160,6 +160,7 @@ public class FriendsTests : HostTest
 		Assert.Equal(GameManagerMenu.DisplayScreenTypes.NetPlayerProfile, Screen);
 		Assert.Equal(new[] { "ann", "[ WLF ] Wolves", "5", "1600", "10", "4" },
 			new[] { P.playerName, P.playerClanName, P.profileRank, P.profileScore, P.profileKills, P.profileDeaths }.Select(l => l.text));
+		Assert.Equal("simplebob", GameManager.extendedPlayerProfiles["simpleann"].playerClanCreator);
 
 		// Report adds the hacking and language flags; each other label shows its own count.
 		Run("call PlayerProfileManager.SetContentToReport");
@@ -212,6 +213,7 @@ public class FriendsTests : HostTest
 	[Fact]
 	public void ClanMenuAndClanButtonsSendTheirMessages()
 	{
+		Friend(5, "simplebob", "simpleeve", true, "Y", 1);
 		LoginAs("bob", "secret");
 		Assert.Contains("sent: " + NetKeys.RequestClanMembersListOnline + "(\"c1\")", Run("call MenuTargets.ClanMenu"));
 
@@ -227,6 +229,10 @@ public class FriendsTests : HostTest
 		Assert.All(info.Outbox, m => Assert.Equal("simpleann", m.GetString(0)));
 		Assert.Contains("sent: " + NetKeys.RequestClanProfile + "(\"c1\")", Run("call PlayerProfileManager.ClanViewClanProfile"));
 		Assert.Equal(GameManagerMenu.DisplayScreenTypes.ClanProfile, Screen);
+
+		// The clan tab stays open for a friend with no profile, with nothing to do.
+		Run("call MenuTargets.FriendsList", "call FriendsManager.EditFriend simpleeve", "call FriendsManager.ViewCurrentFriendsProfile");
+		Assert.False(P.clanMenuViewClanProfile.activeSelf || P.clanMenuAdminParent.activeSelf);
 
 		View("simplecarl", "SetContentToClan");
 		Assert.False(P.clanMenuViewClanProfile.activeSelf || P.clanMenuAdminParent.activeSelf);
@@ -258,7 +264,13 @@ public class FriendsTests : HostTest
 		Assert.Contains(GameManager.instance.gameTypeStrings["Z"], Status(1));
 
 		Friend(5, "simplebob", "simpleeve", true, "Y", 1);
+		Friend(6, "simplebob", "simpleeve", true, "Y", 1);
 		Run("server " + NetKeys.UpdateFriendsList);
 		Assert.Contains("Online", Status(5));
+
+		// A friend listed twice doesn't stop the next refresh.
+		Friend(7, "simplebob", "simplefred", true, "Y", 1);
+		Run("server " + NetKeys.UpdateFriendsList);
+		Assert.Contains("Online", Status(7));
 	}
 }

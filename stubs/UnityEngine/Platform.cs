@@ -26,8 +26,7 @@ namespace UnityEngine
 	{
 		public static int width { get; internal set; } = 1280;
 		public static int height { get; internal set; } = 720;
-		public static void SetResolution(int width, int height, bool fullscreen) { SetResolution(width, height, fullscreen, 0); }
-		public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate)
+		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			Screen.width = width;
 			Screen.height = height;
