@@ -119,9 +119,9 @@ public class BuilderCopyManager : MonoBehaviour
         
             if (GameManager.instance != null)   
             {
-                // Online the server creates the copy; floor count 1 and roof access true are
-                // hard-coded, so neither the floor count nor the roof setting is carried over.
-                GameManager.instance.RequestAddMapObjectDetailed(tempCloneMapObject.prefabTypeID, tempCloneMapObject.objectName, false, 1, true, tempClonePosition.x, tempClonePosition.y, tempClonePosition.z, tempCloneRotation.x, tempCloneRotation.y, ColorUtils.ColorToHex(tempCloneMapObject.objectColor1));
+                // Online the server creates the copy; floor count 1 is hard-coded, so the floor
+                // count is not carried over.
+                GameManager.instance.RequestAddMapObjectDetailed(tempCloneMapObject.prefabTypeID, tempCloneMapObject.objectName, tempCloneMapObject.isLocked, 1, tempCloneMapObject.hasRoofAccess, tempClonePosition.x, tempClonePosition.y, tempClonePosition.z, tempCloneRotation.x, tempCloneRotation.y, ColorUtils.ColorToHex(tempCloneMapObject.objectColor1));
             }
             else
             {
@@ -129,7 +129,7 @@ public class BuilderCopyManager : MonoBehaviour
                 // followed by that number, e.g. "Wall12".
                 BuilderActions.instance.mapObjectsUniqueIDCounter +=1;
                 tempName = BuilderObjects.mapObjectPrefabsDictionary[tempCloneMapObject.prefabTypeID].displayName + BuilderActions.instance.mapObjectsUniqueIDCounter;
-                BuilderActions.instance.AddMapObject(BuilderActions.instance.mapObjectsUniqueIDCounter, tempName, tempCloneMapObject.prefabTypeID, false, 1, true, tempClonePosition.x, tempClonePosition.y, tempClonePosition.z, tempCloneRotation.x, tempCloneRotation.y, ColorUtils.ColorToHex(tempCloneMapObject.objectColor1));
+                BuilderActions.instance.AddMapObject(BuilderActions.instance.mapObjectsUniqueIDCounter, tempName, tempCloneMapObject.prefabTypeID, tempCloneMapObject.isLocked, 1, tempCloneMapObject.hasRoofAccess, tempClonePosition.x, tempClonePosition.y, tempClonePosition.z, tempCloneRotation.x, tempCloneRotation.y, ColorUtils.ColorToHex(tempCloneMapObject.objectColor1));
             }
         }
         else

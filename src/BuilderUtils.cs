@@ -99,13 +99,12 @@ public class BuilderUtils : MonoBehaviour
 
 	/// <summary>
 	/// Milliseconds from a fixed local-time epoch to now; the result goes negative if the clock is
-	/// before that epoch. The date string is parsed with the current culture, so its reading
-	/// depends on the locale.
+	/// before that epoch.
 	/// </summary>
 	public static long GetTotalMillisecondsSinceEpoch()
 	{		
 		DateTime Now = DateTime.Now;
-		DateTime Epoch = Convert.ToDateTime("9/28/2014 8:00:00 AM");
+		DateTime Epoch = Convert.ToDateTime("9/28/2014 8:00:00 AM", System.Globalization.CultureInfo.InvariantCulture);
 		double result = Now.Subtract(Epoch).TotalMilliseconds;
 
 		return (long)result;

@@ -167,7 +167,7 @@ public class MapListManager : MonoBehaviour {
 		// one-letter names to keep results small.
 		GameManager.instance.pioCurrentLoginClient.BigDB.LoadRange("MapsCFavs", "OIndex", new object[]{ GameManager.yourPlayerID }, null,null,50, delegate(DatabaseObject[] resultArray) {
             
-            if (resultArray != null) {
+            if (resultArray != null && currentCustomMapListType == CustomMapListType.FavoriteMaps) {
 				
 				foreach (DatabaseObject dbObject in resultArray) {
 					
@@ -257,7 +257,7 @@ public class MapListManager : MonoBehaviour {
 		// back in index order.
 		GameManager.instance.pioCurrentLoginClient.BigDB.LoadRange("MapsCInfo", "EIndex", new object[]{ true }, null,null,30, delegate(DatabaseObject[] resultArray) {
             
-            if (resultArray != null) {
+            if (resultArray != null && currentCustomMapListType == CustomMapListType.UpdatedMaps) {
 				
 				foreach (DatabaseObject dbObject in resultArray) {
 					
@@ -331,7 +331,7 @@ public class MapListManager : MonoBehaviour {
 		}
 		GameManager.instance.pioCurrentLoginClient.BigDB.LoadRange("MapsCInfo", "DIndex", new object[]{ true }, null,null,30, delegate(DatabaseObject[] resultArray) {
             
-            if (resultArray != null) {
+            if (resultArray != null && currentCustomMapListType == CustomMapListType.CreatedMaps) {
 				
 				foreach (DatabaseObject dbObject in resultArray) {
 					
@@ -405,7 +405,7 @@ public class MapListManager : MonoBehaviour {
 		}
 		GameManager.instance.pioCurrentLoginClient.BigDB.LoadRange("MapsCInfo", "CIndex", new object[]{ true }, null,null,20, delegate(DatabaseObject[] resultArray) {
             
-            if (resultArray != null) {
+            if (resultArray != null && currentCustomMapListType == CustomMapListType.TopMaps) {
 				
 				foreach (DatabaseObject dbObject in resultArray) {
 					
@@ -481,7 +481,7 @@ public class MapListManager : MonoBehaviour {
 			// match.
 			GameManager.instance.pioCurrentLoginClient.BigDB.LoadRange("MapsCInfo", "UIndex", null, GameManager.yourPlayerID, GameManager.yourPlayerID,50, delegate(DatabaseObject[] resultArray) {
 				
-				if (resultArray != null) {
+				if (resultArray != null && currentCustomMapListType == CustomMapListType.MyMaps) {
 					
 					foreach (DatabaseObject dbObject in resultArray) {
 						if (BuilderUtils.MeetsBuilderVersion(dbObject.GetInt("V"))) {

@@ -45,6 +45,7 @@ public class MapManagerCustom : MonoBehaviour
 	{
 		if (!mapProfiles.ContainsKey(passedMapName)) {
 			Debug.Log("Error: The key '" + passedMapName + "' does not exit");
+			return null;
 		}
 		
 		return mapProfiles[passedMapName];
@@ -64,7 +65,7 @@ public class MapManagerCustom : MonoBehaviour
         newMapProfile.availableMaxPlayersList.Add(8);
         newMapProfile.availableMaxPlayersList.Add(16);
 
-        mapProfileList.Add(newMapProfile);
+        mapProfileListEdit.Add(newMapProfile);
         mapProfilesEdit[passedMapName] = newMapProfile;
     }
 
@@ -73,6 +74,7 @@ public class MapManagerCustom : MonoBehaviour
         if (!mapProfilesEdit.ContainsKey(passedMapName))
         {
             Debug.Log("Error: The key '" + passedMapName + "' does not exit");
+            return null;
         }
 
         return mapProfilesEdit[passedMapName];

@@ -82,5 +82,8 @@ public class MapProfile
         this.serverName = other.serverName;
         this.serverCreator = other.serverCreator;
         this.isHighlighted = other.isHighlighted;
+        this.isCustomShell = other.isCustomShell;
+        this.favoriteID = other.favoriteID;
+        this.favoriteTotal = other.favoriteTotal;
     }
 }

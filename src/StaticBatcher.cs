@@ -46,6 +46,7 @@ public class StaticBatcher : MonoBehaviour {
     public void BatchObjects()
     {
         batchingInProgress = true;
+        gameObjectsToBatch.Clear();
 
         AddGameObjectsByTag("Building");
         AddGameObjectsByTag("Terrain");

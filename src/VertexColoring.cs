@@ -47,6 +47,7 @@ public class VertexColoring : MonoBehaviour {
 					ColorMeshFromReplaceables(targetMeshList[i].mesh);
 				}
 			}
+			SwapCustomMOColors();
 		}
 		else { // Not using replaceable colors
 			if (self || targetMeshList != null) {
@@ -58,12 +59,12 @@ public class VertexColoring : MonoBehaviour {
 					// Get color from theme type
 					if (selfThemeType != ThemeColorTypes.None) { // use thme type to get data from theme manager for color
 						if (ThemeColorManager.instance != null || themeColorManager2 != null) {
-							selfColor = ThemeColorManager.instance.GetColorByType(selfThemeType);
+							selfColor = (ThemeColorManager.instance != null ? ThemeColorManager.instance : themeColorManager2).GetColorByType(selfThemeType);
 						}
 					}
 					else if (selfThemeGeneric != ThemeColorGenerics.None) { // use theme generic to get data from theme manager for color
 						if (ThemeColorManager.instance != null || themeColorManager2 != null) {
-							selfColor = ThemeColorManager.instance.GetColorByGenerics(selfThemeGeneric);
+							selfColor = (ThemeColorManager.instance != null ? ThemeColorManager.instance : themeColorManager2).GetColorByGenerics(selfThemeGeneric);
 						}
 					}
 				}
@@ -102,12 +103,9 @@ public class VertexColoring : MonoBehaviour {
 	}
 	
 	public void ColorMeshFromReplaceables(Mesh meshSelf) {
-		Color32[] colors = new Color32[meshSelf.vertices.Length];
 		// When self is false the mesh's existing colours are kept and only matching ones change;
 		// when true, non-matches become selfColor.
-		if (!self) {
-			colors = meshSelf.colors32;
-		}
+		Color32[] colors = meshSelf.colors32;
 		
 		for (int j = 0; j < replaceableColors.Length; j++) {
 			for (int i = 0; i < colors.Length; i++) {
@@ -121,7 +119,7 @@ public class VertexColoring : MonoBehaviour {
 					// vertices.
 					if (!replaceableColors[j].colorIsSet) {
 						replaceableColors[j].colorIsSet = true;
-						replaceableColors[j].colorToSet = ThemeColorManager.instance.GetRandomColorByThemeType(replaceableColors[j].themeType);
+						replaceableColors[j].colorToSet = (ThemeColorManager.instance != null ? ThemeColorManager.instance : themeColorManager2).GetRandomColorByThemeType(replaceableColors[j].themeType);
 						if (replaceableColors[j].customMOColor != CustomMOColor.None) {
 							replaceableColors[j].colorToReplaceAfterSwap = replaceableColors[j].colorToSet;
 						}
@@ -138,14 +136,21 @@ public class VertexColoring : MonoBehaviour {
 					colors[i] = (Color32)selfColor;
 				}
 			}
-			// For custom slots the match target becomes the new colour, so a later recolour finds
-			// these vertices.
+		}
+		
+		meshSelf.colors32 = colors;
+	}
+
+	/// <summary>
+	/// Once every mesh is coloured, the match target of each custom slot becomes its new colour, so
+	/// a later recolour finds these vertices.
+	/// </summary>
+	void SwapCustomMOColors() {
+		for (int j = 0; j < replaceableColors.Length; j++) {
 			if (replaceableColors[j].customMOColor != CustomMOColor.None) {
 				replaceableColors[j].colorToReplace = replaceableColors[j].colorToReplaceAfterSwap;
 			}
 		}
-		
-		meshSelf.colors32 = colors;
 	}
 
 	public void UpdateColorMeshFromCustomMOColors() {
@@ -157,6 +162,7 @@ public class VertexColoring : MonoBehaviour {
 						ColorMeshFromCustomMOColors(targetMeshList[i].mesh);
 					}
 				}
+				SwapCustomMOColors();
 			}
 		}
 	}
@@ -164,10 +170,7 @@ public class VertexColoring : MonoBehaviour {
 	public void ColorMeshFromCustomMOColors(Mesh meshSelf) {
 		// Same rules as ColorMeshFromReplaceables, but only vertices marked with alpha 0.1 are
 		// changed.
-		Color32[] colors = new Color32[meshSelf.vertices.Length];
-		if (!self) {
-			colors = meshSelf.colors32;
-		}
+		Color32[] colors = meshSelf.colors32;
 		
 		// Reset replaceables to set based on theme
 		for (int i = 0; i < colors.Length; i++) {
@@ -208,9 +211,6 @@ public class VertexColoring : MonoBehaviour {
 					colors[i] = (Color32)selfColor;
 				}
 			}
-			// Runs for every entry; for one with no custom slot, colorToReplace becomes
-			// colorToReplaceAfterSwap.
-			replaceableColors[j].colorToReplace = replaceableColors[j].colorToReplaceAfterSwap;
 		}
 		
 		meshSelf.colors32 = colors;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using PlayerIOClient;
 using UnityEngine;
@@ -89,7 +90,17 @@ public class BuilderOnlineTests : HostTest
 		MapWin.instance.selectedMapID = 42;
 		Assert.Contains("sent: " + NetKeys.LoadMap + "(42)", Run("call CustomMapLoader.RequestBuilderLoadMap"));
 		Assert.Contains("sent: " + NetKeys.SaveMap + "(42, \"Fort\"", Run("call BuilderManager.SaveMap"));
-		Run("call CustomMapLoader.RequestSaveMapAsNew");
+		// The new ID is the time, on a machine that writes the day first too.
+		CultureInfo system = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+		try
+		{
+			Run("call CustomMapLoader.RequestSaveMapAsNew");
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = system;
+		}
 		long id = BuilderManager.instance.currentMapProfile.mapID;
 		Assert.True(id > 42);
 		Assert.Contains("sent: " + NetKeys.SaveMap + "(" + id + ", \"Fort\"", Run("call BuilderManager.SaveMap"));
