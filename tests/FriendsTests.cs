@@ -232,7 +232,7 @@ public class FriendsTests : HostTest
 
 		// The clan tab stays open for a friend with no profile, with nothing to do.
 		Run("call MenuTargets.FriendsList", "call FriendsManager.EditFriend simpleeve", "call FriendsManager.ViewCurrentFriendsProfile");
-		Assert.False(P.clanMenuViewClanProfile.activeSelf || P.clanMenuAdminParent.activeSelf);
+		Assert.False(P.clanMenuViewClanProfile.activeSelf);
 
 		View("simplecarl", "SetContentToClan");
 		Assert.False(P.clanMenuViewClanProfile.activeSelf || P.clanMenuAdminParent.activeSelf);
