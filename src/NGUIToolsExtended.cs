@@ -8,8 +8,7 @@ public class NGUIToolsExtended : MonoBehaviour
     /// </summary>
     public static Vector3 UIPositionAtGameObjectPosition(Camera gameCamera, Camera uiCamera, Vector3 gameObjectPosition)
     {
-        Vector3 tempPosition = gameCamera.WorldToViewportPoint(gameObjectPosition);
-        return uiCamera.ViewportToWorldPoint(tempPosition);
+        return uiCamera.ViewportToWorldPoint(gameCamera.WorldToViewportPoint(gameObjectPosition));
     }
 
     /// <summary>
