@@ -19,7 +19,7 @@ public class MathUtilsExtended
 
 	public static float FloatRound1Dec(float f)
 	{
-		return (float)Math.Round((double)f, 1, MidpointRounding.AwayFromZero);
+		return (float)Math.Round(f, 1, MidpointRounding.AwayFromZero);
 	}
 
 	/// <summary>
