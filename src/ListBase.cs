@@ -112,7 +112,7 @@ public class ListBase : MonoBehaviour {
 	public virtual void AddButtonToList(long passedObjectID) {
 		// Unlike the override, this base version does no existence check and names the button by
 		// its ID.
-		GameObject newItemOnList = Instantiate (buttonPrefab) as GameObject;
+		GameObject newItemOnList = Instantiate (buttonPrefab);
 		newItemOnList.transform.parent = targetParent.transform;
 		newItemOnList.transform.localScale = new Vector3 (1f, 1f, 1f);
 		newItemOnList.name = passedObjectID.ToString ();
