@@ -26,19 +26,19 @@ public class ReflectionQualityController : MonoBehaviour {
         QualityManager.UpdateShaderQualityEvent -= UpdateShaderQuality;
     }
 
-    public void UpdateReflectionQuality(int passedInt)
+    public void UpdateReflectionQuality(int passedQualityID)
     {
         if (reflectionProbe != null)
         {
             // 0 disables the probe. 2 adds box projection. Any nonzero value re-renders the probe
             // once.
-            if (passedInt == 0)
+            if (passedQualityID == 0)
         {
             reflectionProbe.enabled = false;
         }
         else
         {
-            if (passedInt == 2)
+            if (passedQualityID == 2)
                 reflectionProbe.boxProjection = true;
             else
                 reflectionProbe.boxProjection = false;
@@ -52,16 +52,16 @@ public class ReflectionQualityController : MonoBehaviour {
         
     }
 
-    public void UpdateShaderQuality(int passedInt)
+    public void UpdateShaderQuality(int passedQualityID)
     {
         if (reflectionProbe == null)
             return;
 
         // Shader ID 3 gives intensity 2, ID 2 gives 0.75, and IDs 0 and 1 give 0.5. This runs only
         // on the event, not on enable.
-        if (passedInt > 2)
+        if (passedQualityID > 2)
             reflectionProbe.intensity = 2f;
-        else if (passedInt == 2)
+        else if (passedQualityID == 2)
             reflectionProbe.intensity = 0.75f;
         else
             reflectionProbe.intensity = 0.5f;
