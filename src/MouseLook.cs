@@ -77,7 +77,7 @@ public class MouseLook : MonoBehaviour {
         ControlsManager.UpdateZoomSensitivityMultiplierEvent -= UpdateSensitivity;
     }
 
-    public void UpdateSensitivity(float passedFloat)
+    public void UpdateSensitivity(float passedMultiplier)
     {
         sensitivityX = ControlsManager.lookSensitivityMultiplier;
         sensitivityY = ControlsManager.lookSensitivityMultiplier;
