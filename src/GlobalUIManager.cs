@@ -13,7 +13,7 @@ public class GlobalUIManager : MonoBehaviour {
 		instance = this;
 	}
 
-	public void AddGlobalUIMessage(string passedString) {
-		globalUIMessageTextLines.AddMessage (passedString);
+	public void AddGlobalUIMessage(string passedMessage) {
+		globalUIMessageTextLines.AddMessage (passedMessage);
 	}
 }
