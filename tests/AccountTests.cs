@@ -5,7 +5,7 @@ using PlayerIOClient;
 using UnityEngine;
 using Xunit;
 
-// Jobs A1-A11: start, account, settings, exit.
+// Start, account, settings, exit.
 public class AccountTests : HostTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using PlayerIOClient;
 using Xunit;
 
-// Jobs E1-E7: characters, coins, shop and ads.
+// Characters, coins, shop and ads.
 public class ShopTests : HostTest
 {
 	static void Character(int id, int price, int original)
