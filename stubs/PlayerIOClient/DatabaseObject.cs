@@ -19,7 +19,7 @@ namespace PlayerIOClient {
 		public DatabaseObject Set(string name, int value) { return Put(name, value); }
 		public DatabaseObject Set(string name, long value) { return Put(name, value); }
 		public DatabaseObject Set(string name, float value) { return Put(name, value); }
-		public DatabaseObject Set(string name, DateTime value) { return Put(name, (object)value); }
+		public DatabaseObject Set(string name, DateTime value) { return Put(name, value); }
 		public DatabaseObject Set(string name, byte[] value) { return Put(name, value); }
 		public DatabaseObject Set(string name, DatabaseArray value) { return Put(name, value); }
 
