@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using S = GameManagerMenu.DisplayScreenTypes;
 
-// Jobs B1-B13: server lists, creating and joining rooms, custom maps, playing in a room.
+// Server lists, creating and joining rooms, custom maps, playing in a room.
 public class ServerTests : HostTest
 {
 	// A room with the data that server creation gives it.
