@@ -176,7 +176,7 @@ public class MapList : ListBase
             //Get the picture
             if (passedObjectID != 999 && MapListObjects.instance.mapListObjectsByID[passedObjectID].customMapID != 0)
             {
-                ScreenshotController.instance.LoadMapListMapScreenshot("MapsCImages", MapListObjects.instance.mapListObjectsByID[passedObjectID].customMapID, (long)passedObjectID, 256, 128);
+                ScreenshotController.instance.LoadMapListMapScreenshot("MapsCImages", MapListObjects.instance.mapListObjectsByID[passedObjectID].customMapID, passedObjectID, 256, 128);
             }
         }
         else
