@@ -241,20 +241,20 @@ public class MapManager : MonoBehaviour
     /// Looks up by position in creation order, not by map ID. An index outside the list throws
     /// ArgumentOutOfRangeException.
     /// </summary>
-    public static MapProfile GetMapProfileByArrayID(int passedMapID, bool passedIsCustomMap = false)
+    public static MapProfile GetMapProfileByArrayID(int passedArrayID, bool passedIsCustomMap = false)
     {
-        if (passedIsCustomMap) { return GetMapProfileEditByArrayID(passedMapID); }
-        return GetMapProfileGameByArrayID(passedMapID);
+        if (passedIsCustomMap) { return GetMapProfileEditByArrayID(passedArrayID); }
+        return GetMapProfileGameByArrayID(passedArrayID);
     }
 
-    public static MapProfile GetMapProfileGameByArrayID(int passedMapID)
+    public static MapProfile GetMapProfileGameByArrayID(int passedArrayID)
     {
-        return mapProfileList[passedMapID];
+        return mapProfileList[passedArrayID];
     }
 
-    public static MapProfile GetMapProfileEditByArrayID(int passedMapID)
+    public static MapProfile GetMapProfileEditByArrayID(int passedArrayID)
     {
-        return mapProfileListEdit[passedMapID];
+        return mapProfileListEdit[passedArrayID];
     }
 
 
