@@ -163,12 +163,12 @@ public class ScreenshotController : MonoBehaviour
                 if (result != null)
                 {
                     byte[] mapByteArray = result.GetBytes("D");
-                    Texture2D bioImage = new Texture2D(width, height, TextureFormat.RGB24, false);
-                    bioImage.LoadImage(mapByteArray);
+                    Texture2D screenshotTexture = new Texture2D(width, height, TextureFormat.RGB24, false);
+                    screenshotTexture.LoadImage(mapByteArray);
                     if (MapList.instance.listButtons.ContainsKey(objectID) && MapList.instance.listButtons[objectID] != null)
                     {
                         MapList.instance.listButtons[objectID].GetComponent<ButtonPropertiesServers>().mapScreenshot.gameObject.SetActive(true);
-                        MapList.instance.listButtons[objectID].GetComponent<ButtonPropertiesServers>().mapScreenshot.mainTexture = bioImage;
+                        MapList.instance.listButtons[objectID].GetComponent<ButtonPropertiesServers>().mapScreenshot.mainTexture = screenshotTexture;
                         MapList.instance.listButtons[objectID].GetComponent<ButtonPropertiesServers>().mapImage.gameObject.SetActive(false);
                     }
                 }
@@ -185,12 +185,12 @@ public class ScreenshotController : MonoBehaviour
                 if (result != null)
                 {
                     byte[] mapByteArray = result.GetBytes("D");
-                    Texture2D bioImage = new Texture2D(width, height, TextureFormat.RGB24, false);
-                    bioImage.LoadImage(mapByteArray);
+                    Texture2D screenshotTexture = new Texture2D(width, height, TextureFormat.RGB24, false);
+                    screenshotTexture.LoadImage(mapByteArray);
                     if (GameServerList.instance.listButtons.ContainsKey(objectID) && GameServerList.instance.listButtons[objectID] != null)
                     {
                         GameServerList.instance.listButtons[objectID].GetComponent<ButtonPropertiesServers>().mapScreenshot.gameObject.SetActive(true);
-                        GameServerList.instance.listButtons[objectID].GetComponent<ButtonPropertiesServers>().mapScreenshot.mainTexture = bioImage;
+                        GameServerList.instance.listButtons[objectID].GetComponent<ButtonPropertiesServers>().mapScreenshot.mainTexture = screenshotTexture;
                         GameServerList.instance.listButtons[objectID].GetComponent<ButtonPropertiesServers>().mapImage.gameObject.SetActive(false);
                     }
                 }
@@ -207,14 +207,14 @@ public class ScreenshotController : MonoBehaviour
                 if (result != null)
                 {
                     byte[] mapByteArray = result.GetBytes("D");
-                    Texture2D bioImage = new Texture2D(512, 256, TextureFormat.RGB24, false);
-                    bioImage.LoadImage(mapByteArray);
+                    Texture2D screenshotTexture = new Texture2D(512, 256, TextureFormat.RGB24, false);
+                    screenshotTexture.LoadImage(mapByteArray);
                     // The image is only applied if the loading menu is still open when the result
                     // arrives.
                     if (MenuManager.instance.currentMenuCategory == MenuCategoryTypes.Loading)
                     {
                         LoadingManager.instance.selectedMapProperties.mapScreenshot.gameObject.SetActive(true);
-                        LoadingManager.instance.selectedMapProperties.mapScreenshot.mainTexture = bioImage;
+                        LoadingManager.instance.selectedMapProperties.mapScreenshot.mainTexture = screenshotTexture;
                         LoadingManager.instance.selectedMapProperties.mapImage.gameObject.SetActive(false);
                     }
                 }
@@ -235,12 +235,12 @@ public class ScreenshotController : MonoBehaviour
                 if (result != null)
                 {
                     byte[] mapByteArray = result.GetBytes("D");
-                    Texture2D bioImage = new Texture2D(512, 256, TextureFormat.RGB24, false);
-                    bioImage.LoadImage(mapByteArray);
+                    Texture2D screenshotTexture = new Texture2D(512, 256, TextureFormat.RGB24, false);
+                    screenshotTexture.LoadImage(mapByteArray);
                     if (MenuManager.instance.currentMenuCategory == MenuCategoryTypes.Servers)
                     {
                         ServerCreatorManager.instance.selectedMapProperties.mapScreenshot.gameObject.SetActive(true);
-                        ServerCreatorManager.instance.selectedMapProperties.mapScreenshot.mainTexture = bioImage;
+                        ServerCreatorManager.instance.selectedMapProperties.mapScreenshot.mainTexture = screenshotTexture;
                         ServerCreatorManager.instance.selectedMapProperties.mapImage.gameObject.SetActive(false);
                     }
                 }
