@@ -138,8 +138,7 @@ public class VehicleManager : MonoBehaviour {
 
                     // A WeaponManager-tagged object and a SelectWeaponAtSpawn receiver are
                     // required; otherwise this throws or logs an error.
-                    GameObject weaponManager = GameObject.FindWithTag("WeaponManager");
-					weaponManager.BroadcastMessage("SelectWeaponAtSpawn", currentWeapon, SendMessageOptions.RequireReceiver);
+					GameObject.FindWithTag("WeaponManager").BroadcastMessage("SelectWeaponAtSpawn", currentWeapon, SendMessageOptions.RequireReceiver);
                     break;
 				case VehicleTypes.Helicopter:
                     helicopterFPSControls.SetActive(true);
@@ -147,9 +146,8 @@ public class VehicleManager : MonoBehaviour {
                     currentFPSPlayer = helicopterFPSPlayer;
                     currentFPSCamera = helicopterFPSCamera;
 
-                    GameObject weaponManager2 = GameObject.FindWithTag("WeaponManager");
 					// The helicopter always spawns with weapon 0, whatever currentWeapon holds.
-					weaponManager2.BroadcastMessage("SelectWeaponAtSpawn", 0, SendMessageOptions.RequireReceiver);
+					GameObject.FindWithTag("WeaponManager").BroadcastMessage("SelectWeaponAtSpawn", 0, SendMessageOptions.RequireReceiver);
                     break;
 
                 case VehicleTypes.EditorCamera:
