@@ -163,14 +163,14 @@ public class VehicleManager : MonoBehaviour {
         }
     }
 
-    void EnableAllCameras(bool passedBool)
+    void EnableAllCameras(bool passedEnabled)
     {
-        inActiveFPSCamera.GetComponent<Camera>().enabled = passedBool;
-        soldierFPSCamera.GetComponent<Camera>().enabled = passedBool;
-        helicopterFPSCamera.GetComponent<Camera>().enabled = passedBool;
-        inActiveFPSCamera.GetComponent<AudioListener>().enabled = passedBool;
-        soldierFPSCamera.GetComponent<AudioListener>().enabled = passedBool;
-        helicopterFPSCamera.GetComponent<AudioListener>().enabled = passedBool;
+        inActiveFPSCamera.GetComponent<Camera>().enabled = passedEnabled;
+        soldierFPSCamera.GetComponent<Camera>().enabled = passedEnabled;
+        helicopterFPSCamera.GetComponent<Camera>().enabled = passedEnabled;
+        inActiveFPSCamera.GetComponent<AudioListener>().enabled = passedEnabled;
+        soldierFPSCamera.GetComponent<AudioListener>().enabled = passedEnabled;
+        helicopterFPSCamera.GetComponent<AudioListener>().enabled = passedEnabled;
     }
 
     /// <summary>
