@@ -184,8 +184,7 @@ public class PlayManager : MonoBehaviour
                 // and the menu stays active.
                 if (InGameMapWin.instance == null)
                 {
-                    GameObject ghp = GameObject.Find("GlobalPlayerHealth");
-                    ghp.SendMessage("SpawnPlayer");
+                    GameObject.Find("GlobalPlayerHealth").SendMessage("SpawnPlayer");
 
                     GameManager.instance.showingFinalScoreboard = false;
                     GameManager.instance.deActivateMenu();
