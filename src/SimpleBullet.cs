@@ -18,7 +18,7 @@ public class SimpleBullet : MonoBehaviour {
     void OnEnable()
     {
         transformCache = transform;
-		totalTime = Time.time + 1;
+		totalTime = Time.time + lifeTime;
     }
 	
 	void Update(){
