@@ -9,7 +9,7 @@ public class SimpleBullet : MonoBehaviour {
 	private float speed = 200;
 	private float lifeTime = 1;
 	private float dist = 1000;
-	private float totalTime = 1;
+	private float despawnTime = 1;
 
     /// <summary>
     /// Flies forward at 200 units per second and despawns one second after each enable, about 200
@@ -18,13 +18,13 @@ public class SimpleBullet : MonoBehaviour {
     void OnEnable()
     {
         transformCache = transform;
-		totalTime = Time.time + lifeTime;
+		despawnTime = Time.time + lifeTime;
     }
 	
 	void Update(){
         transformCache.position = transformCache.position + transformCache.forward * speed * Time.deltaTime;
 
-        if (Time.time > totalTime)
+        if (Time.time > despawnTime)
         {
             Spawner.Destroy(gameObject);
         }
