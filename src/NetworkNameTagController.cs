@@ -6,7 +6,7 @@ public class NetworkNameTagController : MonoBehaviour
 	
 	Transform target;
 	float dist;
-    int _distanceToSee = 500;
+    int defaultDistanceToSee = 500;
     int distanceToSee = 500;
 
     float updateFrequency = 1f;
@@ -78,7 +78,7 @@ public class NetworkNameTagController : MonoBehaviour
 	{
         if (nameTagType == NameTagTypes.IsAllyTarget){
             GetComponent<Renderer>().material.color = ColorsCustom.cyanBright;
-            distanceToSee = _distanceToSee;
+            distanceToSee = defaultDistanceToSee;
         }else if(nameTagType == NameTagTypes.IsEnemyTarget){
             GetComponent<Renderer>().material.color = ColorsCustom.redBright;
             // Enemy tags show only within 3 units and start hidden.
