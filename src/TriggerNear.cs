@@ -11,7 +11,7 @@ public class TriggerNear : MonoBehaviour
     float dist = 999;
 
     public float updateFrequency = 1.0f;
-    private float _updateFrequency = 1.0f;
+    private float updateInterval = 1.0f;
     private float lastTime = -1.0f;
 
     private string methodToTrigger = "TriggerNear";
@@ -20,7 +20,7 @@ public class TriggerNear : MonoBehaviour
     {
         // Turns checks per second into seconds between checks; an updateFrequency of 0 divides by
         // zero.
-        _updateFrequency = 1 / updateFrequency;
+        updateInterval = 1 / updateFrequency;
 
         if (GameObject.FindWithTag("Player") != null)
         {
@@ -37,7 +37,7 @@ public class TriggerNear : MonoBehaviour
     void Update()
     {
         // The distance is measured at most once per interval rather than every frame.
-        if (Time.time > lastTime + _updateFrequency)
+        if (Time.time > lastTime + updateInterval)
         {
             currentDistanceToSee = distanceToTrigger;
 
