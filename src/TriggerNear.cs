@@ -24,13 +24,11 @@ public class TriggerNear : MonoBehaviour
 
         if (GameObject.FindWithTag("Player") != null)
         {
-            GameObject playerGO = GameObject.FindWithTag("Player");
-            target = playerGO.transform;
+            target = GameObject.FindWithTag("Player").transform;
         }
         else if (GameObject.FindWithTag("TemporaryPlayer") != null)
         {
-            GameObject playerGO = GameObject.FindWithTag("TemporaryPlayer");
-            target = playerGO.transform;
+            target = GameObject.FindWithTag("TemporaryPlayer").transform;
         }
     }
 
