@@ -13,7 +13,7 @@ public class NetworkPlayerSounds : MonoBehaviour
     //Gun sounds
     public AudioClip m4ShootingSound;
 
-    Transform t;
+    Transform transformCache;
 
     public LayerMask hitLayer;
     string cTag;
@@ -23,7 +23,7 @@ public class NetworkPlayerSounds : MonoBehaviour
 
     void Start()
     {
-        t = transform;
+        transformCache = transform;
     }
 
     /// <summary>
