@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The map builder online (jobs C2, C4, C5, C7-C9): a builder server created from the menu, the
-/// player deployed into the builder.
+/// The map builder online: a builder server created from the menu, the player deployed into the
+/// builder.
 /// </summary>
 public class BuilderOnlineTests : HostTest
 {

@@ -4,8 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The map builder in the editor scene started alone (offline, jobs C1-C6), and the rules they
-/// rest on.
+/// The map builder in the editor scene started alone (offline), and the rules they rest on.
 /// </summary>
 public class BuilderTests : HostTest
 {
