@@ -44,7 +44,7 @@ public class BuilderActions : MonoBehaviour
             MapObjectPrefab tempMapObjectPrefab = BuilderObjects.instance.GetMapObjectPrefabByUID(passedPrefabTypeID);
             GameObject tempPrefabObject = tempMapObjectPrefab.prefabObject;
             PrefabCategories tempCategory = tempMapObjectPrefab.category;
-            GameObject tempGO = (GameObject)Instantiate(tempPrefabObject);
+            GameObject tempGO = Instantiate(tempPrefabObject);
             tempGO.transform.position = new Vector3(passedPositionX, passedPositionY, passedPositionZ);
             tempGO.transform.eulerAngles = new Vector3(tempGO.transform.eulerAngles.x, passedRotationY, tempGO.transform.eulerAngles.z);
             tempGO.name = passedObjectID.ToString();
@@ -281,7 +281,7 @@ public class BuilderActions : MonoBehaviour
             MapObjectPrefab tempMapObjectPrefab = BuilderObjects.instance.GetMapObjectPrefabByUID(instance.mapObjects[passedObjectID].prefabTypeID);
             GameObject tempPrefabObject = tempMapObjectPrefab.prefabObject;
             PrefabCategories tempCategory = tempMapObjectPrefab.category;
-            GameObject tempGO = (GameObject)Instantiate(tempPrefabObject);
+            GameObject tempGO = Instantiate(tempPrefabObject);
             Vector3 tempPos = instance.mapObjects[passedObjectID].moGameObject.transform.position;
             tempPos.y += tempOffset;
             tempGO.transform.position = tempPos;

@@ -77,7 +77,7 @@ public class BuilderAddWin : MonoBehaviour
         {
             if (entry.Value.category == selectedCategory)
             {
-                GameObject tempGO = (GameObject)Instantiate(buttonPrefab);
+                GameObject tempGO = Instantiate(buttonPrefab);
                 tempGO.transform.parent = addTargetParent.transform;
                 tempGO.transform.localPosition = new Vector3(0, yPos, 0);
                 tempGO.transform.localScale = new Vector3(1,1,1);

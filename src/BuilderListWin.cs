@@ -183,7 +183,7 @@ public class BuilderListWin : MonoBehaviour
         // other-category IDs on every refresh.
         if (BuilderActions.instance.mapObjects.ContainsKey(passedObjectID) && BuilderActions.instance.mapObjects[passedObjectID].category == selectedCategory)
         {
-            GameObject newButtonObject = (GameObject)Instantiate(buttonPrefab);
+            GameObject newButtonObject = Instantiate(buttonPrefab);
             newButtonObject.transform.parent = targetParent.transform;
             newButtonObject.transform.localScale = new Vector3(1,1,1);
             newButtonObject.name = BuilderActions.instance.mapObjects[passedObjectID].objectName;

@@ -48,7 +48,7 @@ public class CustomTextureList : ListBase
 	{
 		if (CustomTextureObjects.instance.objectPrefabByID.ContainsKey(passedObjectID))
 		{
-			GameObject updateButton = Instantiate(buttonPrefab) as GameObject;
+			GameObject updateButton = Instantiate(buttonPrefab);
 			updateButton.transform.parent = targetParent.transform;
 			updateButton.transform.localScale = new Vector3(1,1,1);
 			updateButton.name = CustomTextureObjects.instance.objectPrefabByID[passedObjectID].displayName;
