@@ -96,7 +96,7 @@ public class VertexColoring : MonoBehaviour {
 		// The mesh's vertex count sets the array size, giving one colour per vertex.
 		Color32[] colors = new Color32[meshSelf.vertices.Length];
 		for (int i = 0; i < colors.Length; i++) {
-			colors[i] = (Color32)selfColor;
+			colors[i] = selfColor;
 		}
 		
 		meshSelf.colors32 = colors;
@@ -109,7 +109,7 @@ public class VertexColoring : MonoBehaviour {
 		
 		for (int j = 0; j < replaceableColors.Length; j++) {
 			for (int i = 0; i < colors.Length; i++) {
-				tempColor = (Color)colors[i];
+				tempColor = colors[i];
 				tempVector3a = new Vector3(replaceableColors[j].colorToReplace.r,replaceableColors[j].colorToReplace.g,replaceableColors[j].colorToReplace.b);
 				tempVector3b = new Vector3(tempColor.r,tempColor.g,tempColor.b);
 				// Compares RGB only, within 0.03 per channel, so byte rounding in Color32 still
@@ -130,10 +130,10 @@ public class VertexColoring : MonoBehaviour {
 						// ColorMeshFromCustomMOColors can find it later.
 						tempColor2.a = 0.1f;
 					}
-					colors[i] = (Color32)tempColor2;
+					colors[i] = tempColor2;
 				}
 				else if (self) {
-					colors[i] = (Color32)selfColor;
+					colors[i] = selfColor;
 				}
 			}
 		}
@@ -181,7 +181,7 @@ public class VertexColoring : MonoBehaviour {
 		
 		for (int j = 0; j < replaceableColors.Length; j++) {
 			for (int i = 0; i < colors.Length; i++) {
-				tempColor = (Color)colors[i];
+				tempColor = colors[i];
 				tempVector3a = new Vector3(replaceableColors[j].colorToReplace.r,replaceableColors[j].colorToReplace.g,replaceableColors[j].colorToReplace.b);
 				tempVector3b = new Vector3(tempColor.r,tempColor.g,tempColor.b);
 				// Requires both the RGB match and the 0.1 alpha marker.
@@ -205,10 +205,10 @@ public class VertexColoring : MonoBehaviour {
 					if (replaceableColors[j].customMOColor != CustomMOColor.None) {
 						tempColor2.a = 0.1f;
 					}
-					colors[i] = (Color32)tempColor2;
+					colors[i] = tempColor2;
 				}
 				else if (self) {
-					colors[i] = (Color32)selfColor;
+					colors[i] = selfColor;
 				}
 			}
 		}
