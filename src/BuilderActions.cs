@@ -42,9 +42,8 @@ public class BuilderActions : MonoBehaviour
                 }
             }
             MapObjectPrefab tempMapObjectPrefab = BuilderObjects.instance.GetMapObjectPrefabByUID(passedPrefabTypeID);
-            GameObject tempPrefabObject = tempMapObjectPrefab.prefabObject;
             PrefabCategories tempCategory = tempMapObjectPrefab.category;
-            GameObject tempGO = Instantiate(tempPrefabObject);
+            GameObject tempGO = Instantiate(tempMapObjectPrefab.prefabObject);
             tempGO.transform.position = new Vector3(passedPositionX, passedPositionY, passedPositionZ);
             tempGO.transform.eulerAngles = new Vector3(tempGO.transform.eulerAngles.x, passedRotationY, tempGO.transform.eulerAngles.z);
             tempGO.name = passedObjectID.ToString();
@@ -279,14 +278,11 @@ public class BuilderActions : MonoBehaviour
         if (BuilderObjects.instance != null && BuilderObjects.instance.GetMapObjectPrefabByUID(instance.mapObjects[passedObjectID].prefabTypeID) != null)
         {
             MapObjectPrefab tempMapObjectPrefab = BuilderObjects.instance.GetMapObjectPrefabByUID(instance.mapObjects[passedObjectID].prefabTypeID);
-            GameObject tempPrefabObject = tempMapObjectPrefab.prefabObject;
-            PrefabCategories tempCategory = tempMapObjectPrefab.category;
-            GameObject tempGO = Instantiate(tempPrefabObject);
+            GameObject tempGO = Instantiate(tempMapObjectPrefab.prefabObject);
             Vector3 tempPos = instance.mapObjects[passedObjectID].moGameObject.transform.position;
             tempPos.y += tempOffset;
             tempGO.transform.position = tempPos;
-            Quaternion tempRot = instance.mapObjects[passedObjectID].moGameObject.transform.rotation;
-            tempGO.transform.rotation = tempRot;
+            tempGO.transform.rotation = instance.mapObjects[passedObjectID].moGameObject.transform.rotation;
             // Parenting to the root makes the floor move, rotate and get destroyed along with the
             // ground object.
             tempGO.transform.parent = instance.mapObjects[passedObjectID].moGameObject.transform;
