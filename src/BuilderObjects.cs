@@ -55,14 +55,14 @@ public class BuilderObjects : MonoBehaviour
         }
     }
 
-    public static void AddObjectArrayToObjectDictionary(MapObjectPrefab[] passedGOArray)
+    public static void AddObjectArrayToObjectDictionary(MapObjectPrefab[] passedPrefabArray)
     {
-        for (int i = 0; i < passedGOArray.Length; i++)
+        for (int i = 0; i < passedPrefabArray.Length; i++)
         {
             // The first prefab registered for a type ID wins; later duplicates are skipped.
-            if (!mapObjectPrefabsDictionary.ContainsKey(passedGOArray[i].prefabTypeID))
+            if (!mapObjectPrefabsDictionary.ContainsKey(passedPrefabArray[i].prefabTypeID))
             {
-                mapObjectPrefabsDictionary.Add(passedGOArray[i].prefabTypeID, passedGOArray[i]);
+                mapObjectPrefabsDictionary.Add(passedPrefabArray[i].prefabTypeID, passedPrefabArray[i]);
             }
         }
     }
