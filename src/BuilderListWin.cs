@@ -71,14 +71,14 @@ public class BuilderListWin : MonoBehaviour
             listButtons[currentSelectedButtonID].GetComponent<ButtonProperties>().highlight.enabled = false;
         }
 
-        long passedObjectID = BuilderManager.instance.selectedObjectID;
+        long selectedObjectID = BuilderManager.instance.selectedObjectID;
 
-        if (listButtons.ContainsKey(passedObjectID))
+        if (listButtons.ContainsKey(selectedObjectID))
         {
-            listButtons[passedObjectID].GetComponent<ButtonProperties>().highlight.enabled = true;
+            listButtons[selectedObjectID].GetComponent<ButtonProperties>().highlight.enabled = true;
         }
 
-        currentSelectedButtonID = passedObjectID;
+        currentSelectedButtonID = selectedObjectID;
     }
 
     /// <summary>
