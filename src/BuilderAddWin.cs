@@ -114,16 +114,16 @@ public class BuilderAddWin : MonoBehaviour
             }
         }
      
-        int tempVal = BuilderManager.instance.selectedPrefabTypeIDToAdd;
-        if (tempVal != 0)
+        int selectedPrefabTypeID = BuilderManager.instance.selectedPrefabTypeIDToAdd;
+        if (selectedPrefabTypeID != 0)
         {       
-            if (addButtons.ContainsKey(tempVal))
+            if (addButtons.ContainsKey(selectedPrefabTypeID))
             {
-                addButtons[tempVal].GetComponent<ButtonProperties>().highlight.enabled = true;
+                addButtons[selectedPrefabTypeID].GetComponent<ButtonProperties>().highlight.enabled = true;
             }
         }
         // Stored even when the ID has no button, so the next call tries to un-highlight that ID
         // and skips it.
-        currentSelectedButton = tempVal;
+        currentSelectedButton = selectedPrefabTypeID;
     }
 }
