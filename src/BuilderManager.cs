@@ -346,10 +346,10 @@ public class BuilderManager : MonoBehaviour {
         EnableAdvancedListGizmo(!advancedListGizmoEnabled);
     }
 
-    void EnableAdvancedListGizmo(bool passedBool)
+    void EnableAdvancedListGizmo(bool passedEnable)
     {
-        advancedListGizmoEnabled = passedBool;
-        advancedListGizmo.SetActive(passedBool);
+        advancedListGizmoEnabled = passedEnable;
+        advancedListGizmo.SetActive(passedEnable);
     }
 
     /// <summary>
