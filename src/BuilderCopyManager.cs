@@ -13,7 +13,7 @@ public class BuilderCopyManager : MonoBehaviour
     private Vector3 tempClonePosition;
     private Vector3 tempCloneRotation;
     private MapObject tempMapObject;
-    private Vector3 tempVector3;
+    private Vector3 movedPosition;
     private string tempName;
 
     void Awake()
@@ -63,7 +63,7 @@ public class BuilderCopyManager : MonoBehaviour
         if (BuilderManager.instance.selectedObjectID != 0)
         {
             tempMapObject = BuilderActions.instance.mapObjects[BuilderManager.instance.selectedObjectID];
-            tempVector3 = tempMapObject.moTransform.position;
+            movedPosition = tempMapObject.moTransform.position;
             tempCloneMapObject = new MapObject();
             tempCloneMapObject.prefabTypeID = tempMapObject.prefabTypeID;
             tempCloneMapObject.objectName = tempMapObject.objectName;
@@ -82,34 +82,34 @@ public class BuilderCopyManager : MonoBehaviour
                 tempMapObject.mapObjectProperties.boundaryCube.gameObject.SetActive(true);
                 if (currentDirection == CopyDirections.XPlus)
                 {
-                    tempVector3.x += tempMapObject.mapObjectProperties.boundaryCube.bounds.size.x;
+                    movedPosition.x += tempMapObject.mapObjectProperties.boundaryCube.bounds.size.x;
                 }
                 else if (currentDirection == CopyDirections.XMinus)
                 {
-                    tempVector3.x -= tempMapObject.mapObjectProperties.boundaryCube.bounds.size.x;
+                    movedPosition.x -= tempMapObject.mapObjectProperties.boundaryCube.bounds.size.x;
                 }
                 else if (currentDirection == CopyDirections.ZPlus)
                 {
-                    tempVector3.z += tempMapObject.mapObjectProperties.boundaryCube.bounds.size.z;
+                    movedPosition.z += tempMapObject.mapObjectProperties.boundaryCube.bounds.size.z;
                 }
                 else if (currentDirection == CopyDirections.ZMinus)
                 {
-                    tempVector3.z -= tempMapObject.mapObjectProperties.boundaryCube.bounds.size.z;
+                    movedPosition.z -= tempMapObject.mapObjectProperties.boundaryCube.bounds.size.z;
                 }
                 else if (currentDirection == CopyDirections.YPlus)
                 {
-                    tempVector3.y += tempMapObject.mapObjectProperties.boundaryCube.bounds.size.y;
+                    movedPosition.y += tempMapObject.mapObjectProperties.boundaryCube.bounds.size.y;
                 }
                 else if (currentDirection == CopyDirections.YMinus)
                 {
-                    tempVector3.y -= tempMapObject.mapObjectProperties.boundaryCube.bounds.size.y;
+                    movedPosition.y -= tempMapObject.mapObjectProperties.boundaryCube.bounds.size.y;
                 }
 
                 tempMapObject.mapObjectProperties.boundaryCube.gameObject.SetActive(false);
 
                 // When the boundary cube is missing the original stays put, and the copy below
                 // lands on exactly the same spot.
-                BuilderActions.instance.UpdateMapObjectPosition(BuilderManager.instance.selectedObjectID, tempVector3.x, tempVector3.y, tempVector3.z);
+                BuilderActions.instance.UpdateMapObjectPosition(BuilderManager.instance.selectedObjectID, movedPosition.x, movedPosition.y, movedPosition.z);
                 tempMapObject.sendUpdatePosition = true;
             }
             else
