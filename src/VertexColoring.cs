@@ -34,8 +34,8 @@ public class VertexColoring : MonoBehaviour {
 	// Temporaries
 	private Color tempColor;
 	private Color tempColor2;
-	private Vector3 tempVector3a;
-	private Vector3 tempVector3b;
+	private Vector3 replaceRGB;
+	private Vector3 vertexRGB;
 	
 	public virtual void Awake() {
 		// Replaceable colours are used only when some theme manager is present; otherwise plain or
@@ -110,11 +110,11 @@ public class VertexColoring : MonoBehaviour {
 		for (int j = 0; j < replaceableColors.Length; j++) {
 			for (int i = 0; i < colors.Length; i++) {
 				tempColor = colors[i];
-				tempVector3a = new Vector3(replaceableColors[j].colorToReplace.r,replaceableColors[j].colorToReplace.g,replaceableColors[j].colorToReplace.b);
-				tempVector3b = new Vector3(tempColor.r,tempColor.g,tempColor.b);
+				replaceRGB = new Vector3(replaceableColors[j].colorToReplace.r,replaceableColors[j].colorToReplace.g,replaceableColors[j].colorToReplace.b);
+				vertexRGB = new Vector3(tempColor.r,tempColor.g,tempColor.b);
 				// Compares RGB only, within 0.03 per channel, so byte rounding in Color32 still
 				// matches.
-				if (MathUtilsExtended.V3Equal(tempVector3a, tempVector3b, 0.03f)) {
+				if (MathUtilsExtended.V3Equal(replaceRGB, vertexRGB, 0.03f)) {
 					// The theme colour is picked once per entry and shared by all matching
 					// vertices.
 					if (!replaceableColors[j].colorIsSet) {
@@ -182,10 +182,10 @@ public class VertexColoring : MonoBehaviour {
 		for (int j = 0; j < replaceableColors.Length; j++) {
 			for (int i = 0; i < colors.Length; i++) {
 				tempColor = colors[i];
-				tempVector3a = new Vector3(replaceableColors[j].colorToReplace.r,replaceableColors[j].colorToReplace.g,replaceableColors[j].colorToReplace.b);
-				tempVector3b = new Vector3(tempColor.r,tempColor.g,tempColor.b);
+				replaceRGB = new Vector3(replaceableColors[j].colorToReplace.r,replaceableColors[j].colorToReplace.g,replaceableColors[j].colorToReplace.b);
+				vertexRGB = new Vector3(tempColor.r,tempColor.g,tempColor.b);
 				// Requires both the RGB match and the 0.1 alpha marker.
-				if (MathUtilsExtended.V3Equal(tempVector3a, tempVector3b, 0.03f) && MathUtilsExtended.FloatEqual(tempColor.a,0.1f,0.03f)) {
+				if (MathUtilsExtended.V3Equal(replaceRGB, vertexRGB, 0.03f) && MathUtilsExtended.FloatEqual(tempColor.a,0.1f,0.03f)) {
 					if (!replaceableColors[j].colorIsSet) {
 						replaceableColors[j].colorIsSet = true;
 						
