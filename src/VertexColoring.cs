@@ -32,8 +32,8 @@ public class VertexColoring : MonoBehaviour {
 	public bool useReplaceableColors = false;
 	
 	// Temporaries
-	private Color tempColor;
-	private Color tempColor2;
+	private Color vertexColor;
+	private Color newColor;
 	private Vector3 replaceRGB;
 	private Vector3 vertexRGB;
 	
@@ -109,9 +109,9 @@ public class VertexColoring : MonoBehaviour {
 		
 		for (int j = 0; j < replaceableColors.Length; j++) {
 			for (int i = 0; i < colors.Length; i++) {
-				tempColor = colors[i];
+				vertexColor = colors[i];
 				replaceRGB = new Vector3(replaceableColors[j].colorToReplace.r,replaceableColors[j].colorToReplace.g,replaceableColors[j].colorToReplace.b);
-				vertexRGB = new Vector3(tempColor.r,tempColor.g,tempColor.b);
+				vertexRGB = new Vector3(vertexColor.r,vertexColor.g,vertexColor.b);
 				// Compares RGB only, within 0.03 per channel, so byte rounding in Color32 still
 				// matches.
 				if (MathUtilsExtended.V3Equal(replaceRGB, vertexRGB, 0.03f)) {
@@ -124,13 +124,13 @@ public class VertexColoring : MonoBehaviour {
 							replaceableColors[j].colorToReplaceAfterSwap = replaceableColors[j].colorToSet;
 						}
 					}
-					tempColor2 = replaceableColors[j].colorToSet;
+					newColor = replaceableColors[j].colorToSet;
 					if (replaceableColors[j].customMOColor != CustomMOColor.None) {
 						// An alpha of 0.1 marks a vertex as a custom slot so
 						// ColorMeshFromCustomMOColors can find it later.
-						tempColor2.a = 0.1f;
+						newColor.a = 0.1f;
 					}
-					colors[i] = tempColor2;
+					colors[i] = newColor;
 				}
 				else if (self) {
 					colors[i] = selfColor;
@@ -181,11 +181,11 @@ public class VertexColoring : MonoBehaviour {
 		
 		for (int j = 0; j < replaceableColors.Length; j++) {
 			for (int i = 0; i < colors.Length; i++) {
-				tempColor = colors[i];
+				vertexColor = colors[i];
 				replaceRGB = new Vector3(replaceableColors[j].colorToReplace.r,replaceableColors[j].colorToReplace.g,replaceableColors[j].colorToReplace.b);
-				vertexRGB = new Vector3(tempColor.r,tempColor.g,tempColor.b);
+				vertexRGB = new Vector3(vertexColor.r,vertexColor.g,vertexColor.b);
 				// Requires both the RGB match and the 0.1 alpha marker.
-				if (MathUtilsExtended.V3Equal(replaceRGB, vertexRGB, 0.03f) && MathUtilsExtended.FloatEqual(tempColor.a,0.1f,0.03f)) {
+				if (MathUtilsExtended.V3Equal(replaceRGB, vertexRGB, 0.03f) && MathUtilsExtended.FloatEqual(vertexColor.a,0.1f,0.03f)) {
 					if (!replaceableColors[j].colorIsSet) {
 						replaceableColors[j].colorIsSet = true;
 						
@@ -201,11 +201,11 @@ public class VertexColoring : MonoBehaviour {
 						
 						replaceableColors[j].colorToReplaceAfterSwap = replaceableColors[j].colorToSet;
 					}
-					tempColor2 = replaceableColors[j].colorToSet;
+					newColor = replaceableColors[j].colorToSet;
 					if (replaceableColors[j].customMOColor != CustomMOColor.None) {
-						tempColor2.a = 0.1f;
+						newColor.a = 0.1f;
 					}
-					colors[i] = tempColor2;
+					colors[i] = newColor;
 				}
 				else if (self) {
 					colors[i] = selfColor;
