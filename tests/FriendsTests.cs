@@ -5,7 +5,7 @@ using PlayerIOClient;
 using UnityEngine;
 using Xunit;
 
-// Jobs D1-D8: friends, profiles, clans and moderation.
+// Friends, profiles, clans and moderation.
 public class FriendsTests : HostTest
 {
 	// Bob's friends: ann online a minute ago, carl marked online but three hours old, dave in game in room1.
