@@ -659,28 +659,28 @@ public class PlayerProfileManager : MonoBehaviour {
 
 	public void UpdateName()
 	{
-		string tempStr = string.Empty;
+		string displayName = string.Empty;
 		
 		if(playerIsGuest)
 		{
 			// A guest has no stored name, so the raw player ID is shown and the clan line is left
 			// empty.
-			tempStr = GameManagerMenu.thisInstance.netPlayerProfileID;
+			displayName = GameManagerMenu.thisInstance.netPlayerProfileID;
 			playerClanName.text = string.Empty;
 		}
 		else
 		{
-			tempStr = GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].playerName;
+			displayName = GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].playerName;
 			// These substrings are stripped from the stored name before display.
-			tempStr = tempStr.Replace("simple",string.Empty);
-			tempStr = tempStr.Replace("kong",string.Empty);
+			displayName = displayName.Replace("simple",string.Empty);
+			displayName = displayName.Replace("kong",string.Empty);
 			
 			// Renders as "[ TAG ] ClanName"; a clanless player still gets "[  ] " with empty
 			// parts.
 			playerClanName.text = "[ "+GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].playerClanTag+" ] "+GameManager.extendedPlayerProfiles[GameManagerMenu.thisInstance.netPlayerProfileID].playerClanName;
 		}
 
-		playerName.text = tempStr;
+		playerName.text = displayName;
 	}
 	
 	/***************************************************************************************************/
