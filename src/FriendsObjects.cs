@@ -49,7 +49,7 @@ public class FriendObjectProfile
 	/// New profiles start with status N.
 	/// </summary>
 	public string status = FriendsManager.friendRequestStatuses.N.ToString();
-	public string currentApp = "0";
+	public string currentApp = DBKeys.NoApp;
 	public bool isOnline = false;
 	public bool isInGame = false;
 	public string roomID = string.Empty;
