@@ -23,7 +23,7 @@ public class InventoryItemObjects : MonoBehaviour
 			{
 				// Copies the serialized int ID into the long field used as the key, so
 				// prefabTypeID is only valid after Awake.
-				inventoryItemPrefabs[i].prefabTypeID = (long)inventoryItemPrefabs[i]._prefabTypeID;
+				inventoryItemPrefabs[i].prefabTypeID = inventoryItemPrefabs[i]._prefabTypeID;
 				// Add throws on a duplicate ID, so every entry in the array needs a distinct
 				// _prefabTypeID.
 				inventoryItemPrefabByID.Add(inventoryItemPrefabs[i].prefabTypeID, inventoryItemPrefabs[i]);
