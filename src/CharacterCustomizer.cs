@@ -227,10 +227,10 @@ public class CharacterCustomizer : MonoBehaviour
 							// Example: cost 75, original 100 gives 0.75, then 75, then 25, shown
 							// as "25% Reduction". The fraction is cut, not rounded, so 2/3 gives
 							// 66 and then 34.
-							float newCost = (float)CharacterObjects.instance.characterObjectPrefabByID[tempTypeID].ItemPremiumCost / (float)CharacterObjects.instance.characterObjectPrefabByID[tempTypeID].ItemPremiumOriginalCost; // This gets the ratio between them (decimal place)
-							newCost = (int)(newCost * 100); // This gets rid of the decimal places
- 							newCost = 100 - newCost; // This subtracts the decimal places (it's the inverse)
-							CharacterObjects.instance.characterObjectPrefabByID[tempTypeID].onSaleText = newCost.ToString() + "% " + Localization.Get("Reduction");
+							float percentOff = (float)CharacterObjects.instance.characterObjectPrefabByID[tempTypeID].ItemPremiumCost / (float)CharacterObjects.instance.characterObjectPrefabByID[tempTypeID].ItemPremiumOriginalCost; // This gets the ratio between them (decimal place)
+							percentOff = (int)(percentOff * 100); // This gets rid of the decimal places
+ 							percentOff = 100 - percentOff; // This subtracts the decimal places (it's the inverse)
+							CharacterObjects.instance.characterObjectPrefabByID[tempTypeID].onSaleText = percentOff.ToString() + "% " + Localization.Get("Reduction");
 						}
 
 					}
