@@ -211,7 +211,7 @@ public class PremiumCurrencyManager : MonoBehaviour {
 	
 	public void UpdatePremiumCurrencyTopCollectors()
 	{
-		long tempTypeID = 0;
+		long rank = 0;
 		// The list is cleared before the request returns, so it stays empty if the load fails.
 		PremiumCurrencyTopProfiles.instance.premiumCurrencyTopProfilesByTypeID.Clear();
 		
@@ -225,7 +225,7 @@ public class PremiumCurrencyManager : MonoBehaviour {
 		        {	
 					// Players with zero collected are skipped. Keys are assigned 0, 1, 2 in
 					// arrival order, so they are list positions, not store type IDs.
-					if(dbo.GetInt("TCP")>0 && !PremiumCurrencyTopProfiles.instance.premiumCurrencyTopProfilesByTypeID.ContainsKey(tempTypeID))
+					if(dbo.GetInt("TCP")>0 && !PremiumCurrencyTopProfiles.instance.premiumCurrencyTopProfilesByTypeID.ContainsKey(rank))
 					{
 						PremiumCurrencyTopProfile tempPremiumCurrencyTopProfile = new PremiumCurrencyTopProfile();
 					
@@ -233,8 +233,8 @@ public class PremiumCurrencyManager : MonoBehaviour {
 						tempPremiumCurrencyTopProfile.displayName = ColorUtils.ReplaceSimpleName(dbo.GetString("UserName"));
 						tempPremiumCurrencyTopProfile.premiumValue = dbo.GetInt("TCP");
 					
-						PremiumCurrencyTopProfiles.instance.premiumCurrencyTopProfilesByTypeID.Add(tempTypeID,tempPremiumCurrencyTopProfile);
-						tempTypeID++;
+						PremiumCurrencyTopProfiles.instance.premiumCurrencyTopProfilesByTypeID.Add(rank,tempPremiumCurrencyTopProfile);
+						rank++;
 					}
 				}
 
