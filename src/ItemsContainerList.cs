@@ -33,11 +33,11 @@ public class ItemsContainerList : ListBase
 		
 		// Built in Start, so InventoryItemObjects must already have run Awake and filled its
 		// dictionary.
-		GetCharacterList();
+		GetItemList();
 	}
 
 	
-	private void GetCharacterList()
+	private void GetItemList()
 	{
 		ClearList();
 		AddAllContainerItemObjects();
