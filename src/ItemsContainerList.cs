@@ -46,9 +46,9 @@ public class ItemsContainerList : ListBase
 	
 	private void AddAllContainerItemObjects()
 	{
-		foreach (KeyValuePair<long, InventoryItemPrefabProfile> tempObject in InventoryItemObjects.instance.inventoryItemPrefabByID)
+		foreach (KeyValuePair<long, InventoryItemPrefabProfile> item in InventoryItemObjects.instance.inventoryItemPrefabByID)
 		{
-			AddButtonToList(tempObject.Key);
+			AddButtonToList(item.Key);
 		}
 	}
 
