@@ -62,7 +62,7 @@ public class GameServerList : ListBase
 	{
 		if (MapListObjects.instance.mapListObjectsByID.ContainsKey(passedObjectID))
 		{
-			GameObject newButton = GameObject.Instantiate(buttonPrefab) as GameObject;
+			GameObject newButton = GameObject.Instantiate(buttonPrefab);
 			newButton.transform.parent = targetParent.transform;
 			newButton.transform.localScale = new Vector3(1f, 1f, 1f);
 			ButtonPropertiesServers bp = newButton.GetComponent<ButtonPropertiesServers>();

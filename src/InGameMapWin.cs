@@ -107,7 +107,7 @@ public class InGameMapWin : MonoBehaviour
 		
 		foreach (KeyValuePair<long, CustomMapProfile> tempObject in InGameCustomMapLoader.instance.customMapProfiles) 
 		{
-			GameObject newButton = GameObject.Instantiate(buttonPrefab) as GameObject;
+			GameObject newButton = GameObject.Instantiate(buttonPrefab);
 			newButton.transform.parent = loadTargetParent.transform;
 			newButton.transform.localPosition = new Vector3(0f, yPos, 0f);
 			newButton.transform.localScale = new Vector3(1f, 1f, 1f);

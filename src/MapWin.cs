@@ -126,7 +126,7 @@ public class MapWin : MonoBehaviour {
 		ClearEdittableMapsListButtons();
 		
 		foreach (KeyValuePair<long, CustomMapProfile> entry in CustomMapLoader.instance.customMapProfiles) {
-			GameObject newButton = Instantiate (buttonPrefab) as GameObject;
+			GameObject newButton = Instantiate (buttonPrefab);
 			// Buttons go under the load or the save-as parent; with Main current they are left
 			// without a parent.
 			if (instance.currentSubContent == BuilderMapWinSubContent.Load) {

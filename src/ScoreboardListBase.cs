@@ -36,7 +36,7 @@ public class ScoreboardListBase : ListBase
     /// </summary>
     public override void AddButtonToList(long passedObjectID)
     {
-        GameObject tempButton = (GameObject)Instantiate(buttonPrefab);
+        GameObject tempButton = Instantiate(buttonPrefab);
         tempButton.transform.parent = targetParent.transform;
         tempButton.transform.localScale = new Vector3(1f, 1f, 1f);
         tempButton.name = "SB: " + currentScoreboardProfilesByButtonID[passedObjectID].displayName;
