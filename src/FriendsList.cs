@@ -47,7 +47,7 @@ public class FriendsList : ListBase
 	{
 		if (FriendsObjects.instance.objectProfilesByObjectID.ContainsKey(passedObjectID))
 		{
-			GameObject updateButton = Instantiate(buttonPrefab) as GameObject;
+			GameObject updateButton = Instantiate(buttonPrefab);
 			updateButton.transform.parent = targetParent.transform;
 			updateButton.transform.localScale = new Vector3(1,1,1);
 			ButtonPropertiesFriendsList bp = updateButton.GetComponent<ButtonPropertiesFriendsList>(); // we need to attachthis for it to work in the editor

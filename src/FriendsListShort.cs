@@ -45,7 +45,7 @@ public class FriendsListShort : ListBase
 			// Offline friends get no button and no entry in listButtons.
 			if (FriendsObjects.instance.objectProfilesByObjectID[passedObjectID].isOnline == true)
 			{
-				GameObject updateButton = Instantiate(buttonPrefab) as GameObject;
+				GameObject updateButton = Instantiate(buttonPrefab);
 				updateButton.transform.parent = targetParent.transform;
 				updateButton.transform.localScale = new Vector3(1,1,1);
 				ButtonProperties bp = updateButton.GetComponent<ButtonProperties>(); // we need to attachthis for it to work in the editor
