@@ -133,7 +133,7 @@ public class CharacterCustomizer : MonoBehaviour
 		}
 
 		// Instantiate the new one.
-		GameObject newUIModel3D = (GameObject)Instantiate(CharacterObjects.instance.characterObjectPrefabByID[passedCharacterID].uiModel3D);
+		GameObject newUIModel3D = Instantiate(CharacterObjects.instance.characterObjectPrefabByID[passedCharacterID].uiModel3D);
 		
 		// Parenting
 		newUIModel3D.transform.parent = targetTransform;
@@ -150,7 +150,7 @@ public class CharacterCustomizer : MonoBehaviour
 		for (int i = 0; i < currentUIModel3DSkinnedMeshRenderers.Length; i++)
 		{
 			// Get the mesh, and make a copy so we can modify the color.
-			Mesh currentUIModel3DMesh = (Mesh)Instantiate(currentUIModel3DSkinnedMeshRenderers[i].sharedMesh);
+			Mesh currentUIModel3DMesh = Instantiate(currentUIModel3DSkinnedMeshRenderers[i].sharedMesh);
 			
 			// Set the new mesh.
 			currentUIModel3DSkinnedMeshRenderers[i].sharedMesh = currentUIModel3DMesh;

@@ -59,7 +59,7 @@ public class CharacterList : ListBase
 	{
 		if (CharacterObjects.instance.characterObjectPrefabByID.ContainsKey(passedObjectID))
 		{
-			GameObject tempItem = (GameObject)Instantiate(buttonPrefab);
+			GameObject tempItem = Instantiate(buttonPrefab);
 		
 			tempItem.transform.parent = targetParent.transform;
 			tempItem.transform.localScale = new Vector3 (1,1,1);

@@ -56,7 +56,7 @@ public class ItemsContainerList : ListBase
 	{
 		if (InventoryItemObjects.instance.inventoryItemPrefabByID.ContainsKey(passedObjectID))
 		{
-			GameObject newButton = GameObject.Instantiate(buttonPrefab) as GameObject;
+			GameObject newButton = GameObject.Instantiate(buttonPrefab);
 			newButton.transform.parent = targetParent.transform;
 			newButton.transform.localScale = new Vector3(1f, 1f, 1f);
 			newButton.name = InventoryItemObjects.instance.inventoryItemPrefabByID[passedObjectID].displayName;

@@ -44,7 +44,7 @@ public class ItemsOwnedList : ListBase {
 
 		// IDs not in the character dictionary are only logged, so no button is made for them.
 		if(CharacterObjects.instance.characterObjectPrefabByID.ContainsKey(passedObjectID)) {
-			GameObject newItemOnList = Instantiate(buttonPrefab) as GameObject;
+			GameObject newItemOnList = Instantiate(buttonPrefab);
 			newItemOnList.transform.parent = targetParent.transform;
 			newItemOnList.transform.localScale = new Vector3 (1f, 1f, 1f);
 

@@ -46,7 +46,7 @@ public class PremiumCurrencyTopList : ListBase
         // Keys missing from the profile dictionary are only logged and get no button.
         if (PremiumCurrencyTopProfiles.instance.premiumCurrencyTopProfilesByTypeID.ContainsKey(passedObjectID))
         {
-            GameObject tempButton = (GameObject)Instantiate(buttonPrefab);
+            GameObject tempButton = Instantiate(buttonPrefab);
             // The scale is reset after parenting, so the button keeps unit scale under the NGUI
             // parent.
             tempButton.transform.parent = targetParent.transform;
