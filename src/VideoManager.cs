@@ -78,10 +78,8 @@ public class VideoManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Each Decrease/Increase pair moves its index by one and then redraws only its own label. No
-    /// bounds are checked here, so stepping past the first or last entry throws on the array read.
-    /// The index has already been changed by then, so QualityManager keeps the out-of-range value.
-    /// The buttons must stop at the ends.
+    /// Each Decrease/Increase pair moves its index by one and then redraws only its own label.
+    /// QualityManager's setters wrap the index around past the first or last entry.
     /// </summary>
     public void DecreaseShaderQuality()
     {
