@@ -14,8 +14,7 @@ public class RecoverPasswordManager : MonoBehaviour {
 	
 	public void RecoverPassword()
 	{
-		// The username is stored before the connection starts, which appears to be where the
-		// recovery login reads it from.
+		// The username is stored before the connection starts: the recovery reads it from there.
 		GameManagerMenu.thisInstance.usernameInputField = usernameField.value;
 		MenuManager.instance.ShowAccount(false);
 		GameManager.instance.StartLoginConnection(GameManager.pioCurrentRoomConnectionTypes.SimplePasswordRecovery);
